@@ -19,10 +19,10 @@ namespace AutoCADAutomation
     /// French:
     /// Class de coller des propriétés pendant l'indexation
     /// </summary>
-    class ClsSheetIndexingPast
+    public class ClsSheetIndexingPast
     {
         string strErrorValue = string.Empty;
-        string strPropertyNameFromCopy = string.Empty;
+        protected string strPropertyNameFromCopy = string.Empty;
         public string strDstPathNamePaste = string.Empty;
         /// <summary>
         /// First column: localized property name. Second column: copied value. Only the first
@@ -41,7 +41,7 @@ namespace AutoCADAutomation
         /// this assembly. The standard-property logic compares these strings with the first column
         /// of dtSheetProperties, so both must come from the same culture.
         /// </summary>
-        System.Resources.ResourceManager m_ResourceManager = new System.Resources.ResourceManager("AutoCADAutomation.Localization", System.Reflection.Assembly.GetExecutingAssembly());
+        protected System.Resources.ResourceManager m_ResourceManager = new System.Resources.ResourceManager("AutoCADAutomation.Localization", System.Reflection.Assembly.GetExecutingAssembly());
 
         /// <summary>
         /// English:
@@ -1276,7 +1276,7 @@ namespace AutoCADAutomation
         /// <param name="strPropertyName"></param> Property's name
         /// <param name="dtSheetProp"></param> Properties
         /// <returns></returns>
-        private string GetPropertyValue(string strPropertyName, DataTable dtSheetProp)
+        protected string GetPropertyValue(string strPropertyName, DataTable dtSheetProp)
         {
             // The last matching row decides both the returned value and strPropertyNameFromCopy.
             // When no row matches, both stay empty, and the callers then skip the overwrite.

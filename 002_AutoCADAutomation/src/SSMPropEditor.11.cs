@@ -216,9 +216,9 @@ namespace AutoCADAutomation
 						this.gridSheetCustomProp.DataRows.Clear();
 						this.gridSheetCreation.DataRows.Clear();
 						this.gridSheetSetCustomProp.DataRows.Clear();
-						if (!string.IsNullOrEmpty(this.strBrowsedFiledPath))
+						if (!string.IsNullOrEmpty(strBrowsedFiledPath))
 						{
-							this.clsShowSHeetSetProperties.strDstPathName = this.strBrowsedFiledPath;
+							this.clsShowSHeetSetProperties.strDstPathName = strBrowsedFiledPath;
 						}
 						try
 						{
@@ -280,7 +280,7 @@ namespace AutoCADAutomation
 						// character as a mnemonic and is not shown; "A&B" becomes "A&&B" so the
 						// label reads "A&B".
 						string text = ((TreeTagItem)this.advTree1.Nodes[0].Tag).DisplayValue.ToString().Replace("&", "&&");
-						this.lblSheetSetProperties.Text = this.m_ResourceManager.GetString("LabelSheetSetProperties") + " - " + text;
+						this.lblSheetSetProperties.Text = m_ResourceManager.GetString("LabelSheetSetProperties") + " - " + text;
 						if (this.gridSheetSetProp.DataRows.Count > 0 && this.gridSheetSetProp.DataRows[0].IsSelected)
 						{
 							this.gridSheetSetProp.DataRows[0].IsSelected = false;
@@ -439,7 +439,7 @@ namespace AutoCADAutomation
 					}
 					else
 					{
-						MessageBoxEx.Show(this.m_ResourceManager.GetString("SelectSheet"), this.m_ResourceManager.GetString("SSMPropEditor"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+						MessageBoxEx.Show(m_ResourceManager.GetString("SelectSheet"), m_ResourceManager.GetString("SSMPropEditor"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 					}
 					// Flags are cleared after loading, because the loaded values are the saved
 					// state and not user edits.
@@ -453,7 +453,7 @@ namespace AutoCADAutomation
 				}
 				else
 				{
-					MessageBoxEx.Show(this.m_ResourceManager.GetString("SelectSheet"), this.m_ResourceManager.GetString("SSMPropEditor"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+					MessageBoxEx.Show(m_ResourceManager.GetString("SelectSheet"), m_ResourceManager.GetString("SSMPropEditor"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 				}
 				this.expPanelSheetSet.Dock = DockStyle.Top;
 				this.expPanelProjectControl.Dock = DockStyle.Top;
@@ -586,20 +586,20 @@ namespace AutoCADAutomation
 					this.ExportSheetDataList();
 					// No export is tried when there are no sheet ids or the collected data set is
 					// missing or has no tables; the user is told no sheets are available.
-					if (this.arrSheetIds.Count <= 0 || this.dtsFileData == null || this.dtsFileData.Tables.Count <= 0)
+					if (arrSheetIds.Count <= 0 || this.dtsFileData == null || this.dtsFileData.Tables.Count <= 0)
 					{
-						MessageBoxEx.Show(this.m_ResourceManager.GetString("SheetNoAvail"), this.m_ResourceManager.GetString("SSMPropEditor"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+						MessageBoxEx.Show(m_ResourceManager.GetString("SheetNoAvail"), m_ResourceManager.GetString("SSMPropEditor"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 					}
 					else
 					{
 						try
 						{
-							string text = this.SaveFile(this.m_ResourceManager.GetString("Sheets"));
+							string text = this.SaveFile(m_ResourceManager.GetString("Sheets"));
 							this.ExporttoExcelEPPlus(this.dtsFileData, text);
 							// The culture is restored before the success message so it is shown in
 							// the user's own culture.
 							Thread.CurrentThread.CurrentCulture = currentCulture;
-							MessageBoxEx.Show(this.m_ResourceManager.GetString("ExportSucc") + ".", this.m_ResourceManager.GetString("SSMPropEditor"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+							MessageBoxEx.Show(m_ResourceManager.GetString("ExportSucc") + ".", m_ResourceManager.GetString("SSMPropEditor"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 						}
 						catch (System.Exception ex)
 						{

@@ -7,7 +7,6 @@ using System.IO;
 using System.Drawing.Imaging;
 using DevComponents.AdvTree;
 using Microsoft.Win32;
-using AutoCADAutomation.services;
 using System.Linq;
 using System.Text;
 using Xceed.Grid;

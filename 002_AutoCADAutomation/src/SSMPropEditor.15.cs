@@ -1,7 +1,6 @@
 using DevComponents.AdvTree;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
-using Microsoft.Web.Services3;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -19,7 +18,6 @@ using Xceed.Grid.Collections;
 using Xceed.Grid.Editors;
 using Xceed.Utils.Collections;
 using System.Text;
-using AutoCADAutomation.SSMProperties;
 using AutoCADAutomation.All_Classes;
 namespace AutoCADAutomation
 {

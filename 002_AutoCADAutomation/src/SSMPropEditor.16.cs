@@ -8,8 +8,6 @@ using System.Diagnostics;
 using DevComponents.DotNetBar;
 using Autodesk.Connectivity.WebServices;
 using Autodesk.Connectivity.WebServicesTools;
-using AutoCADAutomation.Bo;
-using AutoCADAutomation.Dal;
 using AutoCADAutomation.All_Classes;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Properties;
@@ -17,7 +15,6 @@ using Autodesk.DataManagement.Client.Framework.Vault.Currency.Settings;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections.Credentials;
 using System.Data.OleDb;
-using JTBWAccoreQuery;
 
 
 namespace AutoCADAutomation
@@ -227,10 +224,8 @@ namespace AutoCADAutomation
         private Xceed.Grid.GridControl gridSheetSetProp;
         private Xceed.Grid.GridControl gridSheetCustomProp;
         private Xceed.Grid.GridControl gridSheetCreation;
-        private DevComponents.DotNetBar.RibbonControl ribbonControlSSM;
         private Xceed.Grid.GridControl gridSheetSetCustomProp;
 
-        private DevComponents.DotNetBar.ButtonItem BtnCancel;
 
         private DevComponents.DotNetBar.ButtonItem btnExportSheetDataToText;
         private DevComponents.DotNetBar.ButtonItem btnExportSheetDataToExcel;
@@ -254,11 +249,9 @@ namespace AutoCADAutomation
         private bool IsInProcess = false;
         private System.Data.DataSet dtsFirstGrid;
         private frmApplyAlert frmApplyAlert;
-        public static bool bCheckOutAllChecked;
         #endregion " Other variables"
 
 
-        public static System.Resources.ResourceManager m_ResourceManager;
 
         #region "Events & Methods"
 

@@ -33,17 +33,13 @@ using DevComponents.AdvTree;
 using System.Xml.Linq;
 using System.CodeDom.Compiler;
 using System.Data;
-using FENROTOR.BIM.ProjectService.BimProject;
-using FENROTOR.BIM.ProjectService.BimProjectFileGroup;
-using JTBWAccoreQuery;
 using Microsoft.Win32;
 
-using FENROTOR.BIM.ProjectService.BimProjectFileType;
-using clnProjectPlanHandler = FENROTOR.BIM.ProjectService.ProjectPlan.clnProjectPlanHandler;
 
 using OfficeOpenXml;
 using OfficeOpenXml.Drawing.Chart;
 using OfficeOpenXml.Style;
+using DataRow = System.Data.DataRow;
 
 
 namespace AutoCADAutomation

@@ -22,7 +22,6 @@ using System.Runtime.InteropServices;
 using System.Text;
 using Ookii.Dialogs;
 using System.Diagnostics;
-using static AutoCADAutomation.All_Classes.ClsMessageFilter;
 using DataTable = System.Data.DataTable;
 using Image = System.Drawing.Image;
 using Point = System.Drawing.Point;

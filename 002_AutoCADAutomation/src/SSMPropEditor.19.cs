@@ -16,8 +16,8 @@ using Xceed.Grid.Editors;
 using DevComponents.DotNetBar;
 using DevComponents.AdvTree;
 
-using PELREDEXAccoreQuery;
 using System.Collections;
+using Cell = Xceed.Grid.Cell;
 
 namespace AutoCADAutomation
 {

@@ -1,7 +1,6 @@
 using AutoCADAutomation.All_Classes;
 using DevComponents.AdvTree;
 using DevComponents.DotNetBar;
-using JTBWAccoreQuery;
 using OfficeOpenXml.Style;
 using OfficeOpenXml;
 using System;

@@ -2,16 +2,12 @@ using Autodesk.Connectivity.WebServices;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Properties;
-using Autodesk.DataManagement.Client.Framework.Vault.Forms.Library;
 using Autodesk.DataManagement.Client.Framework.Vault.Forms.Currency;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections.Services;
 using DevComponents.AdvTree;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.DotNetBar.Layout;
-using JTBWAccoreQuery;
-using JTBWAccoreQuery.JTBWElevationWS;
-using JTBWAccoreQuery.JTBWSheetWS;
 using Microsoft.Win32;
 using System;
 using System.Data;
@@ -30,6 +26,7 @@ using DevComponents.DotNetBar.SuperGrid;
 using System.Diagnostics.Eventing.Reader;
 using System.Runtime.CompilerServices;
 using DataRow = System.Data.DataRow;
+using File = System.IO.File;
 namespace AutoCADAutomation
 {
     public partial class SSMPropEditor : DevComponents.DotNetBar.Office2007RibbonForm

@@ -31,13 +31,9 @@ namespace AutoCADAutomation
         /// values appear in the sheet XML, not by property name.
         /// </summary>
         private bool[] SheetCustomProperties;
-        private Xceed.Grid.GridControl gridControl1;
-        private Xceed.Grid.DataRow dataRowTemplate1;
 
-        public static string strBrowsedFiledPath;
         const int FILE_ATTRIBUTE_DIRECTORY = 0x00000010;
 
-        public static System.Resources.ResourceManager m_ResourceManager;
 
         /*****************************************************************************************
  * Method name: GetSheetPropertiesDataTable

@@ -19,15 +19,9 @@ namespace AutoCADAutomation
     {
         bool openRO;
         private ComboBoxEditor cmbIncludeForPublish;
-        private const int FILE_ATTRIBUTE_DIRECTORY = 0x00000010;
         private GroupPanel grpLeft;
-        private GridControl gridControl1;
         private CheckBoxItem chkShowCopyCheckboxes;
-        private ButtonItem btnCheckAll;
-        private ButtonItem btnUnCheckAll;
-        private DataSet dtsFirstGrid;
         private clsPrevGridValue PrevGridValue;
-        public static System.Resources.ResourceManager m_ResourceManager;
 
         /// <summary>
         /// Fills the property grid from the second table of dtsFirstGrid and records each starting

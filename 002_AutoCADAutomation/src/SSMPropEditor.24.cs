@@ -1,5 +1,4 @@
 using DevComponents.DotNetBar;
-using JTBWAccoreQuery;
 using Ookii.Dialogs;
 using System;
 using System.Data;

@@ -203,7 +203,7 @@ namespace AutoCADAutomation
 
                                 if (selectedSubsetUniqueIds.Count > 0)
                                 {
-                                    this.clsShowSubsetProperties.SaveSubsetProperties(Doc, gridSubsetProperties, selectedSubsetUniqueIds);
+                                    clsShowSubsetProperties.SaveSubsetProperties(Doc, gridSubsetProperties, selectedSubsetUniqueIds);
                                 }
                             }
                             catch (Exception exp)

@@ -6,7 +6,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml;
 using DevComponents.AdvTree;
-using AcSmConstants;
 using AutoCADAutomation.All_Classes;
 using System.Diagnostics;
 using System.Resources;
@@ -14,7 +13,6 @@ using DevComponents.DotNetBar;
 using Xceed.Grid;
 using Microsoft.Win32;
 using System.Linq;
-using static AutoCADAutomation.All_Classes.FENROTOR_TitleBlock;
 namespace AutoCADAutomation
 {
     public partial class SSMPropEditor : Office2007RibbonForm

@@ -1,8 +1,5 @@
 using Autodesk.Connectivity.WebServicesTools;
 using AutoCADAutomation.All_Classes;
-using AutoCADAutomation.Classes.UI.Controls;
-using Autodesk.AutoCAD.ApplicationServices;
-using Autodesk.AutoCAD.DatabaseServices;
 using DevComponents.AdvTree;
 using DevComponents.DotNetBar;
 using System;
@@ -24,12 +21,9 @@ using Grid = Xceed.Grid.GridControl;
 using Xceed.Grid.Editors;
 using Autodesk.Connectivity.WebServices;
 using Microsoft.Win32;
-using Microsoft.Web.Services3.Messaging;
-using Microsoft.ApplicationBlocks.ExceptionManagement;
 using System.Resources;
 using System.Runtime.CompilerServices;
-using ADODB;
-using JTBWAccoreQuery;
+using File = System.IO.File;
 
 namespace AutoCADAutomation
 {

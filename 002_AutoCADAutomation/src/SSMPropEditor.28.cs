@@ -10,6 +10,7 @@ using Autodesk.Connectivity.WebServices;
 using ACET = Autodesk.Connectivity.WebServices;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Properties;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
+using File = System.IO.File;
 
 
 namespace AutoCADAutomation

@@ -10,7 +10,6 @@ using Autodesk.Connectivity.WebServices;
 using Autodesk.Connectivity.WebServicesTools;
 using Autodesk.Connectivity.WSServices;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
-using Autodesk.DataManagement.Client.Framework.Vault.Forms.Library;
 using Microsoft.Win32;
 using System.Security.Permissions;
 using DevComponents.AdvTree;
@@ -19,17 +18,16 @@ using Xceed.Grid;
 using Xceed.Editors;
 using System.Diagnostics;
 using Xceed.Grid.Reporting;
-using JTBWAccoreQuery;
 using Ookii.Dialogs;
 using DevComponents.DotNetBar.Controls;
 using System.IO.Compression;
 using Autodesk.DataManagement.Client.Framework.Vault.Library;
-using static AutoCADAutomation.All_Classes;
+using AutoCADAutomation.All_Classes;
 using System.Text;
 using System.Linq;
-using static AutoCADAutomation.All_Classes.TreeHelpers;
 using OfficeOpenXml;
 using Xceed.Grid.Collections;
+using File = System.IO.File;
 
 namespace AutoCADAutomation
 {
@@ -462,7 +460,7 @@ namespace AutoCADAutomation
 
                     // Layouts are renamed only when the registry flag bReNameLayout is true. A
                     // missing key or value counts as false.
-                    RegistryKey rl = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\AlviRio\SSMPropEditor\ReNameLayout");
+                    RegistryKey rl = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\FENROTOR World\SSMPropEditor\ReNameLayout");
                     if (rl != null && Convert.ToBoolean(rl.GetValue("bReNameLayout", false)))
                     {
                         ChangeLayoutName();
@@ -470,7 +468,7 @@ namespace AutoCADAutomation
                     // The rename list is cleared even when renaming is off, so names queued now
                     // are not applied on a later save.
                     renameLayoutsList.Clear();
-                    RegistryKey ActualFile = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\AlviRio\SSMPropEditor\ReNameActualFile");
+                    RegistryKey ActualFile = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\FENROTOR World\SSMPropEditor\ReNameActualFile");
                     // Files are renamed only when bReNameActualFile is set. If the key exists but
                     // the value is missing, Convert.ToBoolean(null) gives false.
                     if (ActualFile != null && Convert.ToBoolean(ActualFile.GetValue("bReNameActualFile")))

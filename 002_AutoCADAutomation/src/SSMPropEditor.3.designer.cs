@@ -4,8 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 
-using PELREDEXAccoreQuery;
-using PELREDEXAccoreQuery.AccoreClass;
 using System.Resources;
 using System.Reflection;
 using System.Drawing.Imaging;

@@ -1,5 +1,4 @@
 using AutoCADAutomation.All_Classes;
-using AutoCADAutomation.DataDeclaration;
 using Microsoft.Win32;
 using System;
 using System.IO;
@@ -709,7 +708,7 @@ namespace AutoCADAutomation
 
                 // Renaming the file on disk is a per-user opt-in stored under HKCU. A missing key
                 // or missing value means no rename, since Convert.ToBoolean(null) is false.
-                registryKey = Registry.CurrentUser.OpenSubKey("SOFTWARE\\AlviRio\\SSMPropEditor\\ReNameActualFile");
+                registryKey = Registry.CurrentUser.OpenSubKey("SOFTWARE\\FENROTOR World\\SSMPropEditor\\ReNameActualFile");
                 if (flag && registryKey != null &&
                     Convert.ToBoolean(registryKey.GetValue("bReNameActualFile")))
                 {

@@ -21,9 +21,8 @@ using System.Linq;
 using System.Data.OleDb;
 using System.Collections.Concurrent;
 using AutoCADAutomation.All_Classes;
-using AutoCADAutomation.BasicTables;
-using JTBWAccoreQuery;
 using System.Runtime.CompilerServices;
+using File = System.IO.File;
 namespace AutoCADAutomation
 {
     public partial class SSMPropEditor : DevComponents.DotNetBar.Office2007RibbonForm

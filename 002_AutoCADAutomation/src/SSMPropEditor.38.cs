@@ -13,7 +13,6 @@ using System.ComponentModel.Design;
 using System.Resources;
 using System.Reflection;
 using AutoCADAutomation.All_Classes;
-using static AutoCADAutomation.All_Classes.ClsGeneral;
 
 namespace AutoCADAutomation
 {
@@ -397,7 +396,7 @@ namespace AutoCADAutomation
             for (int i = 0; i < List.Count; i++)
             {
                 XmlNode inode = List[i];
-                if (!this.IsInExcludeList(inode.Name))
+                if (!IsInExcludeList(inode.Name))
                 {
                     if (inode.Name == "AcSmSheetSet")
                     {

@@ -22,8 +22,6 @@ using System.Linq;
 using AutoCADAutomation.All_Classes;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 using DevComponents.DotNetBar.SuperGrid;
-using DevComponents.DotNetBar.Command;
-using JTBWAccoreQuery;
 
 namespace AutoCADAutomation
 {
@@ -594,7 +592,7 @@ namespace AutoCADAutomation
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private static void LocalizeString(object sender, DevComponents.DotNetBar.LocalizeEventArgs e)
+        private void LocalizeString(object sender, DevComponents.DotNetBar.LocalizeEventArgs e)
         {
             // LocalizeString only handles the Cancel, No and Yes message box buttons. Other keys
             // are left unhandled, so DotNetBar keeps its default text for them.

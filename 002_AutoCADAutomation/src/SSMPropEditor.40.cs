@@ -14,17 +14,10 @@ using AutoCADAutomation.All_Classes;
 using DevComponents.AdvTree;
 using DevComponents.DotNetBar;
 using DevComponents.Editors;
-using JTBWAccoreQuery;
 using Microsoft.Win32;
 using OfficeOpenXml;
 using Xceed.Grid;
 using Xceed.Utils.Collections;
-using static AutoCADAutomation.All_Classes.ClsGetSSMPropForExcel;
-using static AutoCADAutomation.All_Classes.ClsVault;
-using static AutoCADAutomation.ClsCurrentSettings;
-using static AutoCADAutomation.F_OpenDocument;
-using static AutoCADAutomation.F_SSMPropEditor.clsItemInfo;
-using static AutoCADAutomation.F_SSMPropEditor.DataTableExtension;
 using ListBase = Xceed.Utils.Collections.ListBase;
 
 namespace AutoCADAutomation
@@ -376,12 +369,12 @@ namespace AutoCADAutomation
             return saveFileDialog1.FileName;
         }
 
-        private string RemoveUnSupportedChar(string strFileName, bool IsAutodesk)
+        private string RemoveUnSupportedChar(string strFileName, bool onlyInvalidPath = false)
         {
             string[] invalidChars = new string[] { };
             // The Autodesk set additionally removes ";" and "=". Characters are deleted, not
             // replaced, so "A:B" becomes "AB".
-            if (!IsAutodesk)
+            if (!onlyInvalidPath)
             {
                 invalidChars = new string[] { "<", ">", "?", "\"", "*", "|", ":", "`", "\\", "/" };
             }
@@ -484,7 +477,7 @@ namespace AutoCADAutomation
             {
                 // Renaming only happens when the current user's registry value is true. A missing
                 // key counts as disabled.
-                RegistryKey OpenSubKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("SOFTWARE\\AlviRio\\SSMPropEditor\\ReNameActualFile");
+                RegistryKey OpenSubKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("SOFTWARE\\FENROTOR World\\SSMPropEditor\\ReNameActualFile");
                 bool IsReNameEnabled = (OpenSubKey != null ? Convert.ToBoolean(OpenSubKey.GetValue("bReNameActualFile", false)) : false);
                 if (IsReNameEnabled)
                 {

@@ -4,7 +4,6 @@ using Autodesk.DataManagement.Client.Framework.Vault;
 using AutoCADAutomation.All_Classes;
 using DevComponents.AdvTree;
 using DevComponents.DotNetBar;
-using JTBWAccoreQuery.DBAccess;
 using Ookii.Dialogs;
 using System;
 using System.Collections;
@@ -20,6 +19,7 @@ using System.Xml;
 using System.Xml.Linq;
 using Grid = Xceed.Grid;
 using XElement = System.Xml.Linq.XElement;
+using File = System.IO.File;
 
 namespace AutoCADAutomation
 {

@@ -1,4 +1,3 @@
-using PELREDEX_SSMPropEditor;
 using DevComponents.DotNetBar;
 using System;
 using System.Collections.Generic;
@@ -61,7 +60,7 @@ namespace AutoCADAutomation
                         {
                             TreeTagItem curItem = new TreeTagItem();
                             curItem = lstTreeTagItems[i];
-                            vaultIntegration.FindSubFileUsingParentFileForCheckOut(rootFile, curItem.UniqueId, strVaultCheckOutRootPath, strVaultCheckOutCurrentPath, Keepcheckout, out vResultMsg);
+                            vaultIntegration.FindSubFileUsingParentFileForCheckOut(rootFile, curItem.UniqueId, strVaultCheckOutRootPath, strVaultCheckOutCurrentPath, Keepcheckout, ref vResultMsg);
                             // Only the result of the last item is kept, so earlier per-item
                             // messages are overwritten.
                             vCheckOutFileMsg = vResultMsg;
@@ -69,7 +68,7 @@ namespace AutoCADAutomation
                     }
                     else
                     {
-                        vaultIntegration.CheckOutFile(this.strVaultCheckOutRootPath, selectedFile.Id, folder.Id, selectedFile.Name, out vCheckOutFileMsg, this.strVaultCheckOutCurrentPath, selectedFile);
+                        vaultIntegration.CheckOutFile(this.strVaultCheckOutRootPath, selectedFile.Id, folder.Id, selectedFile.Name, ref vCheckOutFileMsg, this.strVaultCheckOutCurrentPath, selectedFile);
                     }
                     // New files are copied into the working folder, unless a directory of that
                     // name exists there. strBrowsedFiledPath then points at the copy.
@@ -544,7 +543,7 @@ namespace AutoCADAutomation
                     {
                         TreeTagItem curItem = new TreeTagItem();
                         curItem = lstTreeTagItems[i];
-                        vaultIntegration.FindSubFileUsingParentFileForCheckIn(RootFile, curItem.UniqueId, strVaultCheckOutRootPath, strVaultCheckOutCurrentPath, Keepcheckout, out resultCheckIn);
+                        vaultIntegration.FindSubFileUsingParentFileForCheckIn(RootFile, curItem.UniqueId, strVaultCheckOutRootPath, strVaultCheckOutCurrentPath, Keepcheckout, ref resultCheckIn);
                     }
                 }
                 else
@@ -557,7 +556,7 @@ namespace AutoCADAutomation
                     }
                     else
                     {
-                        vaultIntegration.CheckIn(strVaultCheckOutRootPath, rootFile, out resultCheckIn, strVaultCheckOutCurrentPath, Keepcheckout);
+                        vaultIntegration.CheckIn(strVaultCheckOutRootPath, rootFile, ref resultCheckIn, strVaultCheckOutCurrentPath, Keepcheckout);
                     }
                 }
                 // An empty result also takes the success branch. The backup is restored in both

@@ -18,7 +18,6 @@ using DevComponents.AdvTree;
 using OfficeOpenXml;
 using Ookii.Dialogs;
 using Autodesk.Connectivity.WebServicesTools;
-using JTBWAccoreQuery;
 using AutoCADAutomation.All_Classes;
 
 using VDF = Autodesk.DataManagement.Client.Framework;
@@ -935,7 +934,7 @@ namespace AutoCADAutomation
                         tagData = lstTreeTagItems[i];
                         // The returned file is not kept. Each call works on its own, and dstPath
                         // is passed as empty.
-                        parentFile = vaultIntegration.FindSubFileUsingParentFile(MasterFile, tagData.UniqueId, "RefreshFromVault", strVaultCheckOutRootPath, strVaultCheckOutCurrentPath, bIsKeepCheckOut, dstPath);
+                        vaultIntegration.FindSubFileUsingParentFile(MasterFile, tagData.UniqueId, "RefreshFromVault", strVaultCheckOutRootPath, strVaultCheckOutCurrentPath, bIsKeepCheckOut, dstPath);
                     }
                 }
                 else

@@ -21,7 +21,6 @@ using DevComponents.DotNetBar;
 using DevComponents.AdvTree;
 using System.Collections;
 using Xceed.Grid.Reporting;
-using QueryEncryptorDecryptor;
 using AutoCADAutomation.All_Classes;
 using Ookii.Dialogs;
 using System.Text.RegularExpressions;
@@ -598,7 +597,7 @@ namespace AutoCADAutomation
                     if (this.advTree1.SelectedNodes.Count == 0 && nodeColSelectedFindRepl.Count > 0)
                     {
                         advTree1.SelectedNodes.Add(nodeColSelectedFindRepl[0]);
-                        this.nodeColSelectedFindRepl[0].EnsureVisible();
+                        nodeColSelectedFindRepl[0].EnsureVisible();
                     }
                     this.advTree1.AfterNodeSelect += this.advTree1_AfterNodeSelect_1;
                     this.advTree1.BeforeNodeSelect += this.advTree1_BeforeNodeSelect;

@@ -1,10 +1,3 @@
-using AutoCADAutomation.CommonToolsSSM;
-using AutoCADAutomation.DataExport_Import;
-using AutoCADAutomation.PropertyPanelSSM;
-using AutoCADAutomation.SheetSetPropertySSM;
-using AutoCADAutomation.SheetSSM;
-using AutoCADAutomation.VaultIntegratorSSM;
-using AutoCADAutomation.VaultIntegratorSSM.VaultUtils;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using Microsoft.Win32;
@@ -13,7 +6,6 @@ using System.Data;
 using System.IO;
 using System.Windows.Forms;
 using AutoCADAutomation.All_Classes;
-using AutoCADAutomation.Browser_Class;
 using OfficeOpenXml.Style;
 using OfficeOpenXml.Table;
 using OfficeOpenXml;
@@ -102,7 +94,7 @@ namespace AutoCADAutomation
         }
         public void EnableVaultSettings()
         {
-            RegistryKey runbalek = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\JTB World\SSMPropEditor");
+            RegistryKey runbalek = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\FENROTOR World\SSMPropEditor");
 
             if (runbalek != null)
             {

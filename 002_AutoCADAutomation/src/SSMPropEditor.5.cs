@@ -191,8 +191,8 @@ namespace AutoCADAutomation
                             // ahead.
                             this.advTree1.Nodes.Clear();
                             this.arrAllNodesinTreeview.Clear();
-                            this.arrSheetIds.Clear();
-                            this.arrSheetNames.Clear();
+                            arrSheetIds.Clear();
+                            arrSheetNames.Clear();
                             this.arrSubsets.Clear();
                             hsh.Clear();
                         }

@@ -9,12 +9,8 @@ using DevComponents.Editors.DateTimeAdv;
 using DevComponents.DotNetBar.Controls;
 
 using System.Linq;
-using AutoCADAutomation.Classes;
 using Autodesk.Connectivity.WebServices;
 using Autodesk.Connectivity.WebServicesTools;
-using LicenseV4;
-using static AutoCADAutomation.Functions;
-using JTBWAccoreQuery.Classes;
 namespace AutoCADAutomation
 {
     public partial class SSMPropEditor : Office2007RibbonForm

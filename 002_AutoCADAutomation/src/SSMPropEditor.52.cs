@@ -1,4 +1,3 @@
-using AutoCADAutomation.Ini;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.DotNetBar.SuperGrid;
@@ -6,7 +5,6 @@ using DevComponents.DotNetBar.SuperGrid.Style;
 using DevComponents.Editors;
 using DevComponents.Editors.ComboTree;
 using DevComponents.Editors.DateTimeAdv;
-using JTBWAccoreQuery;
 using Microsoft.Win32;
 using System;
 using System.Collections;

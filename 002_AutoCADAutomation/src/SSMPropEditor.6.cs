@@ -19,7 +19,6 @@ using Autodesk.DataManagement.Client.Framework.Vault.Forms;
 using Autodesk.DataManagement.Client.Framework.Vault.Settings;
 using Autodesk.DataManagement.Client.Framework.Currency;
 using Xceed.Grid;
-using JTBWAccoreQuery;
 using AutoCADAutomation.All_Forms;
 using AutoCADAutomation.All_Classes;
 using System.Diagnostics;
@@ -31,27 +30,14 @@ using System.Resources;
     {
         bool bCopyButtonPressed = false;
         DataTable dtWithXmlNames;
-        private Xceed.Grid.GridControl gridSubsetProperties;
-        private AdvTree advTree1;
-        private Xceed.Grid.GridControl gridControl2;
         private Xceed.Grid.DataRow dataRowTemplate2;
         private Xceed.Grid.ColumnManagerRow columnManagerRow2;
-        private Xceed.Grid.GridControl gridControl1;
         private Xceed.Grid.DataRow dataRowTemplate1;
         private Xceed.Grid.ColumnManagerRow columnManagerRow1;
-        private Xceed.Grid.GridControl gridProjectControl;
-        private Xceed.Grid.GridControl gridSheetSetProp;
-        private Xceed.Grid.GridControl gridSheetCustomProp;
-        private Xceed.Grid.GridControl gridSheetCreation;
-        private Xceed.Grid.GridControl gridSheetSetCustomProp;
-        private ButtonItem BtnCancel;
         private XmlDocument Doc;
         private frmSettings frmSettings;
         private clsIncrementValue clsIncrementValue;
         private clsCopyAndPasteProperties clsCopyAndPasteProperties;
-        public static string strBrowsedFiledPath;
-        public static string  strSelectedGrid;
-        public static ResourceManager m_ResourceManager;
     
         private void btnReportPreview_Click(object sender, EventArgs e)
         {
@@ -486,7 +472,7 @@ using System.Resources;
                 // leave old FieldN/ValueN entries from an earlier, longer copy. The false argument
                 // means a missing key raises no error. Any other failure is swallowed, and writing
                 // goes on.
-                Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree("SOFTWARE\\AlviRio\\SSMPropEditor\\GridValuesToBePasted", false);
+                Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree("SOFTWARE\\FENROTOR World\\SSMPropEditor\\GridValuesToBePasted", false);
             }
             catch (Exception ex)
             {
@@ -494,7 +480,7 @@ using System.Resources;
             }
 
             Microsoft.Win32.RegistryKey masterKey;
-            masterKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey("SOFTWARE\\AlviRio\\SSMPropEditor\\GridValuesToBePasted");
+            masterKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey("SOFTWARE\\FENROTOR World\\SSMPropEditor\\GridValuesToBePasted");
             // The source sheet set name comes from the root tree node's tag, trimmed. This needs
             // the tree to have at least one node whose tag is a TreeTagItem.
             masterKey.SetValue("FromDSTName", ((TreeTagItem)advTree1.Nodes[0].Tag).DisplayValue.Trim().ToString());

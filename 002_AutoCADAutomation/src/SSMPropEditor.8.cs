@@ -136,7 +136,7 @@ namespace AutoCADAutomation
                     // copy first.
                     if (Registry.CurrentUser.OpenSubKey("SOFTWARE\\FENROTOR World\\SSMPropEditor\\GridValuesToBePasted") == null)
                     {
-                        MessageBoxEx.Show(m_ResourceManager.GetString("CopyItemsFirst"), this.m_ResourceManager.GetString("SSMPropEditor"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                        MessageBoxEx.Show(m_ResourceManager.GetString("CopyItemsFirst"), m_ResourceManager.GetString("SSMPropEditor"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         return;
                     }
                     try
@@ -166,7 +166,7 @@ namespace AutoCADAutomation
                     {
                         // Any answer except Yes, including Cancel (the default button) and closing
                         // the box, aborts before any grid is changed.
-                        if (MessageBoxEx.Show(m_ResourceManager.GetString("PastePropertySheetset"), this.m_ResourceManager.GetString("SSMPropEditor"), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button3) != DialogResult.Yes)
+                        if (MessageBoxEx.Show(m_ResourceManager.GetString("PastePropertySheetset"), m_ResourceManager.GetString("SSMPropEditor"), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button3) != DialogResult.Yes)
                         {
                             return;
                         }
@@ -310,7 +310,7 @@ namespace AutoCADAutomation
                     // Declining returns after PasteProperties may already have run.
                     if (arlSelectedSheets.Count > 1)
                     {
-                        if (MessageBoxEx.Show(m_ResourceManager.GetString("PasteAllSheets"), this.m_ResourceManager.GetString("SSMPropEditor"), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button3) != DialogResult.Yes)
+                        if (MessageBoxEx.Show(m_ResourceManager.GetString("PasteAllSheets"), m_ResourceManager.GetString("SSMPropEditor"), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button3) != DialogResult.Yes)
                         {
                             return;
                         }

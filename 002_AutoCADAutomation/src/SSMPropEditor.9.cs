@@ -258,7 +258,7 @@ namespace AutoCADAutomation
                     if (IsVaultProcess)
                     {
                         Cursor.Current = Cursors.WaitCursor;
-                        RegistryKey regKeyReNameLayout = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\AlviRio\SSMPropEditor\ReNameLayout");
+                        RegistryKey regKeyReNameLayout = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\FENROTOR World\SSMPropEditor\ReNameLayout");
                         if (regKeyReNameLayout != null)
                         {
                             // The layout flag defaults to false when the value is missing. The
@@ -271,7 +271,7 @@ namespace AutoCADAutomation
                                 ChangeLayoutName();
                             }
                         }
-                        RegistryKey regKeyReNameFile = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\AlviRio\SSMPropEditor\ReNameActualFile");
+                        RegistryKey regKeyReNameFile = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\FENROTOR World\SSMPropEditor\ReNameActualFile");
                         if (regKeyReNameFile != null)
                         {
                             bool result = Convert.ToBoolean(regKeyReNameFile.GetValue("bReNameActualFile"));

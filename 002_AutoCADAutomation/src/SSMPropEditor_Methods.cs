@@ -22,9 +22,8 @@ using DevComponents.DotNetBar.SuperGrid;
 using ACET = Autodesk.Connectivity.WebServices;
 using VDF = Autodesk.DataManagement.Client.Framework;
 using VAF = Autodesk.DataManagement.Client.Framework.Vault.Forms;
+using DataRow = System.Data.DataRow;
 
-using Connect.OOSub;
-using AutoCADAutomation.Services;
 
 
 namespace AutoCADAutomation

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 namespace AutoCADAutomation
 {
     /// <summary>
-    /// Writes user preferences under HKEY_CURRENT_USER\SOFTWARE\AlviRio\SSMPropEditor. Each
+    /// Writes user preferences under HKEY_CURRENT_USER\SOFTWARE\FENROTOR World\SSMPropEditor. Each
     /// setting gets its own subkey or value name, and whatever reads these back must use the same
     /// key path and value name exactly, or the preference silently reverts.
     /// </summary>
@@ -21,7 +21,7 @@ namespace AutoCADAutomation
                 // CreateSubKey opens the key if it exists and creates it otherwise, so the first
                 // save on a new profile needs no setup. The returned key is never closed or
                 // disposed here.
-                RegistryKey rkWindowstate = Registry.CurrentUser.CreateSubKey("SOFTWARE\\AlviRio\\SSMPropEditor" + "\\" + "WindowState");
+                RegistryKey rkWindowstate = Registry.CurrentUser.CreateSubKey("SOFTWARE\\FENROTOR World\\SSMPropEditor" + "\\" + "WindowState");
                 rkWindowstate.SetValue("strMaximized", strMaximized);
             }
             catch
@@ -42,7 +42,7 @@ namespace AutoCADAutomation
         {
             try
             {
-                RegistryKey rkWindowsize = Registry.CurrentUser.CreateSubKey("SOFTWARE\\AlviRio\\SSMPropEditor" + "\\" + "WindowSize");
+                RegistryKey rkWindowsize = Registry.CurrentUser.CreateSubKey("SOFTWARE\\FENROTOR World\\SSMPropEditor" + "\\" + "WindowSize");
                 rkWindowsize.SetValue("iWidth", iWidth);
                 rkWindowsize.SetValue("iHeight", iHeight);
             }
@@ -57,7 +57,7 @@ namespace AutoCADAutomation
         {
             try
             {
-                RegistryKey rkWindowAlignment = Registry.CurrentUser.CreateSubKey("SOFTWARE\\AlviRio\\SSMPropEditor" + "\\" + "WindowAlignments");
+                RegistryKey rkWindowAlignment = Registry.CurrentUser.CreateSubKey("SOFTWARE\\FENROTOR World\\SSMPropEditor" + "\\" + "WindowAlignments");
                 rkWindowAlignment.SetValue("iLeft", iLeft);
                 rkWindowAlignment.SetValue("iTop", iTop);
             }
@@ -76,7 +76,7 @@ namespace AutoCADAutomation
         {
             try
             {
-                RegistryKey rkTreeSize = Registry.CurrentUser.CreateSubKey("SOFTWARE\\AlviRio\\SSMPropEditor" + "\\" + "TreeSize");
+                RegistryKey rkTreeSize = Registry.CurrentUser.CreateSubKey("SOFTWARE\\FENROTOR World\\SSMPropEditor" + "\\" + "TreeSize");
                 rkTreeSize.SetValue("iTreeWidth", iTreeWidth);
                 rkTreeSize.SetValue("iTreeTreeHeight", iTreeTreeHeight);
             }
@@ -91,7 +91,7 @@ namespace AutoCADAutomation
         {
             try
             {
-                RegistryKey rkUseShowProp = Registry.CurrentUser.CreateSubKey("SOFTWARE\\AlviRio\\SSMPropEditor" + "\\" + "UseShowProperties");
+                RegistryKey rkUseShowProp = Registry.CurrentUser.CreateSubKey("SOFTWARE\\FENROTOR World\\SSMPropEditor" + "\\" + "UseShowProperties");
                 rkUseShowProp.SetValue("blnChkUseShowProp", blnChkUseShowProp);
             }
             catch
@@ -105,7 +105,7 @@ namespace AutoCADAutomation
         {
             try
             {
-                RegistryKey rkShowCopyCheckboxes = Registry.CurrentUser.CreateSubKey("SOFTWARE\\AlviRio\\SSMPropEditor" + "\\" + "ShowCopyCheckboxes");
+                RegistryKey rkShowCopyCheckboxes = Registry.CurrentUser.CreateSubKey("SOFTWARE\\FENROTOR World\\SSMPropEditor" + "\\" + "ShowCopyCheckboxes");
                 rkShowCopyCheckboxes.SetValue("blnChkShowCopyCheckboxes", blnChkShowCopyCheckboxes);
             }
             catch
@@ -125,7 +125,7 @@ namespace AutoCADAutomation
         {
             try
             {
-                RegistryKey rkShowTooltips = Registry.CurrentUser.CreateSubKey("SOFTWARE\\AlviRio\\SSMPropEditor" + "\\" + "ToolTips");
+                RegistryKey rkShowTooltips = Registry.CurrentUser.CreateSubKey("SOFTWARE\\FENROTOR World\\SSMPropEditor" + "\\" + "ToolTips");
                 rkShowTooltips.SetValue("strShowTooltips", strShowTooltips);
             }
             catch
@@ -143,7 +143,7 @@ namespace AutoCADAutomation
         {
             try
             {
-                RegistryKey rkShowTooltips = Registry.CurrentUser.CreateSubKey("SOFTWARE\\AlviRio\\SSMPropEditor" + "\\" + "SheetSetTreeViewToolTips");
+                RegistryKey rkShowTooltips = Registry.CurrentUser.CreateSubKey("SOFTWARE\\FENROTOR World\\SSMPropEditor" + "\\" + "SheetSetTreeViewToolTips");
                 rkShowTooltips.SetValue("bShowSheetSetTreeViewTooltips", bShowSheetSetTreeViewTooltips);
             }
             catch
@@ -160,7 +160,7 @@ namespace AutoCADAutomation
         {
             try
             {
-                RegistryKey rkCreateBackup = Registry.CurrentUser.CreateSubKey("SOFTWARE\\AlviRio\\SSMPropEditor" + "\\" + "BackupCanBeCreated");
+                RegistryKey rkCreateBackup = Registry.CurrentUser.CreateSubKey("SOFTWARE\\FENROTOR World\\SSMPropEditor" + "\\" + "BackupCanBeCreated");
                 rkCreateBackup.SetValue("bCanBeCreated", BackupFileType);
             }
             catch
@@ -174,7 +174,7 @@ namespace AutoCADAutomation
         {
             try
             {
-                RegistryKey rkApplyAutomatic = Registry.CurrentUser.CreateSubKey("SOFTWARE\\AlviRio\\SSMPropEditor" + "\\" + "ApplyAutomatically");
+                RegistryKey rkApplyAutomatic = Registry.CurrentUser.CreateSubKey("SOFTWARE\\FENROTOR World\\SSMPropEditor" + "\\" + "ApplyAutomatically");
                 rkApplyAutomatic.SetValue("bApplyAutomatic", bApplyAutomatic);
             }
             catch
@@ -188,7 +188,7 @@ namespace AutoCADAutomation
         {
             try
             {
-                RegistryKey rkSetTABMovement = Registry.CurrentUser.CreateSubKey("SOFTWARE\\AlviRio\\SSMPropEditor" + "\\" + "TABMovement");
+                RegistryKey rkSetTABMovement = Registry.CurrentUser.CreateSubKey("SOFTWARE\\FENROTOR World\\SSMPropEditor" + "\\" + "TABMovement");
                 rkSetTABMovement.SetValue("bTABMovement", TABMovement);
             }
             catch
@@ -207,7 +207,7 @@ namespace AutoCADAutomation
         {
             try
             {
-                RegistryKey rkClrFrmSettings = Registry.CurrentUser.CreateSubKey("SOFTWARE\\AlviRio\\SSMPropEditor" + "\\" + "FormBackColor2");
+                RegistryKey rkClrFrmSettings = Registry.CurrentUser.CreateSubKey("SOFTWARE\\FENROTOR World\\SSMPropEditor" + "\\" + "FormBackColor2");
                 rkClrFrmSettings.SetValue("strFormCustomColor", strFormCustomColor);
                 rkClrFrmSettings.SetValue("bColorChanged", bColorChanged);
             }
@@ -226,7 +226,7 @@ namespace AutoCADAutomation
         {
             try
             {
-                RegistryKey rkClrFrmSettings = Registry.CurrentUser.CreateSubKey("SOFTWARE\\AlviRio\\SSMPropEditor" + "\\" + "FormBackColor2");
+                RegistryKey rkClrFrmSettings = Registry.CurrentUser.CreateSubKey("SOFTWARE\\FENROTOR World\\SSMPropEditor" + "\\" + "FormBackColor2");
                 rkClrFrmSettings.SetValue("strFormBackColor", strFormBackColor);
                 rkClrFrmSettings.SetValue("bColorChanged", bColorChanged);
             }
@@ -245,7 +245,7 @@ namespace AutoCADAutomation
         {
             try
             {
-                RegistryKey rkSheetSetGrid = Registry.CurrentUser.CreateSubKey("SOFTWARE\\AlviRio\\SSMPropEditor" + "\\" + "SheetSetGridExpanded");
+                RegistryKey rkSheetSetGrid = Registry.CurrentUser.CreateSubKey("SOFTWARE\\FENROTOR World\\SSMPropEditor" + "\\" + "SheetSetGridExpanded");
                 rkSheetSetGrid.SetValue("bGridSheetSet", bGridSheetSet);
             }
             catch
@@ -261,7 +261,7 @@ namespace AutoCADAutomation
             {
                 // The local variable is named rkSheetSetGrid, but the key written is
                 // "ProjectControlGridExpanded".
-                RegistryKey rkSheetSetGrid = Registry.CurrentUser.CreateSubKey("SOFTWARE\\AlviRio\\SSMPropEditor" + "\\" + "ProjectControlGridExpanded");
+                RegistryKey rkSheetSetGrid = Registry.CurrentUser.CreateSubKey("SOFTWARE\\FENROTOR World\\SSMPropEditor" + "\\" + "ProjectControlGridExpanded");
                 rkSheetSetGrid.SetValue("bGridProjectControl", bGridProjectControl);
             }
             catch
@@ -275,7 +275,7 @@ namespace AutoCADAutomation
         {
             try
             {
-                RegistryKey rkSheetCustomGrid = Registry.CurrentUser.CreateSubKey("SOFTWARE\\AlviRio\\SSMPropEditor" + "\\" + "SheetCustomGridExpanded");
+                RegistryKey rkSheetCustomGrid = Registry.CurrentUser.CreateSubKey("SOFTWARE\\FENROTOR World\\SSMPropEditor" + "\\" + "SheetCustomGridExpanded");
                 rkSheetCustomGrid.SetValue("bGridSheetCustom", bGridSheetCustom);
             }
             catch
@@ -289,7 +289,7 @@ namespace AutoCADAutomation
         {
             try
             {
-                RegistryKey rkSheetCustomGrid = Registry.CurrentUser.CreateSubKey("SOFTWARE\\AlviRio\\SSMPropEditor" + "\\" + "SheetCreationGridExpanded");
+                RegistryKey rkSheetCustomGrid = Registry.CurrentUser.CreateSubKey("SOFTWARE\\FENROTOR World\\SSMPropEditor" + "\\" + "SheetCreationGridExpanded");
                 rkSheetCustomGrid.SetValue("bGridSheetCreation", bGridSheetCreation);
             }
             catch
@@ -303,7 +303,7 @@ namespace AutoCADAutomation
         {
             try
             {
-                RegistryKey rkSheetCustomGrid = Registry.CurrentUser.CreateSubKey("SOFTWARE\\AlviRio\\SSMPropEditor" + "\\" + "SheetSetCustomGridExpanded");
+                RegistryKey rkSheetCustomGrid = Registry.CurrentUser.CreateSubKey("SOFTWARE\\FENROTOR World\\SSMPropEditor" + "\\" + "SheetSetCustomGridExpanded");
                 rkSheetCustomGrid.SetValue("bGridSheetSetCustom", bGridSheetSetCustom);
             }
             catch
@@ -317,7 +317,7 @@ namespace AutoCADAutomation
         {
             try
             {
-                RegistryKey rkReNameActualFile = Registry.CurrentUser.CreateSubKey("SOFTWARE\\AlviRio\\SSMPropEditor" + "\\" + "ReNameActualFile");
+                RegistryKey rkReNameActualFile = Registry.CurrentUser.CreateSubKey("SOFTWARE\\FENROTOR World\\SSMPropEditor" + "\\" + "ReNameActualFile");
                 rkReNameActualFile.SetValue("bReNameActualFile", ReNameActualFile);
             }
             catch
@@ -331,7 +331,7 @@ namespace AutoCADAutomation
         {
             try
             {
-                RegistryKey rkShowFoundPath = Registry.CurrentUser.CreateSubKey("SOFTWARE\\AlviRio\\SSMPropEditor" + "\\" + "ShowFoundPath");
+                RegistryKey rkShowFoundPath = Registry.CurrentUser.CreateSubKey("SOFTWARE\\FENROTOR World\\SSMPropEditor" + "\\" + "ShowFoundPath");
                 rkShowFoundPath.SetValue("bShowFoundPath", ShowFoundPath);
             }
             catch
@@ -345,7 +345,7 @@ namespace AutoCADAutomation
         {
             try
             {
-                RegistryKey rkAdvancePaths = Registry.CurrentUser.CreateSubKey("SOFTWARE\\AlviRio\\SSMPropEditor" + "\\" + "AdvancePaths");
+                RegistryKey rkAdvancePaths = Registry.CurrentUser.CreateSubKey("SOFTWARE\\FENROTOR World\\SSMPropEditor" + "\\" + "AdvancePaths");
                 rkAdvancePaths.SetValue("bAdvancePaths", AdvancePaths);
             }
             catch
@@ -362,7 +362,7 @@ namespace AutoCADAutomation
             {
                 // Language, ribbon outline, Vault, sheet set path and drawing preview are written
                 // straight onto the root SSMPropEditor key, not into a subkey.
-                RegistryKey rkLanguage = Registry.CurrentUser.CreateSubKey("SOFTWARE\\AlviRio\\SSMPropEditor");
+                RegistryKey rkLanguage = Registry.CurrentUser.CreateSubKey("SOFTWARE\\FENROTOR World\\SSMPropEditor");
                 rkLanguage.SetValue("Language", strLanguage);
             }
             catch
@@ -377,7 +377,7 @@ namespace AutoCADAutomation
         {
             try
             {
-                RegistryKey rkRibbonOutline = Registry.CurrentUser.CreateSubKey("SOFTWARE\\AlviRio\\SSMPropEditor");
+                RegistryKey rkRibbonOutline = Registry.CurrentUser.CreateSubKey("SOFTWARE\\FENROTOR World\\SSMPropEditor");
                 rkRibbonOutline.SetValue("RibbonOutline", bIsRibbonOutline);
             }
             catch
@@ -395,7 +395,7 @@ namespace AutoCADAutomation
         {
             try
             {
-                RegistryKey rkReNameLayout = Registry.CurrentUser.CreateSubKey("SOFTWARE\\AlviRio\\SSMPropEditor" + "\\" + "ReNameLayout");
+                RegistryKey rkReNameLayout = Registry.CurrentUser.CreateSubKey("SOFTWARE\\FENROTOR World\\SSMPropEditor" + "\\" + "ReNameLayout");
                 rkReNameLayout.SetValue("bReNameLayout", bReNameLayout);
             }
             catch
@@ -411,7 +411,7 @@ namespace AutoCADAutomation
         {
             try
             {
-                RegistryKey rkReNameLayout = Registry.CurrentUser.CreateSubKey("SOFTWARE\\AlviRio\\SSMPropEditor");
+                RegistryKey rkReNameLayout = Registry.CurrentUser.CreateSubKey("SOFTWARE\\FENROTOR World\\SSMPropEditor");
                 rkReNameLayout.SetValue("bEnableVault", bReNameLayout);
             }
             catch
@@ -427,7 +427,7 @@ namespace AutoCADAutomation
         {
             try
             {
-                RegistryKey rkReNameLayout = Registry.CurrentUser.CreateSubKey("SOFTWARE\\AlviRio\\SSMPropEditor");
+                RegistryKey rkReNameLayout = Registry.CurrentUser.CreateSubKey("SOFTWARE\\FENROTOR World\\SSMPropEditor");
                 rkReNameLayout.SetValue("bSheetSetpath", bReNameLayout);
             }
             catch
@@ -443,7 +443,7 @@ namespace AutoCADAutomation
             {
                 // The layout title flag and the layout prefix flag share the "RenameLayoutToMatch"
                 // subkey and differ only by value name.
-                RegistryKey rkReNameLayout = Registry.CurrentUser.CreateSubKey("SOFTWARE\\AlviRio\\SSMPropEditor" + "\\" + "RenameLayoutToMatch");
+                RegistryKey rkReNameLayout = Registry.CurrentUser.CreateSubKey("SOFTWARE\\FENROTOR World\\SSMPropEditor" + "\\" + "RenameLayoutToMatch");
                 rkReNameLayout.SetValue("bLSheettitle", bLSheettitle);
             }
             catch
@@ -458,7 +458,7 @@ namespace AutoCADAutomation
         {
             try
             {
-                RegistryKey rkReNameLayout = Registry.CurrentUser.CreateSubKey("SOFTWARE\\AlviRio\\SSMPropEditor" + "\\" + "RenameLayoutToMatch");
+                RegistryKey rkReNameLayout = Registry.CurrentUser.CreateSubKey("SOFTWARE\\FENROTOR World\\SSMPropEditor" + "\\" + "RenameLayoutToMatch");
                 rkReNameLayout.SetValue("bLPrefixwithSheetnumber", bLPrefixwithSheetnumber);
             }
             catch
@@ -474,7 +474,7 @@ namespace AutoCADAutomation
             {
                 // The drawing file title flag and the drawing file prefix flag share the
                 // "RenameFileToMatch" subkey in the same way.
-                RegistryKey rkReNameLayout = Registry.CurrentUser.CreateSubKey("SOFTWARE\\AlviRio\\SSMPropEditor" + "\\" + "RenameFileToMatch");
+                RegistryKey rkReNameLayout = Registry.CurrentUser.CreateSubKey("SOFTWARE\\FENROTOR World\\SSMPropEditor" + "\\" + "RenameFileToMatch");
                 rkReNameLayout.SetValue("bDSheettitle", bDSheettitle);
             }
             catch
@@ -489,7 +489,7 @@ namespace AutoCADAutomation
         {
             try
             {
-                RegistryKey rkReNameLayout = Registry.CurrentUser.CreateSubKey("SOFTWARE\\AlviRio\\SSMPropEditor" + "\\" + "RenameFileToMatch");
+                RegistryKey rkReNameLayout = Registry.CurrentUser.CreateSubKey("SOFTWARE\\FENROTOR World\\SSMPropEditor" + "\\" + "RenameFileToMatch");
                 rkReNameLayout.SetValue("bDPrefixwithSheetnumber", bDPrefixwithSheetnumber);
             }
             catch
@@ -502,7 +502,7 @@ namespace AutoCADAutomation
         {
             try
             {
-                RegistryKey rkViewDrawingPreview = Registry.CurrentUser.CreateSubKey("SOFTWARE\\AlviRio\\SSMPropEditor");
+                RegistryKey rkViewDrawingPreview = Registry.CurrentUser.CreateSubKey("SOFTWARE\\FENROTOR World\\SSMPropEditor");
                 rkViewDrawingPreview.SetValue("bViewDrawingPreview", bViewDrawingPreview);
             }
             catch

@@ -12,11 +12,19 @@ namespace AutoCADAutomation.All_Classes
     {
         #region METHODS TO WRITE LOGS
         /// <summary>
-        /// The body is empty, so callers' log calls record nothing.
+        /// Appends one line with the time, the function name and the message to SSMPropEditor.log
+        /// in the user's temp folder. A failed write is ignored, so logging never stops the caller.
         /// </summary>
         public static void TrackAutoChart(string strFunctionName, string StrMessage)
         {
-            
+            try
+            {
+                System.IO.File.AppendAllText(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "SSMPropEditor.log"),
+                    DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " " + strFunctionName + " " + StrMessage + Environment.NewLine);
+            }
+            catch
+            {
+            }
         }
 
         /// <summary>

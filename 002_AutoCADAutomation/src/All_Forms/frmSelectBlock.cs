@@ -144,7 +144,7 @@ namespace AutoCADAutomation.All_Forms
             // The list is rebuilt from scratch on every call, so loading the same file again does
             // not duplicate nodes.
             this.adTreeSelectBlock.Nodes.Clear();
-            List<string> strBlocks = PELREDEX_AutoCAD.Commands.GetBlockDefinitions(strBlockPath);
+            List<string> strBlocks = JTBW_AutoCAD.Commands.GetBlockDefinitions(strBlockPath);
             foreach (string Block in strBlocks)
             {
                 // Block names containing '|' are left out of the list.

@@ -1,0 +1,120 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace AutoCADAutomation.Tests
+{
+    // Runs test code on one UI thread (under Xvfb) and answers the modal dialogs a job shows,
+    // the way a user would click them.
+    public static class Ui
+    {
+        static readonly BlockingCollection<Action> queue = new BlockingCollection<Action>();
+        static Thread thread;
+
+        // Answers given, in order, to the modal dialogs that open; when none is left, Cancel.
+        public static readonly Queue<DialogResult> Answers = new Queue<DialogResult>();
+        // The caption and text of each dialog that was answered.
+        public static readonly List<string> Shown = new List<string>();
+
+        public static void Run(Action action, int timeoutSeconds = 120)
+        {
+            lock (queue)
+            {
+                if (thread == null)
+                {
+                    thread = new Thread(Loop) { IsBackground = true };
+                    thread.SetApartmentState(ApartmentState.STA);
+                    thread.Start();
+                }
+            }
+            Exception error = null;
+            var done = new ManualResetEventSlim();
+            queue.Add(() =>
+            {
+                try { action(); }
+                catch (Exception ex) { error = ex; }
+                finally { done.Set(); }
+            });
+            if (!done.Wait(TimeSpan.FromSeconds(timeoutSeconds)))
+                throw new TimeoutException("UI action did not finish");
+            if (error is TargetInvocationException && error.InnerException != null) error = error.InnerException;
+            if (error != null) throw new Exception(error.Message, error);
+        }
+
+        static void Loop()
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (s, e) => AnswerDialogs();
+            timer.Start();
+            while (true)
+            {
+                if (queue.TryTake(out Action a, 20)) a();
+                Application.DoEvents();
+            }
+        }
+
+        static void AnswerDialogs()
+        {
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+            {
+                if (!f.Modal || !f.Visible) continue;
+                Shown.Add(f.Text + ": " + DialogText(f));
+                f.DialogResult = Answers.Count > 0 ? Answers.Dequeue() : DialogResult.Cancel;
+            }
+        }
+
+        static string DialogText(Form f)
+        {
+            var field = f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+            if (field != null) return field.GetValue(f) as string;
+            return string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text));
+        }
+
+        // Pumps messages until the condition holds (async work such as LoadFile finishes).
+        public static void WaitFor(Func<bool> condition, int timeoutSeconds = 60)
+        {
+            var end = DateTime.Now.AddSeconds(timeoutSeconds);
+            while (!condition())
+            {
+                if (DateTime.Now > end) throw new TimeoutException("condition not met");
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
+        public static object Get(object target, string name)
+        {
+            var t = target.GetType();
+            var f = t.GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
+            if (f != null) return f.GetValue(target);
+            return t.GetProperty(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
+        }
+
+        public static void Set(object target, string name, object value)
+        {
+            target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
+        }
+
+        public static object Call(object target, string method, params object[] args)
+        {
+            var m = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public)
+                .First(x => x.Name == method && x.GetParameters().Length == args.Length);
+            return m.Invoke(target, args);
+        }
+
+        // Calls a control's event handler the way its click would.
+        public static void Click(object form, string handler) => Call(form, handler, form, EventArgs.Empty);
+
+        public static string TempDir()
+        {
+            string d = Path.Combine(Path.GetTempPath(), "ssm-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            Directory.CreateDirectory(d);
+            return d;
+        }
+    }
+}
