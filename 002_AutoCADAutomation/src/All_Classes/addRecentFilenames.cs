@@ -67,10 +67,10 @@ namespace AutoCADAutomation.All_Classes
                     for (int i = 0; i < paths.Count; i++)
                     {
                         var path = paths[i];
-                        var friendlyName = System.IO.Path.GetFileNameWithoutExtension(path);
-                        // The value name is the file name without extension, so two paths with the
-                        // same file name in different folders collapse into one value, the later
-                        // one winning.
+                        var friendlyName = System.IO.Path.GetFileName(path);
+                        // The value name is the file name, as the button click and
+                        // UpdateRecentDSTFiles name it, so two paths with the same file name in
+                        // different folders collapse into one value, the later one winning.
                         try { regKey.SetValue(friendlyName, path); } catch (Exception) { }
                     }
 
