@@ -129,14 +129,13 @@ namespace AutoCADAutomation
                                 strNodeName = m_ResourceManager.GetString("SheetTitle");
                                 // GetPropertyValue clears strPropertyNameFromCopy and then sets it
                                 // to the first-column text of the last row whose first column
-                                // equals the localized name. The test below then compares that
-                                // text with the literal propname, so a sheet property is
-                                // overwritten only when the two strings are equal. The returned
+                                // equals the localized name, so the sheet property is
+                                // overwritten whenever the copy table names it. The returned
                                 // value is not used here.
                                 GetPropertyValue(strNodeName, this.dtSheetProperties);
                                 if (this.strPropertyNameFromCopy != string.Empty)
                                 {
-                                    if (this.strPropertyNameFromCopy == xmlProp.Attributes["propname"].Value)
+                                    if (this.strPropertyNameFromCopy == strNodeName)
                                     {
                                         // The index text is Prefix, then StartNumber padded on the
                                         // left with zeros to "padding" characters, then Suffix.
@@ -155,7 +154,7 @@ namespace AutoCADAutomation
                                 GetPropertyValue(strNodeName, this.dtSheetProperties);
                                 if (this.strPropertyNameFromCopy != string.Empty)
                                 {
-                                    if (this.strPropertyNameFromCopy == xmlProp.Attributes["propname"].Value)
+                                    if (this.strPropertyNameFromCopy == strNodeName)
                                     {
                                         _Number = true; xmlProp.InnerText = ClsDataObject.Prefix + ClsDataObject.StartNumber.ToString().PadLeft(ClsDataObject.padding, '0') + ClsDataObject.Suffix;
                                     }
@@ -168,7 +167,7 @@ namespace AutoCADAutomation
                                 GetPropertyValue(strNodeName, this.dtSheetProperties);
                                 if (this.strPropertyNameFromCopy != string.Empty)
                                 {
-                                    if (this.strPropertyNameFromCopy == xmlProp.Attributes["propname"].Value)
+                                    if (this.strPropertyNameFromCopy == strNodeName)
                                     {
                                         // Title and Number are tested with separate ifs. The chain
                                         // of else-ifs starts at RevisionDate, so a propname
@@ -184,7 +183,7 @@ namespace AutoCADAutomation
                                 GetPropertyValue(strNodeName, this.dtSheetProperties);
                                 if (this.strPropertyNameFromCopy != string.Empty)
                                 {
-                                    if (this.strPropertyNameFromCopy == xmlProp.Attributes["propname"].Value)
+                                    if (this.strPropertyNameFromCopy == strNodeName)
                                     {
                                         _RevisionNumber = true; xmlProp.InnerText = strRevisionNumber = ClsDataObject.Prefix + ClsDataObject.StartNumber.ToString().PadLeft(ClsDataObject.padding, '0') + ClsDataObject.Suffix;
                                     }
@@ -197,7 +196,7 @@ namespace AutoCADAutomation
                                 GetPropertyValue(strNodeName, this.dtSheetProperties);
                                 if (this.strPropertyNameFromCopy != string.Empty)
                                 {
-                                    if (this.strPropertyNameFromCopy == xmlProp.Attributes["propname"].Value)
+                                    if (this.strPropertyNameFromCopy == strNodeName)
                                     {
                                         _Category = true; xmlProp.InnerText = strCategory = ClsDataObject.Prefix + ClsDataObject.StartNumber.ToString().PadLeft(ClsDataObject.padding, '0') + ClsDataObject.Suffix;
                                     }
@@ -210,7 +209,7 @@ namespace AutoCADAutomation
                                 GetPropertyValue(strNodeName, this.dtSheetProperties);
                                 if (this.strPropertyNameFromCopy != string.Empty)
                                 {
-                                    if (this.strPropertyNameFromCopy == "Purpose" || this.strPropertyNameFromCopy == "IssuePurpose")
+                                    if (this.strPropertyNameFromCopy == strNodeName)
                                     {
                                         _Purpose = true; xmlProp.InnerText = strPurpose = ClsDataObject.Prefix + ClsDataObject.StartNumber.ToString().PadLeft(ClsDataObject.padding, '0') + ClsDataObject.Suffix;
                                     }
@@ -223,7 +222,7 @@ namespace AutoCADAutomation
                                 GetPropertyValue(strNodeName, this.dtSheetProperties);
                                 if (this.strPropertyNameFromCopy != string.Empty)
                                 {
-                                    if (this.strPropertyNameFromCopy == "Description" || this.strPropertyNameFromCopy == "Desc")
+                                    if (this.strPropertyNameFromCopy == strNodeName)
                                     {
                                         _Description = true; xmlProp.InnerText = strDescription = ClsDataObject.Prefix + ClsDataObject.StartNumber.ToString().PadLeft(ClsDataObject.padding, '0') + ClsDataObject.Suffix;
                                     }
@@ -604,7 +603,7 @@ namespace AutoCADAutomation
                                         GetPropertyValue(strNodeName, this.dtSheetProperties);
                                         if (this.strPropertyNameFromCopy != string.Empty)
                                         {
-                                            if (this.strPropertyNameFromCopy == xmlProp.Attributes["propname"].Value)
+                                            if (this.strPropertyNameFromCopy == strNodeName)
                                             {
                                                 _Title = true; xmlProp.InnerText = ClsDataObject.Prefix + ClsDataObject.StartNumber.ToString().PadLeft(ClsDataObject.padding, '0') + ClsDataObject.Suffix;
                                             }
@@ -617,7 +616,7 @@ namespace AutoCADAutomation
                                         GetPropertyValue(strNodeName, this.dtSheetProperties);
                                         if (this.strPropertyNameFromCopy != string.Empty)
                                         {
-                                            if (this.strPropertyNameFromCopy == xmlProp.Attributes["propname"].Value)
+                                            if (this.strPropertyNameFromCopy == strNodeName)
                                             {
                                                 _Number = true; xmlProp.InnerText = ClsDataObject.Prefix + ClsDataObject.StartNumber.ToString().PadLeft(ClsDataObject.padding, '0') + ClsDataObject.Suffix;
                                             }
@@ -630,7 +629,7 @@ namespace AutoCADAutomation
                                         GetPropertyValue(strNodeName, this.dtSheetProperties);
                                         if (this.strPropertyNameFromCopy != string.Empty)
                                         {
-                                            if (this.strPropertyNameFromCopy == xmlProp.Attributes["propname"].Value)
+                                            if (this.strPropertyNameFromCopy == strNodeName)
                                             {
                                                 _RevisionDate = true; xmlProp.InnerText = strRevisionDate = ClsDataObject.Prefix + ClsDataObject.StartNumber.ToString().PadLeft(ClsDataObject.padding, '0') + ClsDataObject.Suffix;
                                             }
@@ -643,7 +642,7 @@ namespace AutoCADAutomation
                                         GetPropertyValue(strNodeName, this.dtSheetProperties);
                                         if (this.strPropertyNameFromCopy != string.Empty)
                                         {
-                                            if (this.strPropertyNameFromCopy == xmlProp.Attributes["propname"].Value)
+                                            if (this.strPropertyNameFromCopy == strNodeName)
                                             {
                                                 _RevisionNumber = true; xmlProp.InnerText = strRevisionNumber = ClsDataObject.Prefix + ClsDataObject.StartNumber.ToString().PadLeft(ClsDataObject.padding, '0') + ClsDataObject.Suffix;
                                             }
@@ -656,7 +655,7 @@ namespace AutoCADAutomation
                                         GetPropertyValue(strNodeName, this.dtSheetProperties);
                                         if (this.strPropertyNameFromCopy != string.Empty)
                                         {
-                                            if (this.strPropertyNameFromCopy == xmlProp.Attributes["propname"].Value)
+                                            if (this.strPropertyNameFromCopy == strNodeName)
                                             {
                                                 _Category = true; xmlProp.InnerText = strCategory = ClsDataObject.Prefix + ClsDataObject.StartNumber.ToString().PadLeft(ClsDataObject.padding, '0') + ClsDataObject.Suffix;
                                             }
@@ -669,7 +668,7 @@ namespace AutoCADAutomation
                                         GetPropertyValue(strNodeName, this.dtSheetProperties);
                                         if (this.strPropertyNameFromCopy != string.Empty)
                                         {
-                                            if (this.strPropertyNameFromCopy == "Purpose" || this.strPropertyNameFromCopy == "IssuePurpose")
+                                            if (this.strPropertyNameFromCopy == strNodeName)
                                             {
                                                 _Purpose = true; xmlProp.InnerText = strPurpose = ClsDataObject.Prefix + ClsDataObject.StartNumber.ToString().PadLeft(ClsDataObject.padding, '0') + ClsDataObject.Suffix;
                                             }
@@ -682,7 +681,7 @@ namespace AutoCADAutomation
                                         GetPropertyValue(strNodeName, this.dtSheetProperties);
                                         if (this.strPropertyNameFromCopy != string.Empty)
                                         {
-                                            if (this.strPropertyNameFromCopy == "Description" || this.strPropertyNameFromCopy == "Desc")
+                                            if (this.strPropertyNameFromCopy == strNodeName)
                                             {
                                                 _Description = true; xmlProp.InnerText = strDescription = ClsDataObject.Prefix + ClsDataObject.StartNumber.ToString().PadLeft(ClsDataObject.padding, '0') + ClsDataObject.Suffix;
                                             }
