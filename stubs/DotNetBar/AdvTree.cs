@@ -697,6 +697,9 @@ namespace DevComponents.AdvTree
                 {
                     dragging = true;
                     Cursor = Cursors.Hand;
+                    // The real tree drags its nodes with the system drag and drop, so the drag
+                    // enters the tree itself first.
+                    OnDragEnter(new DragEventArgs(new DataObject(mouseDownNode), 0, e.X, e.Y, DragDropEffects.Move, DragDropEffects.Move));
                 }
             }
             Node node = GetNodeAt(e.Location);

@@ -511,12 +511,24 @@ namespace Xceed.Grid
         }
 
         /// <summary>
-        /// Removes all data rows from the grid. A bound source table keeps its rows.
+        /// Removes all data rows from the grid; in a bound grid their source rows are removed
+        /// from the source table as well (as a data row's removal does), so rows added after the
+        /// clear are the only ones shown.
         /// </summary>
         internal void ClearDataRows()
         {
             CloseHostedEditor(false);
-            RemoveRows(new List<object>(DataRows.Items));
+            List<object> rows = new List<object>(DataRows.Items);
+            RemoveRows(rows);
+            if (boundView == null)
+                return;
+            boundView.ListChanged -= BoundView_ListChanged;
+            foreach (DataRow row in rows)
+            {
+                if (row.SourceRow != null && row.SourceRow.RowState != DataRowState.Detached)
+                    row.SourceRow.Table.Rows.Remove(row.SourceRow);
+            }
+            boundView.ListChanged += BoundView_ListChanged;
         }
 
         private void RemoveRows(List<object> rows)
