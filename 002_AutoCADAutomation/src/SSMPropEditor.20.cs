@@ -136,7 +136,8 @@ namespace AutoCADAutomation
         }
 
         /// <summary>
-        /// Same layout as the sheet export, with one table per subset and no closing total line.
+        /// Same layout as the sheet-set export, each subset's rows starting at its "Subset Name" row,
+        /// and no closing total line.
         /// </summary>
         private void ExportSubsetDataToText(System.Data.DataSet dtsFileData)
         {
@@ -184,7 +185,9 @@ namespace AutoCADAutomation
                                     if (string.IsNullOrWhiteSpace(strProperty) || string.IsNullOrWhiteSpace(strValue))
                                         continue;
 
-                                    // Use subset-specific unique key
+                                    // Use subset-specific unique key; each subset's rows begin
+                                    // with its "Subset Name" row.
+                                    if (strProperty == "Subset Name") subsetName = strValue;
                                     string key = $"{subsetName}:{strProperty}";
 
                                     if (!uniqueProperties.Contains(key))

@@ -20,6 +20,8 @@ namespace AutoCADAutomation.Tests
         public static readonly Queue<DialogResult> Answers = new Queue<DialogResult>();
         // The caption and text of each dialog that was answered.
         public static readonly List<string> Shown = new List<string>();
+        // File names, in order, typed into the file dialogs that open and confirmed with OK.
+        public static readonly Queue<string> FileNames = new Queue<string>();
 
         public static void Run(Action action, int timeoutSeconds = 120)
         {
@@ -64,6 +66,13 @@ namespace AutoCADAutomation.Tests
             {
                 if (!f.Modal || !f.Visible) continue;
                 Shown.Add(f.Text + ": " + DialogText(f));
+                var owner = typeof(CommonDialog).GetNestedType("DialogForm", BindingFlags.NonPublic)?.GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic);
+                if (FileNames.Count > 0 && owner != null && owner.DeclaringType.IsInstanceOfType(f))
+                {   // types the name into the dialog's file name box and clicks its Save/Open button
+                    ((Control)Get(owner.GetValue(f), "fileNameComboBox")).Text = FileNames.Dequeue();
+                    ((Button)Get(owner.GetValue(f), "openSaveButton")).PerformClick();
+                    continue;
+                }
                 f.DialogResult = Answers.Count > 0 ? Answers.Dequeue() : DialogResult.Cancel;
             }
         }
@@ -91,7 +100,9 @@ namespace AutoCADAutomation.Tests
         {
             var t = target.GetType();
             var f = t.GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
+            while (f == null && (t = t.BaseType) != null) f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic);
             if (f != null) return f.GetValue(target);
+            t = target.GetType();
             return t.GetProperty(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
         }
 

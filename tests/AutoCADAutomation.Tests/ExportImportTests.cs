@@ -1,0 +1,147 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Xml;
+using DevComponents.DotNetBar;
+using OfficeOpenXml;
+using Xunit;
+
+namespace AutoCADAutomation.Tests
+{
+    // Export tab (E1-E6) and Import tab (F1-F6): sheet, sheet-set and subset data to and from
+    // text and .xlsx files, chosen in the save and open dialogs.
+    public class ExportImportTests
+    {
+        static void Press(SSMPropEditor form, string button) => ((ButtonItem)Ui.Get(form, button)).RaiseClick();
+
+        // Presses the button and types the file name into the file dialog it opens.
+        static string WithFile(SSMPropEditor form, string button, string file)
+        {
+            Ui.FileNames.Clear();
+            Ui.FileNames.Enqueue(file);
+            Press(form, button);
+            Assert.Empty(Ui.FileNames);
+            return file;
+        }
+
+        static string DocXml(SSMPropEditor form) => ((XmlDocument)Ui.Get(form, "Doc")).DocumentElement.OuterXml;
+
+        static string[] Lines(string txt) => File.ReadAllLines(txt, Encoding.Unicode);
+
+        static ExcelWorksheet Sheet(ExcelPackage p) => p.Workbook.Worksheets.First();
+
+        static string[] Row(ExcelWorksheet ws, int r) =>
+            Enumerable.Range(1, ws.Dimension.End.Column).Select(c => ws.Cells[r, c].Text).ToArray();
+
+        // Changes a value in an exported file the way a user edits it.
+        static void Edit(string file, string from, string to)
+        {
+            if (file.EndsWith(".txt")) { File.WriteAllText(file, File.ReadAllText(file).Replace(from, to), Encoding.Unicode); return; }
+            using (var p = new ExcelPackage(new FileInfo(file)))
+            {
+                foreach (var c in Sheet(p).Cells[Sheet(p).Dimension.Address].Where(c => c.Text == from)) c.Value = to;
+                p.Save();
+            }
+        }
+
+        static void Run(Action<SSMPropEditor, string> test, bool licensed = false)
+        {
+            Ui.Run(() =>
+            {
+                string dst = SampleSet.MakeDst();
+                var form = SampleSet.Open(dst, licensed);
+                Ui.Shown.Clear();
+                try { test(form, Path.GetDirectoryName(dst)); }
+                finally { SampleSet.Close(form); }
+            });
+        }
+
+        [Fact]
+        public void E1_SheetDataToText_WritesTheHeaderAndOneLinePerSheet()
+        {
+            Run((form, dir) =>
+            {
+                var lines = Lines(WithFile(form, "btnExportSheetDataToText", Path.Combine(dir, "s.txt")));
+                Assert.Equal("Internal ID (do not edit)" + string.Concat(Enumerable.Repeat("\tSheet Properties", 17)) + "\tCustom Properties", lines[0]);
+                Assert.StartsWith("Sheet ID\tSheet number\tSheet title\tDescription\tInclude for Publish", lines[1]);
+                Assert.Equal(6, lines.Length);
+                Assert.StartsWith("{00000000-0000-0000-0000-000000000201}\tS-201\tFoundation Plan\tFoundations\tNo\t1\t", lines[4]);
+                Assert.EndsWith("\tStructural\tS-201.dwg\tS-201 Foundation Plan\t.\\\t.\\\t \t \t \t \tMK", lines[4]);
+            });
+        }
+
+        [Fact]
+        public void E2_SheetDataToExcel_WritesTheSameTableToAWorkbook()
+        {
+            Run((form, dir) =>
+            {
+                using (var p = new ExcelPackage(new FileInfo(WithFile(form, "btnExportSheetDataToExcel", Path.Combine(dir, "s.xlsx")))))
+                {
+                    var ws = Sheet(p);
+                    Assert.Equal(new[] { "Internal ID (do not edit)", "Sheet Properties" }, Row(ws, 1).Take(2));
+                    Assert.Equal("Custom Properties", ws.Cells[1, 19].Text);
+                    Assert.Equal("Checked By", ws.Cells[2, 19].Text);
+                    Assert.Equal(new[] { "{00000000-0000-0000-0000-000000000211}", "S-202", "Roof Framing" }, Row(ws, 6).Take(3));
+                    Assert.Equal("MK", ws.Cells[6, 19].Text);
+                }
+            });
+        }
+
+        [Fact]
+        public void E3_SheetSetDataToText_WritesEachTableWithItsProperties()
+        {
+            Run((form, dir) =>
+            {
+                var lines = Lines(WithFile(form, "btnExportSheetSetDataToText", Path.Combine(dir, "ss.txt")));
+                Assert.Equal(new[] { "Sheet Set Properties", "Property\tValue", "Name\tSample" }, lines.Take(3));
+                Assert.Contains("Project name\tHarbour Office", lines);
+                Assert.Contains("Sheet Set Custom Properties", lines);
+                Assert.Contains("Client\tHarbour Board", lines);
+            });
+        }
+
+        [Fact]
+        public void E4_SheetSetDataToExcel_WritesTableNamePropertyAndValue()
+        {
+            Run((form, dir) =>
+            {
+                using (var p = new ExcelPackage(new FileInfo(WithFile(form, "btnExportSheetSetDataToExcel", Path.Combine(dir, "ss.xlsx")))))
+                {
+                    var rows = Enumerable.Range(1, Sheet(p).Dimension.End.Row).Select(r => Row(Sheet(p), r)).ToList();
+                    Assert.Equal(new[] { "", "Property", "Value" }, rows[0]);
+                    Assert.Contains(rows, r => r.SequenceEqual(new[] { "Project Control Properties", "Project name", "Harbour Office" }));
+                    Assert.Contains(rows, r => r.SequenceEqual(new[] { "Sheet Set Custom Properties", "Client", "Harbour Board" }));
+                }
+            });
+        }
+
+        [Fact]
+        public void E5_SubsetDataToText_WritesEverySubset()
+        {
+            Run((form, dir) =>
+            {
+                var lines = Lines(WithFile(form, "btnExportSubsetDataToText", Path.Combine(dir, "sub.txt")));
+                Assert.Equal(new[] { "Subset Properties", "Property\tValue", "Subset Name\tArchitectural", "Description\tPlans" }, lines.Take(4));
+                int s = Array.IndexOf(lines, "Subset Name\tStructural");
+                Assert.True(s > 0);
+                Assert.Equal("Description\tFrames", lines[s + 1]);
+            });
+        }
+
+        [Fact]
+        public void E6_SubsetDataToExcel_WritesEverySubset()
+        {
+            Run((form, dir) =>
+            {
+                using (var p = new ExcelPackage(new FileInfo(WithFile(form, "btnExportSubsetDataToExcel", Path.Combine(dir, "sub.xlsx")))))
+                {
+                    var rows = Enumerable.Range(1, Sheet(p).Dimension.End.Row).Select(r => Row(Sheet(p), r)).ToList();
+                    Assert.Equal(new[] { "Property", "Value" }, rows[1]);
+                    int s = rows.FindIndex(r => r.SequenceEqual(new[] { "Subset Name", "Structural" }));
+                    Assert.Equal(new[] { "Description", "Frames" }, rows[s + 1]);
+                }
+            });
+        }
+    }
+}
