@@ -222,7 +222,8 @@ namespace AutoCADAutomation
 											flag2 = true;
 										}
 										dataRow = dataTable.NewRow();
-										var text4 = (k < array2.Length) ? array2[k].ToString() : string.Empty;
+										// The text export writes a single space for an empty value.
+										var text4 = (k < array2.Length && array2[k] != " ") ? array2[k].ToString() : string.Empty;
 										if (text3 != null && text3 == m_ResourceManager.GetString("FileLayoutPath") && text4 != null)
 										{
 											var text5 = text4;

@@ -143,5 +143,34 @@ namespace AutoCADAutomation.Tests
                 }
             });
         }
+
+        // F1-F6: an exported file, with one value changed, imported again: the sheet set is as it
+        // was but for that value (compared as XML). Subsets carry the two properties their grid
+        // writes (Publish Sheets in Subset, Prompt for Template) as they do once applied.
+        [Theory]
+        [InlineData("btnExportSheetDataToText", "btnImportSheetDataFromText", "s.txt", "Foundations", "Footings")]
+        [InlineData("btnExportSheetDataToExcel", "btnImportSheetDataFromExcel", "s.xlsx", "Roof Framing", "Roof Plan")]
+        [InlineData("btnExportSheetSetDataToText", "btnImportSheetSetDataFromText", "ss.txt", "Harbour Office", "Harbour Tower")]
+        [InlineData("btnExportSheetSetDataToExcel", "btnImportSheetSetDataFromExcel", "ss.xlsx", "Harbour Board", "Port Board")]
+        [InlineData("btnExportSubsetDataToText", "btnImportSubsetDataFromText", "sub.txt", "Frames", "Steel")]
+        [InlineData("btnExportSubsetDataToExcel", "btnImportSubsetDataFromExcel", "sub.xlsx", "Plans", "Layouts")]
+        public void F1toF6_ImportOfAnEditedExport_ChangesOnlyTheEditedValue(string export, string import, string file, string from, string to)
+        {
+            Run((form, dir) =>
+            {
+                var doc = (XmlDocument)Ui.Get(form, "Doc");
+                foreach (XmlElement subset in doc.SelectNodes("//AcSmSubset"))
+                    foreach (string prop in new[] { "DwfType", "PromptForTemplate" })
+                    {
+                        var e = (XmlElement)subset.InsertAfter(doc.CreateElement("AcSmProp"), subset.SelectSingleNode("AcSmProp[@propname='Desc']"));
+                        e.SetAttribute("propname", prop); e.SetAttribute("vt", "8"); e.InnerText = "No";
+                    }
+                string before = DocXml(form);
+                Edit(WithFile(form, export, Path.Combine(dir, file)), from, to);
+                WithFile(form, import, Path.Combine(dir, file));
+                Assert.Equal(before.Replace(">" + from + "<", ">" + to + "<"), DocXml(form));
+                Assert.NotEqual(before, DocXml(form));
+            });
+        }
     }
 }

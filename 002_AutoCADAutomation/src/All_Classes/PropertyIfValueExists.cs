@@ -20,9 +20,9 @@ namespace AutoCADAutomation.All_Classes
             string filterExpr = SSMPropEditor.m_ResourceManager.GetString("PropertyStr").Replace("'", "''") + " = " + "'" + SSMPropEditor.m_ResourceManager.GetString(propertyResourceKey).Replace("'", "''") + "'";
 
             DataRow[] dr = dtTemp.Select(filterExpr);
-            // Only the first match's second column counts; blank values add nothing and return
-            // false.
-            if (dr.Length > 0 && !string.IsNullOrWhiteSpace(dr[0][1].ToString()))
+            // Only the first match's second column counts; blank values, or a property the node
+            // already has, add nothing and return false.
+            if (dr.Length > 0 && !string.IsNullOrWhiteSpace(dr[0][1].ToString()) && parentNode.SelectSingleNode("AcSmProp[@propname='" + xmlPropName + "']") == null)
             {
                 string propValue = dr[0][1].ToString();
 
