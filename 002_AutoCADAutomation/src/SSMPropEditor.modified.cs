@@ -104,7 +104,7 @@ namespace AutoCADAutomation
                         {
                             // Readonly layout check
                             var sheetselect = from r in dt1.AsEnumerable()
-                                              where r.Field<string>("Property") == "FileLayoutName"
+                                              where r.Field<string>("Property") == m_ResourceManager.GetString("FileLayoutName")
                                               select new
                                               {
                                                   layoutname = r.Field<string>("Value")
@@ -113,7 +113,7 @@ namespace AutoCADAutomation
                             var sheetlyt = sheetselect.FirstOrDefault();
 
                             var lytdwglocpath = from r in dt1.AsEnumerable()
-                                                where r.Field<string>("Property") == "FileName"
+                                                where r.Field<string>("Property") == m_ResourceManager.GetString("FileName")
                                                 select new
                                                 {
                                                     FileName = r.Field<string>("Value")

@@ -172,5 +172,71 @@ namespace AutoCADAutomation.Tests
                 Assert.NotEqual(before, DocXml(form));
             });
         }
+
+        [Fact]
+        public void SheetImports_RejectAFileWithoutTheSubsetColumn_ASheetNotInTheSet_OrSheetDataForTheSet()
+        {
+            Run((form, dir) =>
+            {
+                string before = DocXml(form);
+                string txt = WithFile(form, "btnExportSheetDataToText", Path.Combine(dir, "s.txt"));
+                string xlsx = WithFile(form, "btnExportSheetDataToExcel", Path.Combine(dir, "s.xlsx"));
+                WithFile(form, "btnImportSheetSetDataFromText", txt);
+                Assert.Contains("The file holds sheet data. Select a file exported as sheet set data.", Ui.Shown.Last());
+                Edit(txt, "\tSubset\t", "\tGroup\t");
+                WithFile(form, "btnImportSheetDataFromText", txt);
+                Assert.Contains("You are importing old version exported text file", Ui.Shown.Last());
+                Edit(xlsx, "{00000000-0000-0000-0000-000000000101}", "{00000000-0000-0000-0000-000000000999}");
+                WithFile(form, "btnImportSheetDataFromExcel", xlsx);
+                Assert.Contains("The file holds no sheets of this sheet set", Ui.Shown.Last());
+                Assert.Equal(before, DocXml(form));
+            });
+        }
+
+        // The text import reads the lines that follow the export's "Internal ID (do not edit)"
+        // header, wherever it stands, and nothing from a file without it.
+        [Fact]
+        public void SheetTextImport_ReadsWhatFollowsTheInternalIdHeader()
+        {
+            Run((form, dir) =>
+            {
+                string before = DocXml(form);
+                string txt = WithFile(form, "btnExportSheetDataToText", Path.Combine(dir, "s.txt"));
+                Edit(txt, "Foundations", "Footings");
+                Edit(txt, "Internal ID (do not edit)", "Internal ID");
+                WithFile(form, "btnImportSheetDataFromText", txt);
+                Assert.Equal(before, DocXml(form));
+                Edit(txt, "Internal ID", "Sheets of Sample\r\nInternal ID (do not edit)");
+                WithFile(form, "btnImportSheetDataFromText", txt);
+                Assert.Equal(before.Replace(">Foundations<", ">Footings<"), DocXml(form));
+            });
+        }
+
+        // With "rename layout/drawing file to match the sheet title" set, the Excel import renames
+        // an edited sheet's layout and file. A renamed sheet whose drawing lookup fails (here on a
+        // relative path of "\") is listed in the missing-drawings dialog.
+        [Fact]
+        public void ExcelSheetImport_AppliesTheRenameRules_AndListsDrawingsItCannotFind()
+        {
+            Run((form, dir) =>
+            {
+                SSMPropEditor.bchkLSheetTitle = SSMPropEditor.bchkLPrefixwithSheetnumber = SSMPropEditor.bchkDSheetTitle = true;
+                try
+                {
+                    string xlsx = WithFile(form, "btnExportSheetDataToExcel", Path.Combine(dir, "s.xlsx"));
+                    Edit(xlsx, "Roof Framing", "Roof Plan");
+                    WithFile(form, "btnImportSheetDataFromExcel", xlsx);
+                    var layout = ((XmlDocument)Ui.Get(form, "Doc")).SelectSingleNode("//AcSmSheet[@ID='{00000000-0000-0000-0000-000000000211}']/AcSmAcDbLayoutReference");
+                    Assert.Equal("S-202 Roof Plan", layout.SelectSingleNode("AcSmProp[@propname='Name']").InnerText);
+                    Assert.Equal(".\\Roof Plan.dwg", layout.SelectSingleNode("AcSmProp[@propname='FileName']").InnerText);
+                    Assert.DoesNotContain(Ui.Shown, s => s.StartsWith("Missing DWG Files"));
+                    Edit(xlsx, "Roof Plan", "Roof Framing Plan");
+                    Edit(xlsx, ".\\", "\\");
+                    WithFile(form, "btnImportSheetDataFromExcel", xlsx);
+                    Assert.Contains(Ui.Shown, s => s.StartsWith("Missing DWG Files") && s.Contains("S-202-Roof Framing Plan (Roof Framing Plan.dwg)"));
+                }
+                finally { SSMPropEditor.bchkLSheetTitle = SSMPropEditor.bchkLPrefixwithSheetnumber = SSMPropEditor.bchkDSheetTitle = false; }
+            });
+        }
     }
 }
