@@ -110,8 +110,8 @@ namespace AutoCADAutomation
                 // already closed when this block ends and is replaced below.
                 using (StreamWriter sw = new StreamWriter(fstreamLock))
                 {
-                    string userName = System.Security.Principal.WindowsIdentity.GetCurrent().Name.ToString().Split(new char[] { '\\' })[1];
-                    string computerName = System.Security.Principal.WindowsIdentity.GetCurrent().Name.ToString().Split(new char[] { '\\' })[0];
+                    string userName = Environment.UserName;
+                    string computerName = Environment.MachineName;
                     // Each line ends in "\r" followed by "\r\n", so the file holds a bare carriage
                     // return before every line break.
                     sw.Write("[UserInfo]\r" + "\r\n" + "UserName=" + userName + "\r" + "\r\n" + "Machine=" + computerName + "\r" + "\r\n" + "\r\n");

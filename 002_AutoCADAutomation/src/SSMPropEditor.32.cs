@@ -251,6 +251,9 @@ namespace AutoCADAutomation
                         // before this Invoke runs may still see the previous document.
                         Doc = new System.Xml.XmlDocument();
                         Doc.Load(xmlpath);
+                        // The snapshot the save prompts compare with and "No" restores, as the other
+                        // load paths (OpenCommon, drag_Drop_LoadFile) write it.
+                        File.WriteAllText(xmltemppath, Doc.InnerXml);
 
                         // This reader does not check characters, so a sheet name containing
                         // characters that are not valid in XML still gets into the sheet list.

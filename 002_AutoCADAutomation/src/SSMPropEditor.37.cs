@@ -496,8 +496,8 @@ namespace AutoCADAutomation
                             // writers never share the set.
                             fstreamLock = new System.IO.FileStream(dblpath, System.IO.FileMode.CreateNew, System.IO.FileAccess.Write, System.IO.FileShare.None);
                             System.IO.StreamWriter sw = new System.IO.StreamWriter(fstreamLock);
-                            sw.Write("[UserInfo]\r" + "\r\n" + "UserName=" + System.Security.Principal.WindowsIdentity.GetCurrent().Name.ToString().Split('\\')[1] + "\r" + "\r\n" +
-                           "Machine=" + System.Security.Principal.WindowsIdentity.GetCurrent().Name.ToString().Split('\\')[0] + "\r" + "\r\n" + "\r\n");
+                            sw.Write("[UserInfo]\r" + "\r\n" + "UserName=" + Environment.UserName + "\r" + "\r\n" +
+                           "Machine=" + Environment.MachineName + "\r" + "\r\n" + "\r\n");
                             sw.Flush();
                             sw.Close();
                             // The file is marked hidden so it doesn't clutter the folder beside

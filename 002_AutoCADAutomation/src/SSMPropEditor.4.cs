@@ -294,7 +294,7 @@ namespace AutoCADAutomation
                                             // failure lands in the catch below.
                                             fstreamLock = new System.IO.FileStream(dblpath, FileMode.CreateNew, FileAccess.Write, FileShare.None);
                                             StreamWriter writer = new StreamWriter(fstreamLock);
-                                            writer.Write("[UserInfo]\r" + "\r\n" + "UserName=" + System.Security.Principal.WindowsIdentity.GetCurrent().Name.ToString().Split('\\')[1] + "\r\r\n" + "Machine=" + System.Security.Principal.WindowsIdentity.GetCurrent().Name.ToString().Split('\\')[0] + "\r\r\n" + "\r\n");
+                                            writer.Write("[UserInfo]\r" + "\r\n" + "UserName=" + Environment.UserName + "\r\r\n" + "Machine=" + Environment.MachineName + "\r\r\n" + "\r\n");
                                             writer.Flush();
                                             writer.Close();
                                             // The lock file is hidden so it does not appear next
@@ -945,7 +945,7 @@ namespace AutoCADAutomation
                                 // that allows readers only.
                                 fstreamLock = new System.IO.FileStream(dblpath, FileMode.CreateNew, FileAccess.Write, FileShare.None);
                                 StreamWriter writer = new StreamWriter(fstreamLock);
-                                writer.Write("[UserInfo]\r" + "\r\n" + "UserName=" + System.Security.Principal.WindowsIdentity.GetCurrent().Name.ToString().Split('\\')[1] + "\r\r\n" + "Machine=" + System.Security.Principal.WindowsIdentity.GetCurrent().Name.ToString().Split('\\')[0] + "\r\r\n" + "\r\n");
+                                writer.Write("[UserInfo]\r" + "\r\n" + "UserName=" + Environment.UserName + "\r\r\n" + "Machine=" + Environment.MachineName + "\r\r\n" + "\r\n");
                                 writer.Flush();
                                 writer.Close();
                                 File.SetAttributes(dblpath, File.GetAttributes(dblpath) | FileAttributes.Hidden);

@@ -209,11 +209,10 @@ namespace AutoCADAutomation
                         finfo = new FileInfo(strfn);
                         try
                         {
-                            // The grids become editable and a lock is written only when a .dbl
-                            // file exists. The file was deleted earlier in this method, so this
-                            // branch runs only if that deletion failed or the file was recreated
-                            // in the meantime.
-                            if (File.Exists(dblpath))
+                            // The grids become editable and a lock is written when no .dbl file
+                            // exists. The file was deleted earlier in this method, so this branch
+                            // is skipped only if that deletion failed.
+                            if (!File.Exists(dblpath))
                             {
                                 //for desktop connector
                                 if (isDSTFromCloud(Path.ChangeExtension(dblpath, ".dst")))
@@ -234,14 +233,12 @@ namespace AutoCADAutomation
                                 gridControl1.ReadOnly = false;
                                 gridControl2.ReadOnly = false;
 
-                                // FileMode.CreateNew only succeeds when the file is absent. This
-                                // step runs inside the File.Exists(dblpath) branch, and the file
-                                // was deleted earlier in this method, so if it is still present at
-                                // this point CreateNew throws and the catch block clears the grids
-                                // and returns.
+                                // FileMode.CreateNew only succeeds when the file is absent. If
+                                // another process creates it after the check above, CreateNew
+                                // throws and the catch block clears the grids and returns.
                                 fstreamLock = new FileStream(dblpath, FileMode.CreateNew, FileAccess.Write, FileShare.None);
                                 StreamWriter stream = new StreamWriter(fstreamLock);
-                                stream.Write("[UserInfo]\r\r\nUserName=" + WindowsIdentity.GetCurrent().Name.ToString().Split('\\')[1] + "\r\r\nMachine=" + WindowsIdentity.GetCurrent().Name.ToString().Split('\\')[0] + "\r\r\n\r\n");
+                                stream.Write("[UserInfo]\r\r\nUserName=" + Environment.UserName + "\r\r\nMachine=" + Environment.MachineName + "\r\r\n\r\n");
                                 stream.Flush();
                                 stream.Close();
                                 // The Hidden attribute is OR-ed into the existing attributes, so

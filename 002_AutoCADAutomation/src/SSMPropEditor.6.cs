@@ -34,7 +34,7 @@ using System.Resources;
         private Xceed.Grid.ColumnManagerRow columnManagerRow2;
         private Xceed.Grid.DataRow dataRowTemplate1;
         private Xceed.Grid.ColumnManagerRow columnManagerRow1;
-        private XmlDocument Doc;
+        private XmlDocument Doc = new XmlDocument();
         private frmSettings frmSettings;
         private clsIncrementValue clsIncrementValue;
         private clsCopyAndPasteProperties clsCopyAndPasteProperties;
