@@ -376,8 +376,7 @@ namespace AutoCADAutomation
                                         {
                                             //Everything is ok so proceed with the saving operation.
                                             IsInProcess = false;
-                                            // Clearing and then setting the flag presumably fires
-                                            // its setter, which is taken to start the actual save.
+                                            btnSaveQAT_Click(btnSaveQAT, EventArgs.Empty);
                                             IsInProcess = true;
                                         }
                                     }

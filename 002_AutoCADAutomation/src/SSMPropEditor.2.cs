@@ -600,8 +600,9 @@ namespace AutoCADAutomation
                             }
 
                             // This also runs after a "No" answer, so the recent list is updated
-                            // either way.
-                            addRecentFilenames.UpdateRecentDSTFiles(strDST, strBrowsedFiledPath, buttons);
+                            // either way; an entry removed above is not put back.
+                            if (regKey.GetValue(strDST) != null)
+                                addRecentFilenames.UpdateRecentDSTFiles(strDST, strBrowsedFiledPath, buttons);
                         }
                     }
                     catch (Exception ex)

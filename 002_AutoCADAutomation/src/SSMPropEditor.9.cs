@@ -755,16 +755,16 @@ namespace AutoCADAutomation
         #endregion
         #region OpensheetSet
         /// <summary>
-        /// Opens strDstLocation in Explorer only when the path is non-empty, is not the localized
-        /// placeholder for mixed values, and exists as a file. The path is quoted so spaces
-        /// survive.
+        /// Opens the open sheet set (strfn) in Explorer only when the path is non-empty, is not
+        /// the localized placeholder for mixed values, and exists as a file. The path is quoted so
+        /// spaces survive.
         /// </summary>
         private void openSheetSetToolStripMenuItem_Click(object sender, EventArgs e)
         {
             string dstTempDir = string.Empty;
             try
             {
-                dstTempDir = strDstLocation;
+                dstTempDir = strfn ?? string.Empty;
                 if (!dstTempDir.Equals(string.Empty)
                     && !dstTempDir.Contains(m_ResourceManager.GetString("varies"))
                     && File.Exists(dstTempDir))

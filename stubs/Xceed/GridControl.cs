@@ -433,6 +433,20 @@ namespace Xceed.Grid
                     AddMissingBoundColumns();
                     RebuildViewColumns();
                     break;
+                case ListChangedType.ItemAdded:
+                    // Only the added source row gets a data row; rows taken out of the grid with
+                    // DataRows.Clear stay out (AddNew has already made the row of its own record).
+                    System.Data.DataRow added = boundView[e.NewIndex].Row;
+                    foreach (DataRow row in DataRows.Items)
+                    {
+                        if (row.SourceRow == added)
+                            return;
+                    }
+                    DataRow addedRow = CreateRow();
+                    addedRow.SourceRow = added;
+                    DataRows.Items.Add(addedRow);
+                    SyncViewRows();
+                    break;
                 default:
                     ReconcileRows();
                     break;
