@@ -20,6 +20,10 @@ namespace AutoCADAutomation.Tests
         public static readonly Queue<DialogResult> Answers = new Queue<DialogResult>();
         // The caption and text of each dialog that was answered.
         public static readonly List<string> Shown = new List<string>();
+        // Files chosen, in order, in the file dialogs that open (typed in, then Open clicked).
+        public static readonly Queue<string> Files = new Queue<string>();
+        // Buttons clicked, in order, in the dialogs that open (by control name), before Answers.
+        public static readonly Queue<string> Buttons = new Queue<string>();
 
         public static void Run(Action action, int timeoutSeconds = 120)
         {
@@ -64,8 +68,27 @@ namespace AutoCADAutomation.Tests
             {
                 if (!f.Modal || !f.Visible) continue;
                 Shown.Add(f.Text + ": " + DialogText(f));
+                if (Files.Count > 0 && f.GetType().FullName == "System.Windows.Forms.CommonDialog+DialogForm")
+                {
+                    ChooseFile(f, Files.Dequeue());
+                    continue;
+                }
+                if (Buttons.Count > 0 && f.Controls.Find(Buttons.Peek(), true).FirstOrDefault() is Button button)
+                {
+                    Buttons.Dequeue();
+                    button.PerformClick();
+                    continue;
+                }
                 f.DialogResult = Answers.Count > 0 ? Answers.Dequeue() : DialogResult.Cancel;
             }
+        }
+
+        static void ChooseFile(Form f, string file)
+        {
+            var dialog = f.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(f);
+            Control Part(string name) => (Control)typeof(FileDialog).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
+            Part("fileNameComboBox").Text = file;
+            ((Button)Part("openSaveButton")).PerformClick();
         }
 
         static string DialogText(Form f)
