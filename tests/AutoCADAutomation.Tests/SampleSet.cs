@@ -25,8 +25,12 @@ namespace AutoCADAutomation.Tests
 
         // Starts the main form with the .dst and waits for the tree. With licensed = true the test
         // puts the form in the state a licensed start leaves it (its own call, behind the check).
+        // The backup is made without asking (the Options setting), because the load asks its
+        // backup question from a worker thread, which the test's dialog answerer can't reach
+        // reliably.
         public static SSMPropEditor Open(string dst, bool licensed = false)
         {
+            Microsoft.Win32.Registry.SetValue(@"HKEY_CURRENT_USER\SOFTWARE\FENROTOR World\SSMPropEditor\BackupCanBeCreated", "bCanBeCreated", 1);
             Program.argument = dst;
             var form = new SSMPropEditor();
             form.Show();

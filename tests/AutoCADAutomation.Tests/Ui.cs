@@ -22,6 +22,8 @@ namespace AutoCADAutomation.Tests
         public static readonly List<string> Shown = new List<string>();
         // File names, in order, typed into the file dialogs that open and confirmed with OK.
         public static readonly Queue<string> FileNames = new Queue<string>();
+        // Buttons clicked, in order, in the dialogs that open (by control name), before Answers.
+        public static readonly Queue<string> Buttons = new Queue<string>();
 
         public static void Run(Action action, int timeoutSeconds = 120)
         {
@@ -73,6 +75,12 @@ namespace AutoCADAutomation.Tests
                     ((Button)Get(owner.GetValue(f), "openSaveButton")).PerformClick();
                     continue;
                 }
+                if (Buttons.Count > 0 && f.Controls.Find(Buttons.Peek(), true).FirstOrDefault() is Button button)
+                {
+                    Buttons.Dequeue();
+                    button.PerformClick();
+                    continue;
+                }
                 f.DialogResult = Answers.Count > 0 ? Answers.Dequeue() : DialogResult.Cancel;
             }
         }
@@ -90,7 +98,7 @@ namespace AutoCADAutomation.Tests
             var end = DateTime.Now.AddSeconds(timeoutSeconds);
             while (!condition())
             {
-                if (DateTime.Now > end) throw new TimeoutException("condition not met");
+                if (DateTime.Now > end) throw new TimeoutException("condition not met; last dialogs: " + string.Join(" | ", Shown.Skip(Math.Max(0, Shown.Count - 3))));
                 Application.DoEvents();
                 Thread.Sleep(10);
             }
