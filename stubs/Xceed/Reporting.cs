@@ -469,7 +469,10 @@ namespace Xceed.Grid.Reporting
                 }
                 else
                 {
-                    bool landscape = printerSettings != null && printerSettings.DefaultPageSettings.Landscape;
+                    // Without a printer the Landscape getter throws; the page bounds still follow
+                    // the orientation the caller set.
+                    Rectangle bounds = printerSettings == null ? Rectangle.Empty : printerSettings.DefaultPageSettings.Bounds;
+                    bool landscape = bounds.Width > bounds.Height;
                     List<Bitmap> pages = document.RenderPages(landscape);
                     try
                     {

@@ -20,6 +20,8 @@ namespace AutoCADAutomation.Tests
         public static readonly Queue<DialogResult> Answers = new Queue<DialogResult>();
         // The caption and text of each dialog that was answered.
         public static readonly List<string> Shown = new List<string>();
+        // When set, asked first about each open dialog; true means it dealt with it (clicked in it).
+        public static Func<Form, bool> Dialogs;
 
         public static void Run(Action action, int timeoutSeconds = 120)
         {
@@ -63,6 +65,7 @@ namespace AutoCADAutomation.Tests
             foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
             {
                 if (!f.Modal || !f.Visible) continue;
+                if (Dialogs != null && Dialogs(f)) continue;
                 Shown.Add(f.Text + ": " + DialogText(f));
                 f.DialogResult = Answers.Count > 0 ? Answers.Dequeue() : DialogResult.Cancel;
             }
