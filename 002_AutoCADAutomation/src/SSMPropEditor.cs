@@ -88,7 +88,9 @@ namespace AutoCADAutomation
                 RegistryKey rkFormBackcolorClr = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\FENROTOR World\SSMPropEditor\FormBackColor2");
                 if (rkFormBackcolor != null)
                 {
-                    this.strFormBackColor = rkFormBackcolor.GetValue("strFormBackColor").ToString();
+                    // A custom colour picked before any style leaves no style name; Metro is the
+                    // style of a start with no key.
+                    this.strFormBackColor = rkFormBackcolor.GetValue("strFormBackColor", "Metro").ToString();
 
                     if (this.strFormBackColor == "Metro")
                     {

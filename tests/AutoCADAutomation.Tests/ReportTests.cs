@@ -3,14 +3,16 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using AutoCADAutomation.All_Forms;
+using DevComponents.DotNetBar;
 using Xceed.Grid.Reporting;
 using Xunit;
 
 namespace AutoCADAutomation.Tests
 {
-    // G1 and G2: the Export tab's report buttons, with the sheet set selected (the sheet grids
-    // empty), open the sheet set report dialog; its "Sheet Set Properties" button designs or
-    // previews the report of the sheet set grid.
+    // G1 and G2: the Export tab's report buttons (there in read-only mode too, as here, not
+    // registered), with the sheet set selected (the sheet grids empty), open the sheet set
+    // report dialog; its "Sheet Set Properties" button designs or previews the report of the
+    // sheet set grid.
     public class ReportTests
     {
         // Clicks the button of the report dialog once (after the timer tick, so the dialog it
@@ -45,7 +47,7 @@ namespace AutoCADAutomation.Tests
         {
             Ui.Run(() =>
             {
-                var form = SampleSet.Open(SampleSet.MakeDst(), licensed: true);
+                var form = SampleSet.Open(SampleSet.MakeDst());
                 SelectSheetSet(form);
                 string styles = Application.UserAppDataPath + @"\Xceed report styles\";
                 if (Directory.Exists(styles)) Directory.Delete(styles, true);
@@ -58,7 +60,7 @@ namespace AutoCADAutomation.Tests
                     title = f.Controls.OfType<TextBox>().Single().Text;
                     offered = f.Controls.OfType<ListBox>().Single().Items.Cast<string>().ToArray();
                 });
-                try { Ui.Click(form, "btnCreateGridReport_Click"); }
+                try { ((ButtonItem)Ui.Get(form, "btnCreateGridReport")).RaiseClick(); }
                 finally { Ui.Dialogs = null; }
 
                 Assert.IsType<GenerateReportForm>(designer);
@@ -75,7 +77,7 @@ namespace AutoCADAutomation.Tests
         {
             Ui.Run(() =>
             {
-                var form = SampleSet.Open(SampleSet.MakeDst(), licensed: true);
+                var form = SampleSet.Open(SampleSet.MakeDst());
                 SelectSheetSet(form);
                 Ui.Shown.Clear();
                 string title = null;
@@ -85,7 +87,7 @@ namespace AutoCADAutomation.Tests
                     title = f.Text;
                     pages = f.Controls[0].Controls.OfType<PictureBox>().Select(p => p.Image.Size).ToArray();
                 });
-                try { Ui.Click(form, "btnReportPreview_Click"); }
+                try { ((ButtonItem)Ui.Get(form, "btnReportPreview")).RaiseClick(); }
                 finally { Ui.Dialogs = null; }
 
                 Assert.Equal("Print preview - Sheet Set Properties", title);
