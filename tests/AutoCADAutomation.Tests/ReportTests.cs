@@ -15,10 +15,10 @@ namespace AutoCADAutomation.Tests
     // sheet set grid.
     public class ReportTests
     {
-        // Clicks the button of the report dialog once (after the timer tick, so the dialog it
-        // opens is seen too), hands that dialog to last and closes it; the report dialog is then
-        // answered Cancel.
-        static Func<Form, bool> ClickThen(string button, Action<Form> last)
+        // Clicks the button of the report dialog once (after the timer tick, so the dialogs it
+        // opens are seen too) and hands those to next; each is closed when next returns false.
+        // The report dialog is then answered Cancel.
+        static Func<Form, bool> ClickThen(string button, Func<Form, bool> next)
         {
             bool clicked = false;
             return f =>
@@ -30,7 +30,7 @@ namespace AutoCADAutomation.Tests
                     f.BeginInvoke((Action)(() => Ui.Click(f, button)));
                     return true;
                 }
-                last(f);
+                if (next(f)) return true;
                 f.DialogResult = DialogResult.Cancel;
                 return true;
             };
@@ -43,7 +43,7 @@ namespace AutoCADAutomation.Tests
         }
 
         [Fact]
-        public void CreateGridReport_OffersTheSavedStyles()
+        public void CreateGridReport_OffersTheSavedStyles_AndPreviewsWithOne()
         {
             Ui.Run(() =>
             {
@@ -51,23 +51,28 @@ namespace AutoCADAutomation.Tests
                 SelectSheetSet(form);
                 string styles = Application.UserAppDataPath + @"\Xceed report styles\";
                 if (Directory.Exists(styles)) Directory.Delete(styles, true);
-                Form designer = null;
+                string title = null, preview = null;
                 string[] offered = null;
-                string title = null;
+                // The designer offers the saved styles; one is picked and previewed.
                 Ui.Dialogs = ClickThen("btnSheetsetProperties_Click", f =>
                 {
-                    designer = f;
+                    if (!(f is GenerateReportForm)) { preview = f.Text; return false; }
+                    if (offered != null) return preview == null;
                     title = f.Controls.OfType<TextBox>().Single().Text;
-                    offered = f.Controls.OfType<ListBox>().Single().Items.Cast<string>().ToArray();
+                    var list = f.Controls.OfType<ListBox>().Single();
+                    offered = list.Items.Cast<string>().ToArray();
+                    list.SelectedItem = "SteelBlue";
+                    f.BeginInvoke((Action)(() => f.Controls.OfType<Button>().First(b => b.Text == "Preview").PerformClick()));
+                    return true;
                 });
                 try { ((ButtonItem)Ui.Get(form, "btnCreateGridReport")).RaiseClick(); }
                 finally { Ui.Dialogs = null; }
 
-                Assert.IsType<GenerateReportForm>(designer);
                 Assert.Equal("Sheet Set Properties", title);
                 Assert.Equal(8, Directory.GetFiles(styles, "*.xml").Length);
                 Assert.Equal(new[] { "(Grid)", "Contemporary", "CorporateAerated", "CorporateCompact", "CorporateConfidential",
                     "CorporateLined", "SoftGray", "SteelBlue", "Typewriter" }, offered);
+                Assert.Equal("Print preview - Sheet Set Properties", preview);
                 SampleSet.Close(form);
             });
         }
@@ -86,6 +91,7 @@ namespace AutoCADAutomation.Tests
                 {
                     title = f.Text;
                     pages = f.Controls[0].Controls.OfType<PictureBox>().Select(p => p.Image.Size).ToArray();
+                    return false;
                 });
                 try { ((ButtonItem)Ui.Get(form, "btnReportPreview")).RaiseClick(); }
                 finally { Ui.Dialogs = null; }
