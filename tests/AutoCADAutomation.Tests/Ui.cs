@@ -24,6 +24,8 @@ namespace AutoCADAutomation.Tests
         public static readonly Queue<string> FileNames = new Queue<string>();
         // Buttons clicked, in order, in the dialogs that open (by control name), before Answers.
         public static readonly Queue<string> Buttons = new Queue<string>();
+        // When set, asked first about each open dialog; true means it dealt with it (clicked in it).
+        public static Func<Form, bool> Dialogs;
 
         public static void Run(Action action, int timeoutSeconds = 120)
         {
@@ -67,6 +69,7 @@ namespace AutoCADAutomation.Tests
             foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
             {
                 if (!f.Modal || !f.Visible) continue;
+                if (Dialogs != null && Dialogs(f)) continue;
                 Shown.Add(f.Text + ": " + DialogText(f));
                 var owner = typeof(CommonDialog).GetNestedType("DialogForm", BindingFlags.NonPublic)?.GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic);
                 if (FileNames.Count > 0 && owner != null && owner.DeclaringType.IsInstanceOfType(f))
