@@ -40,6 +40,12 @@ namespace AutoCADAutomation
 
         private bool bAdvancePaths;
         private bool bShowFoundPath;
+        // Read where Save, the Vault ribbon group, the title and the grids' TAB key read them.
+        private bool bReNameLayout;
+        private bool bReNameActualFile;
+        private bool bEnableVault;
+        private bool bSheetSetpath;
+        private bool bTABMovement;
 
         private System.ComponentModel.IContainer components;
         private CheckBoxX chkShowTooltips;
@@ -48,6 +54,11 @@ namespace AutoCADAutomation
         private CheckBoxX chkAdvancePaths;
         private CheckBoxX chkShowFoundPath;
         private CheckBoxX chkViewDrawingPreview;
+        private CheckBoxX chkReNameLayout;
+        private CheckBoxX chkReNameActualFile;
+        private CheckBoxX chkEnableVault;
+        private CheckBoxX chkSheetSetpath;
+        private CheckBoxX chkTABMovement;
         private LabelX lblDateFormat;
         private ComboBox cboDateFormat;
         private ButtonX btnDefaultSettings;
@@ -134,6 +145,11 @@ namespace AutoCADAutomation
                 {
                     bViewDrawingPreview = Convert.ToBoolean(value.ToString());
                 }
+                bReNameLayout = Convert.ToBoolean(ReadValue("ReNameLayout", "bReNameLayout") ?? false);
+                bReNameActualFile = Convert.ToBoolean(ReadValue("ReNameActualFile", "bReNameActualFile") ?? false);
+                bEnableVault = Convert.ToBoolean(ReadValue(string.Empty, "bEnableVault") ?? false);
+                bSheetSetpath = Convert.ToBoolean(ReadValue(string.Empty, "bSheetSetpath") ?? false);
+                bTABMovement = Convert.ToBoolean(ReadValue("TABMovement", "bTABMovement") ?? false);
                 value = ReadValue(string.Empty, "DateFormat");
                 if (value != null && IsValidDateFormat(value.ToString()))
                 {
@@ -157,6 +173,12 @@ namespace AutoCADAutomation
             clsSaveSettingsToRegistry.SetShowAdvancePathsCheckBox(bAdvancePaths);
             clsSaveSettingsToRegistry.SetShowFoundPathCheckBox(bShowFoundPath);
             clsSaveSettingsToRegistry.SetViewDrawingPreviewCheckBox(bViewDrawingPreview);
+            clsSaveSettingsToRegistry.SetRenameLayoutCheckBox(bReNameLayout);
+            clsSaveSettingsToRegistry.SetReNameActualFileCheckBox(bReNameActualFile);
+            clsSaveSettingsToRegistry.SetEnableVaultCheckBox(bEnableVault);
+            clsSaveSettingsToRegistry.SetSheetSetpathCheckBox(bSheetSetpath);
+            clsSaveSettingsToRegistry.SetTABMovementCheckBox(bTABMovement);
+            SSMPropEditor.bTABMovement = bTABMovement;
             using (RegistryKey rootKey = Registry.CurrentUser.CreateSubKey(RegistryRoot))
             {
                 rootKey.SetValue("bShowSheetSetTreeTooltip", bShowSheetSetTreeViewTooltips);
@@ -172,6 +194,11 @@ namespace AutoCADAutomation
             chkAdvancePaths.Checked = bAdvancePaths;
             chkShowFoundPath.Checked = bShowFoundPath;
             chkViewDrawingPreview.Checked = bViewDrawingPreview;
+            chkReNameLayout.Checked = bReNameLayout;
+            chkReNameActualFile.Checked = bReNameActualFile;
+            chkEnableVault.Checked = bEnableVault;
+            chkSheetSetpath.Checked = bSheetSetpath;
+            chkTABMovement.Checked = bTABMovement;
             cboDateFormat.Text = string.IsNullOrEmpty(DateFormat) ? "yyyy-MM-dd" : DateFormat;
         }
         #endregion
@@ -186,6 +213,11 @@ namespace AutoCADAutomation
             this.chkAdvancePaths.Text = m_ResourceManager.GetString("AdvancePaths");
             this.chkShowFoundPath.Text = m_ResourceManager.GetString("ShowFoundPath");
             this.chkViewDrawingPreview.Text = m_ResourceManager.GetString("ViewDrawingPreview");
+            this.chkReNameLayout.Text = m_ResourceManager.GetString("RenameLayoutsOnSave");
+            this.chkReNameActualFile.Text = m_ResourceManager.GetString("RenameDrawingFilesOnSave");
+            this.chkEnableVault.Text = m_ResourceManager.GetString("EnableVault");
+            this.chkSheetSetpath.Text = m_ResourceManager.GetString("SheetSetPathInTitle");
+            this.chkTABMovement.Text = m_ResourceManager.GetString("TABMovement");
             this.lblDateFormat.Text = m_ResourceManager.GetString("PasteDateFormat");
             this.btnDefaultSettings.Text = m_ResourceManager.GetString("DefaultSettings");
             this.btnOK.Text = m_ResourceManager.GetString("OKbutton");
@@ -225,6 +257,11 @@ namespace AutoCADAutomation
             bAdvancePaths = chkAdvancePaths.Checked;
             bShowFoundPath = chkShowFoundPath.Checked;
             bViewDrawingPreview = chkViewDrawingPreview.Checked;
+            bReNameLayout = chkReNameLayout.Checked;
+            bReNameActualFile = chkReNameActualFile.Checked;
+            bEnableVault = chkEnableVault.Checked;
+            bSheetSetpath = chkSheetSetpath.Checked;
+            bTABMovement = chkTABMovement.Checked;
             DateFormat = format == "yyyy-MM-dd" ? string.Empty : format;
             try
             {
@@ -270,6 +307,8 @@ namespace AutoCADAutomation
             bShowFoundPath = false;
             bViewDrawingPreview = true;
             DateFormat = string.Empty;
+            bReNameLayout = bReNameActualFile = bEnableVault = bSheetSetpath = bTABMovement = false;
+            SSMPropEditor.bTABMovement = false;
             frmApplyAlert.bDontShowAgain = false;
             frmCheckoutConfirmAlert.bDontShowAgain = false;
 
@@ -304,7 +343,7 @@ namespace AutoCADAutomation
             ButtonX button = new ButtonX();
             button.AccessibleRole = AccessibleRole.PushButton;
             button.ColorTable = eButtonColor.OrangeWithBackground;
-            button.Location = new System.Drawing.Point(left, 228);
+            button.Location = new System.Drawing.Point(left, 358);
             button.Name = name;
             button.Size = new System.Drawing.Size(width, 23);
             button.TabIndex = tabIndex;
@@ -321,28 +360,33 @@ namespace AutoCADAutomation
             this.chkAdvancePaths = NewCheckBox("chkAdvancePaths", "Show advanced paths", 88, 3);
             this.chkShowFoundPath = NewCheckBox("chkShowFoundPath", "Show found path", 114, 4);
             this.chkViewDrawingPreview = NewCheckBox("chkViewDrawingPreview", "View drawing preview", 140, 5);
+            this.chkReNameLayout = NewCheckBox("chkReNameLayout", "Rename layouts in the drawings on save", 166, 6);
+            this.chkReNameActualFile = NewCheckBox("chkReNameActualFile", "Rename drawing files on save", 192, 7);
+            this.chkEnableVault = NewCheckBox("chkEnableVault", "Enable Vault", 218, 8);
+            this.chkSheetSetpath = NewCheckBox("chkSheetSetpath", "Show the sheet set path in the title", 244, 9);
+            this.chkTABMovement = NewCheckBox("chkTABMovement", "TAB moves to the next row", 270, 10);
             this.lblDateFormat = new LabelX();
             this.cboDateFormat = new ComboBox();
-            this.btnDefaultSettings = NewButton("btnDefaultSettings", "Default settings", 12, 110, 8, this.btnDefaultSettings_Click);
-            this.btnOK = NewButton("btnOK", "OK", 236, 75, 9, this.btnOK_Click);
-            this.btnCancel = NewButton("btnCancel", "Cancel", 317, 75, 10, this.btnCancel_Click);
+            this.btnDefaultSettings = NewButton("btnDefaultSettings", "Default settings", 12, 110, 13, this.btnDefaultSettings_Click);
+            this.btnOK = NewButton("btnOK", "OK", 236, 75, 14, this.btnOK_Click);
+            this.btnCancel = NewButton("btnCancel", "Cancel", 317, 75, 15, this.btnCancel_Click);
             this.SuspendLayout();
             // 
             // lblDateFormat
             // 
-            this.lblDateFormat.Location = new System.Drawing.Point(12, 170);
+            this.lblDateFormat.Location = new System.Drawing.Point(12, 300);
             this.lblDateFormat.Name = "lblDateFormat";
             this.lblDateFormat.Size = new System.Drawing.Size(200, 23);
-            this.lblDateFormat.TabIndex = 6;
+            this.lblDateFormat.TabIndex = 11;
             this.lblDateFormat.Text = "Date format of paste date";
             // 
             // cboDateFormat
             // 
             this.cboDateFormat.Items.AddRange(new object[] { "yyyy-MM-dd", "dd.MM.yyyy", "dd/MM/yyyy", "MM/dd/yyyy", "d MMMM yyyy" });
-            this.cboDateFormat.Location = new System.Drawing.Point(218, 171);
+            this.cboDateFormat.Location = new System.Drawing.Point(218, 301);
             this.cboDateFormat.Name = "cboDateFormat";
             this.cboDateFormat.Size = new System.Drawing.Size(174, 21);
-            this.cboDateFormat.TabIndex = 7;
+            this.cboDateFormat.TabIndex = 12;
             // 
             // frmSettings
             // 
@@ -350,7 +394,7 @@ namespace AutoCADAutomation
             this.CancelButton = this.btnCancel;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(404, 262);
+            this.ClientSize = new System.Drawing.Size(404, 392);
             this.ControlBox = false;
             this.Controls.Add(this.chkShowTooltips);
             this.Controls.Add(this.chkShowTreeTooltips);
@@ -358,6 +402,11 @@ namespace AutoCADAutomation
             this.Controls.Add(this.chkAdvancePaths);
             this.Controls.Add(this.chkShowFoundPath);
             this.Controls.Add(this.chkViewDrawingPreview);
+            this.Controls.Add(this.chkReNameLayout);
+            this.Controls.Add(this.chkReNameActualFile);
+            this.Controls.Add(this.chkEnableVault);
+            this.Controls.Add(this.chkSheetSetpath);
+            this.Controls.Add(this.chkTABMovement);
             this.Controls.Add(this.lblDateFormat);
             this.Controls.Add(this.cboDateFormat);
             this.Controls.Add(this.btnDefaultSettings);
