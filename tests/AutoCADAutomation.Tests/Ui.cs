@@ -20,6 +20,10 @@ namespace AutoCADAutomation.Tests
         public static readonly Queue<DialogResult> Answers = new Queue<DialogResult>();
         // The caption and text of each dialog that was answered.
         public static readonly List<string> Shown = new List<string>();
+        // Work done on the next modal forms other than message boxes, in order, instead of an
+        // answer: fill their controls and click their buttons (a form left open is answered later).
+        public static readonly Queue<Action<Form>> OnModal = new Queue<Action<Form>>();
+        static readonly HashSet<Form> busy = new HashSet<Form>();
 
         public static void Run(Action action, int timeoutSeconds = 120)
         {
@@ -62,7 +66,20 @@ namespace AutoCADAutomation.Tests
         {
             foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
             {
-                if (!f.Modal || !f.Visible) continue;
+                if (!f.Modal || !f.Visible || busy.Contains(f)) continue;
+                if (OnModal.Count > 0 && f.GetType().Name != "MessageBoxForm")
+                {
+                    // Run from the message loop, not this tick, so that boxes it opens get answered.
+                    var work = OnModal.Dequeue();
+                    busy.Add(f);
+                    f.BeginInvoke((Action)(() =>
+                    {
+                        try { work(f); }
+                        catch (Exception ex) { Shown.Add("OnModal failed: " + ex); }
+                        finally { busy.Remove(f); }
+                    }));
+                    continue;
+                }
                 Shown.Add(f.Text + ": " + DialogText(f));
                 f.DialogResult = Answers.Count > 0 ? Answers.Dequeue() : DialogResult.Cancel;
             }
