@@ -247,7 +247,7 @@ namespace AutoCADAutomation
 
         public bool bSaveGridWidth = false;
         private bool IsInProcess = false;
-        private System.Data.DataSet dtsFirstGrid;
+        private System.Data.DataSet dtsFirstGrid = new System.Data.DataSet();
         private frmApplyAlert frmApplyAlert;
         #endregion " Other variables"
 

@@ -398,10 +398,10 @@ namespace AutoCADAutomation
                 // they survive DeleteSubXmlFile.
                 foreach (FileInfo file in di.GetFiles("*.xml"))
                 {
-                    // srt is the last segment of the folder path with its leading backslash, e.g.
+                    // srt is the last segment of the folder path with its leading separator, e.g.
                     // "C:\W\Proj" gives "\Proj". That excludes "Proj.xml", the main xml named
                     // after its folder, from the delete list.
-                    string srt = strvPath.Replace(strvPath.Substring(0,strvPath.LastIndexOf("\\")),"");
+                    string srt = Path.DirectorySeparatorChar + Path.GetFileName(strvPath);
                     if (!file.FullName.Contains("VaultConfig.xml") && !file.FullName.Contains(srt+".xml") && !file.FullName.Contains("SelectedFileConfig.xml"))
                     {
                         lstCheckOutFile.Add(file.FullName);

@@ -555,7 +555,7 @@ namespace AutoCADAutomation
                 clsCopyAndPasteProperties.dtSheetProperties = new DataTable();
                 clsCopyAndPasteProperties.dtSheetCustomProperties = new DataTable();
                 // Drops the vault root file reference so the next opened set starts without it.
-                clsVaultIntegration.TopRootFile = null;
+                clsVaultIntegration.RootFile = null;
             }
 
             catch (System.Exception ex)
