@@ -26,6 +26,10 @@ namespace AutoCADAutomation.Tests
         public static readonly Queue<string> Buttons = new Queue<string>();
         // When set, asked first about each open dialog; true means it dealt with it (clicked in it).
         public static Func<Form, bool> Dialogs;
+        // Work done on the next modal forms other than message boxes, in order, instead of an
+        // answer: fill their controls and click their buttons (a form left open is answered later).
+        public static readonly Queue<Action<Form>> OnModal = new Queue<Action<Form>>();
+        static readonly HashSet<Form> busy = new HashSet<Form>();
 
         public static void Run(Action action, int timeoutSeconds = 120)
         {
@@ -68,8 +72,21 @@ namespace AutoCADAutomation.Tests
         {
             foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
             {
-                if (!f.Modal || !f.Visible) continue;
+                if (!f.Modal || !f.Visible || busy.Contains(f)) continue;
                 if (Dialogs != null && Dialogs(f)) continue;
+                if (OnModal.Count > 0 && f.GetType().Name != "MessageBoxForm")
+                {
+                    // Run from the message loop, not this tick, so that boxes it opens get answered.
+                    var work = OnModal.Dequeue();
+                    busy.Add(f);
+                    f.BeginInvoke((Action)(() =>
+                    {
+                        try { work(f); }
+                        catch (Exception ex) { Shown.Add("OnModal failed: " + ex); }
+                        finally { busy.Remove(f); }
+                    }));
+                    continue;
+                }
                 Shown.Add(f.Text + ": " + DialogText(f));
                 var owner = typeof(CommonDialog).GetNestedType("DialogForm", BindingFlags.NonPublic)?.GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic);
                 if (FileNames.Count > 0 && owner != null && owner.DeclaringType.IsInstanceOfType(f))
