@@ -20,6 +20,9 @@ namespace AutoCADAutomation.Tests
         public static readonly Queue<DialogResult> Answers = new Queue<DialogResult>();
         // The caption and text of each dialog that was answered.
         public static readonly List<string> Shown = new List<string>();
+        // Run, in order, on the next modal dialogs that open, in place of an answer (a dialog
+        // they leave open is answered on the next round).
+        public static readonly Queue<Action<Form>> Actions = new Queue<Action<Form>>();
 
         public static void Run(Action action, int timeoutSeconds = 120)
         {
@@ -64,6 +67,7 @@ namespace AutoCADAutomation.Tests
             {
                 if (!f.Modal || !f.Visible) continue;
                 Shown.Add(f.Text + ": " + DialogText(f));
+                if (Actions.Count > 0) { Actions.Dequeue()(f); continue; }
                 f.DialogResult = Answers.Count > 0 ? Answers.Dequeue() : DialogResult.Cancel;
             }
         }
