@@ -1007,6 +1007,10 @@ namespace Xceed.Grid
             {
                 viewSync--;
             }
+            // As in the grid this stands in for, a grid that has data rows has a current row:
+            // the first one, until another is made current.
+            if (currentRow == null && DataRows.Items.Count > 0)
+                SetCurrent((Row)DataRows.Items[0], null, false);
             PushCurrentToView();
             PushSelectionToView();
             view.Invalidate();
@@ -1070,6 +1074,9 @@ namespace Xceed.Grid
             {
                 viewSync--;
             }
+            // Rows added between BeginInit and EndInit get their first current row here.
+            if (currentRow == null && DataRows.Items.Count > 0)
+                SetCurrent((Row)DataRows.Items[0], null, false);
             PushCurrentToView();
             PushSelectionToView();
             view.Invalidate();

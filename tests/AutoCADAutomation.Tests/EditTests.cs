@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
+using Microsoft.Win32;
 using Xceed.Grid;
 using Xunit;
 
@@ -110,6 +111,109 @@ namespace AutoCADAutomation.Tests
                 Assert.Equal(DateTime.Now.ToString("dd.MM.yyyy"), row.Cells[1].Value);
                 Ui.Click(form, "btnApply_Click");
                 Assert.Equal(DateTime.Now.ToString("dd.MM.yyyy"), Sheet(dst, "A-101", "RevisionDate"));
+                SampleSet.Close(form);
+            });
+        }
+
+        // A click on the copy check box of the row.
+        static void Check(GridControl g, string property)
+        {
+            g.Focus();
+            g.CurrentCell = Row(g, property).Cells[2];
+            g.CurrentCell.Value = true;
+        }
+
+        static string Sheets(XmlDocument doc, string path) =>
+            string.Join(",", doc.SelectNodes("//AcSmSheet").Cast<XmlNode>().Select(s => s.SelectSingleNode(path).InnerText));
+
+        static SSMPropEditor CopyFromA101(string dst)
+        {
+            var form = SampleSet.Open(dst, licensed: true);
+            ((DevComponents.DotNetBar.CheckBoxItem)Ui.Get(form, "chkShowCopyCheckboxes")).Checked = true;
+            SampleSet.Tree(form).SelectedNode = SampleSet.Find(form, "A-101 - Ground Floor Plan");
+            Check(Grid(form, "gridControl1"), "Purpose");
+            Check(Grid(form, "gridControl2"), "Checked By");
+            Ui.Click(form, "btnCopyProperties_Click");
+            return form;
+        }
+
+        [Fact]
+        public void D2_CopiesTheCheckedRowsToTheRegistry()
+        {
+            Ui.Run(() =>
+            {
+                var form = CopyFromA101(SampleSet.MakeDst());
+                var key = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\FENROTOR World\SSMPropEditor\GridValuesToBePasted");
+                Assert.Equal("Sample", key.GetValue("FromDSTName"));
+                Assert.Equal(new object[] { 1, "Purpose", "IssuePurpose_Review", 1, "Checked By", "JD", 0 },
+                    new[] { "gridControl1RowCount", "gridControl1Field0", "gridControl1Value0", "gridControl2RowCount", "gridControl2Field0", "gridControl2Value0", "gridSheetSetPropRowCount" }
+                        .Select(n => key.GetValue(n)));
+                SampleSet.Close(form);
+            });
+        }
+
+        [Fact]
+        public void D3_PastesOntoOtherSheets_ASubset_AndTheSheetsOfAnotherSheetSet()
+        {
+            Ui.Run(() =>
+            {
+                string dst = SampleSet.MakeDst();
+                var form = CopyFromA101(dst);
+                var tree = SampleSet.Tree(form);
+                tree.SelectedNode = SampleSet.Find(form, "A-102 - First Floor Plan");
+                tree.SelectedNodes.Add(SampleSet.Find(form, "S-201 - Foundation Plan"));
+                Ui.Actions.Enqueue(f => Ui.Click(f, "btnYes_Click"));   // apply the pending changes
+                Ui.Answers.Enqueue(DialogResult.Yes);                    // paste onto all selected sheets
+                Ui.Click(form, "btnPasteProperties_Click");
+
+                tree.SelectedNode = SampleSet.Find(form, "Structural");
+                Check(Grid(form, "gridSubsetProperties"), "Description");
+                Ui.Click(form, "btnCopyProperties_Click");
+                tree.SelectedNode = SampleSet.Find(form, "Architectural");
+                Ui.Actions.Enqueue(f => Ui.Click(f, "btnYes_Click"));
+                Ui.Click(form, "btnPasteProperties_Click");
+                Ui.Click(form, "btnApply_Click");
+                var doc = SampleSet.Xml(dst);
+                Assert.Equal("Review,Review,Review,Tender", Sheets(doc, "AcSmProp[@propname='IssuePurpose']"));
+                Assert.Equal("JD,JD,JD,MK", Sheets(doc, ".//AcSmCustomPropertyValue/AcSmProp[@propname='Value']"));
+                Assert.Equal("Frames,Frames", string.Join(",", doc.SelectNodes("//AcSmSubset/AcSmProp[@propname='Desc']").Cast<XmlNode>().Select(n => n.InnerText)));
+                SampleSet.Close(form);
+
+                // Another sheet set, opened later, pastes what the registry holds.
+                form = CopyFromA101(SampleSet.MakeDst());
+                SampleSet.Close(form);
+                string other = SampleSet.MakeDst();
+                form = SampleSet.Open(other, licensed: true);
+                SampleSet.Tree(form).SelectedNode = SampleSet.Find(form, "S-202 - Roof Framing");
+                Ui.Click(form, "btnPasteProperties_Click");
+                Ui.Click(form, "btnApply_Click");
+                doc = SampleSet.Xml(other);
+                Assert.Equal("Review,Review,Tender,Review", Sheets(doc, "AcSmProp[@propname='IssuePurpose']"));
+                Assert.Equal("JD,JD,MK,JD", Sheets(doc, ".//AcSmCustomPropertyValue/AcSmProp[@propname='Value']"));
+                SampleSet.Close(form);
+            });
+        }
+
+        [Fact]
+        public void D8_ShowsTheCopyCheckBoxes_ChecksAndUnchecksAllRowsOfTheGrid()
+        {
+            Ui.Run(() =>
+            {
+                var form = SampleSet.Open(SampleSet.MakeDst(), licensed: true);
+                SampleSet.Tree(form).SelectedNode = SampleSet.Find(form, "A-101 - Ground Floor Plan");
+                var show = (DevComponents.DotNetBar.CheckBoxItem)Ui.Get(form, "chkShowCopyCheckboxes");
+                var grid = Grid(form, "gridControl1");
+                Assert.False(grid.Columns[2].Visible);
+                show.Checked = true;
+                Assert.True(grid.Columns[2].Visible && ((DevComponents.DotNetBar.ButtonItem)Ui.Get(form, "btnCheckAll")).Enabled);
+                grid.Focus();
+                grid.CurrentCell = grid.DataRows[0].Cells[1];
+                Ui.Click(form, "btnCheckAll_Click");
+                Assert.All(grid.DataRows.Cast<CellRow>(), r => Assert.Equal(true, r.Cells[2].Value));
+                Ui.Click(form, "btnUnCheckAll_Click");
+                Assert.All(grid.DataRows.Cast<CellRow>(), r => Assert.Equal(false, r.Cells[2].Value));
+                show.Checked = false;
+                Assert.False(grid.Columns[2].Visible);
                 SampleSet.Close(form);
             });
         }
