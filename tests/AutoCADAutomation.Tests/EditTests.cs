@@ -217,5 +217,145 @@ namespace AutoCADAutomation.Tests
                 SampleSet.Close(form);
             });
         }
+
+        // A click on the value cell of the row.
+        static void Click(GridControl g, string property)
+        {
+            g.Focus();
+            var row = Row(g, property);
+            g.CurrentCell = row.Cells[1];
+            ((Xceed.Grid.DataRow)row).IsSelected = true;
+        }
+
+        static string Numbers(string dst, string prop) =>
+            string.Join(",", SampleSet.Xml(dst).SelectNodes("//AcSmSheet/AcSmProp[@propname='" + prop + "']").Cast<XmlNode>().Select(n => n.InnerText));
+
+        [Fact]
+        public void D4_IndexesTheSheetNumbers_WithPrefixStartStepPaddingSuffix()
+        {
+            Ui.Run(() =>
+            {
+                string dst = SampleSet.MakeDst();
+                var form = SampleSet.Open(dst, licensed: true);
+                SampleSet.Tree(form).SelectedNode = SampleSet.Find(form, "A-101 - Ground Floor Plan");
+                Click(Grid(form, "gridControl1"), "Sheet number");
+                Ui.Actions.Enqueue(f =>
+                {
+                    ((TextBox)Ui.Get(f, "txtPrefix")).Text = "X-";
+                    ((TextBox)Ui.Get(f, "txtSuffix")).Text = "b";
+                    ((NumericUpDown)Ui.Get(f, "nUpDownStartNumber")).Value = 10;
+                    ((NumericUpDown)Ui.Get(f, "nUpDownIncrement")).Value = 5;
+                    ((NumericUpDown)Ui.Get(f, "nUpDownPadding")).Value = 3;
+                    ((CheckBox)Ui.Get(f, "rbAllSheets")).Checked = true;
+                    Ui.Click(f, "btnOK_Click");
+                });
+                Ui.Actions.Enqueue(f => Ui.Click(f, "btnYes_Click"));
+                Ui.Click(form, "btnSheetIndex_Click");
+                Ui.Click(form, "btnApply_Click");
+                Assert.Equal("X-010b,X-015b,S-201,X-020b", Numbers(dst, "Number"));   // S-201 is not for publish
+                SampleSet.Close(form);
+            });
+        }
+
+        [Fact]
+        public void D5_PastesTheTotalAndTheSelectedSheetCount_WithAndWithoutSheetsNotForPublish()
+        {
+            Ui.Run(() =>
+            {
+                var form = SampleSet.Open(SampleSet.MakeDst(), licensed: true);
+                var tree = SampleSet.Tree(form);
+                tree.SelectedNode = SampleSet.Find(form, "A-101 - Ground Floor Plan");
+                tree.SelectedNodes.Add(SampleSet.Find(form, "S-201 - Foundation Plan"));
+                var grid = Grid(form, "gridControl1");
+                var total = (DevComponents.DotNetBar.ButtonItem)Ui.Get(form, "btnSheetCount");
+                var selected = (DevComponents.DotNetBar.ButtonItem)Ui.Get(form, "btnPasteSelectedSheetcount");
+                Func<string> category = () => (string)Row(grid, "Category").Cells[1].Value;
+                Click(grid, "Category");
+                total.RaiseClick();
+                Assert.Equal("3", category());
+                selected.RaiseClick();
+                Assert.Equal("1", category());
+                ((DevComponents.DotNetBar.CheckBoxItem)Ui.Get(form, "chkSheetswithNoPublish")).Checked = true;
+                total.RaiseClick();
+                Assert.Equal("4", category());
+                selected.RaiseClick();
+                Assert.Equal("2", category());
+                SampleSet.Close(form);
+            });
+        }
+
+        [Fact]
+        public void D7_IncrementsEachSelectedSheetsValue_AndListsWhatCannotBeIncremented()
+        {
+            Ui.Run(() =>
+            {
+                string dst = SampleSet.MakeDst(), alert = null;
+                File.WriteAllLines(Path.Combine(Path.GetDirectoryName(dst), "increment_value.txt"), new[] { "1", "2", "3" });
+                var form = SampleSet.Open(dst, licensed: true);
+                var tree = SampleSet.Tree(form);
+                tree.SelectedNode = SampleSet.Find(form, "A-101 - Ground Floor Plan");
+                tree.SelectedNodes.Add(SampleSet.Find(form, "S-202 - Roof Framing"));
+                Click(Grid(form, "gridControl1"), "Revision number");
+                Ui.Actions.Enqueue(f => { alert = string.Join(";", ((ListBox)Ui.Get(f, "lstIncrementErrors")).Items.Cast<object>()); f.DialogResult = DialogResult.OK; });
+                Ui.Click(form, "btnIncrementValue_Click");
+                Assert.Equal("S-202 - Roof Framing - Value: 3", alert);      // the last entry of the list
+                Ui.Click(form, "btnApply_Click");
+                Assert.Equal("2,2,1,3", Numbers(dst, "RevisionNumber"));
+                SampleSet.Close(form);
+            });
+        }
+
+        [Fact]
+        public void D9_CtrlFOpensFindAndReplace_ReplacesAllInTheSelectedSheets_AndInTheSheetSet()
+        {
+            Ui.Run(() =>
+            {
+                string dst = SampleSet.MakeDst();
+                var form = SampleSet.Open(dst, licensed: true);
+                var tree = SampleSet.Tree(form);
+                tree.SelectedNode = SampleSet.Find(form, "S-201 - Foundation Plan");
+                Ui.Call(form, "SSMPropEditor_KeyDown", form, new KeyEventArgs(Keys.Control | Keys.F));
+                var find = (frmFindReplace)Ui.Get(form, "frmFindAndReplace");
+                Assert.True(find.Visible && !find.Modal);
+                ((CheckBox)Ui.Get(find, "chkSelectedSheets")).Checked = true;
+                find.txtFindWhat.Text = "Tender";
+                find.txtReplaceWith.Text = "Bid";
+                Ui.Click(find, "btnReplaceAll_Click");
+
+                tree.SelectedNode = tree.Nodes[0];
+                ((CheckBox)Ui.Get(find, "chkSheetSet")).Checked = true;
+                find.txtFindWhat.Text = "Harbour";
+                find.txtReplaceWith.Text = "Port";
+                Ui.Click(find, "btnReplaceAll_Click");
+                Ui.Click(find, "btnCancel_Click");
+                Ui.Click(form, "btnApply_Click");
+                var doc = SampleSet.Xml(dst);
+                Assert.Equal("Review,Review,Bid,Tender", Numbers(dst, "IssuePurpose"));
+                Assert.Equal("Port Office|Port Board", SetProp(doc, ".", "ProjectName") + "|" + SetProp(doc, "AcSmCustomPropertyBag/AcSmCustomPropertyValue", "Value"));
+                SampleSet.Close(form);
+            });
+        }
+
+        [Fact]
+        public void CopyNeedsOneNode_PasteNeedsACopy()
+        {
+            Ui.Run(() =>
+            {
+                Registry.CurrentUser.DeleteSubKeyTree(@"SOFTWARE\FENROTOR World\SSMPropEditor\GridValuesToBePasted", false);
+                string dst = SampleSet.MakeDst();
+                var form = SampleSet.Open(dst, licensed: true);
+                var tree = SampleSet.Tree(form);
+                tree.SelectedNode = SampleSet.Find(form, "A-101 - Ground Floor Plan");
+                tree.SelectedNodes.Add(SampleSet.Find(form, "A-102 - First Floor Plan"));
+                Ui.Shown.Clear();
+                Ui.Click(form, "btnCopyProperties_Click");
+                Assert.Null(Registry.CurrentUser.OpenSubKey(@"SOFTWARE\FENROTOR World\SSMPropEditor\GridValuesToBePasted"));
+                Ui.Click(form, "btnPasteProperties_Click");
+                Assert.Equal(2, Ui.Shown.Count);     // cannot copy; copy first
+                Ui.Click(form, "btnApply_Click");
+                Assert.Equal("Review,Review,Tender,Tender", Numbers(dst, "IssuePurpose"));
+                SampleSet.Close(form);
+            });
+        }
     }
 }
