@@ -1,5 +1,11 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml;
+using Microsoft.Win32;
 using Xceed.Grid;
 using Xunit;
 
@@ -15,6 +21,77 @@ namespace AutoCADAutomation.Tests
 
         static string Sheet(string dst, string number, string prop) =>
             SampleSet.Xml(dst).SelectSingleNode("//AcSmSheet[AcSmProp[@propname='Number']='" + number + "']/AcSmProp[@propname='" + prop + "']").InnerText;
+
+        static IEnumerable<Control> All(Control c) => new[] { c }.Concat(c.Controls.Cast<Control>().SelectMany(All));
+
+        static void Press(Control button) =>
+            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(button, new object[] { EventArgs.Empty });
+
+        static void Ok(Form f) => Press((Control)Ui.Get(f, "btnOK"));
+
+        // Picks the path in the stock folder or file dialog and presses OK (Open).
+        static Action<Form> Choose(string path) => f =>
+        {
+            var tree = All(f).FirstOrDefault(c => c.GetType().Name == "FolderBrowserTreeView");
+            if (tree != null) ((FolderBrowserDialog)Ui.Get(tree, "parentDialog")).SelectedPath = path;
+            else All(f).OfType<ComboBox>().First(c => c.DropDownStyle != ComboBoxStyle.DropDownList).Text = path;
+            Press(All(f).OfType<Button>().First(b => b.Text == "OK" || b.Text == "Open"));
+        };
+
+        // Opens the value cell's editor the way a click on it would and clicks its "..." button;
+        // the picker that opens is answered by the given action.
+        static void Pick(GridControl g, int row, Action<Form> answer)
+        {
+            g.Focus();
+            var cell = g.DataRows[row].Cells[1];
+            g.CurrentCell = cell;
+            cell.EnterEdit();
+            Ui.OnModal.Enqueue(answer);
+            Press(g.Controls.OfType<Xceed.Editors.WinTextBox>().Single().SideButtons[0]);
+        }
+
+        static string SetProp(XmlDocument doc, string element, string prop) =>
+            doc.SelectSingleNode("/AcSmDatabase/AcSmSheetSet/" + element + "/AcSmProp[@propname='" + prop + "']").InnerText;
+
+        [Fact]
+        public void D1_ThePickersOfTheSheetSetCells_WriteTheChosenValuesAtApply()
+        {
+            Ui.Run(() =>
+            {
+                string dst = SampleSet.MakeDst(), dir = Path.GetDirectoryName(dst);
+                string sheets = Directory.CreateDirectory(Path.Combine(dir, "Sheets")).FullName, dwt = Path.Combine(dir, "New.dwt");
+                File.WriteAllText(dwt, "0\nSECTION\n2\nBLOCKS\n0\nBLOCK\n2\nTag\n0\nENDBLK\n0\nENDSEC\n0\nEOF\n");
+                var form = SampleSet.Open(dst, licensed: true);
+                SampleSet.Tree(form).SelectedNode = SampleSet.Tree(form).Nodes[0];
+                GridControl creation = Grid(form, "gridSheetCreation"), set = Grid(form, "gridSheetSetProp");
+                Pick(creation, 0, Choose(sheets));
+                Pick(creation, 1, f => { ((TextBox)Ui.Get(f, "txtDrawingFileName")).Text = dwt; ((TextBox)Ui.Get(f, "txtLayoutName")).Text = "A1"; Ok(f); });
+                Pick(set, 4, f =>
+                {
+                    ((TextBox)Ui.Get(f, "txtDrawingFileName")).Text = dwt;
+                    ((RadioButton)Ui.Get(f, "rbtnChooseBlock")).Checked = true;
+                    Ui.Call(f, "txtDrawingFileName_Click", f, EventArgs.Empty);
+                    var blocks = (DevComponents.AdvTree.AdvTree)Ui.Get(f, "adTreeChooseBlock");
+                    blocks.SelectedNode = blocks.Nodes[0];
+                    Ok(f);
+                });
+                Pick(set, 5, f => { ((TextBox)Ui.Get(f, "txtDrawingFileName")).Text = dwt; Ui.Click(f, "btnAdd_Click"); Ok(f); });
+                Pick(set, 6, Choose(dwt));
+                Ui.OnModal.Enqueue(f => { ((ListBox)Ui.Get(f, "lstLocations")).Items.Add(sheets); Ok(f); });
+                set.CurrentCell = set.DataRows[3].Cells[1];      // the model view cell opens its dialog
+                Assert.Empty(Ui.OnModal);
+
+                Ui.Click(form, "btnApply_Click");
+                var doc = SampleSet.Xml(dst);
+                Assert.Equal(sheets, SetProp(doc, "AcSmFileReference[@propname='NewSheetLocation']", "FileName").TrimEnd('/'));
+                Assert.Equal("A1|" + dwt, SetProp(doc, "AcSmAcDbLayoutReference", "Name") + "|" + SetProp(doc, "AcSmAcDbLayoutReference", "FileName"));
+                Assert.Equal("Tag|" + dwt, SetProp(doc, "AcSmAcDbBlockRecordReference", "Name") + "|" + SetProp(doc, "AcSmAcDbBlockRecordReference", "FileName"));
+                Assert.Equal(dwt, SetProp(doc, "AcSmCalloutBlocks/AcSmAcDbBlockRecordReference", "FileName"));
+                Assert.Equal(dwt, SetProp(doc, "AcSmFileReference[@propname='AltPageSetups']", "FileName"));
+                Assert.Equal("Model.dwg," + sheets, string.Join(",", doc.SelectNodes("//AcSmResources/AcSmFileReference/AcSmProp").Cast<XmlNode>().Select(n => n.InnerText)));
+                SampleSet.Close(form);
+            });
+        }
 
         [Fact]
         public void D6_PastesTodaysDateInTheChosenFormat_IntoTheSelectedRow()
@@ -34,6 +111,249 @@ namespace AutoCADAutomation.Tests
                 Assert.Equal(DateTime.Now.ToString("dd.MM.yyyy"), row.Cells[1].Value);
                 Ui.Click(form, "btnApply_Click");
                 Assert.Equal(DateTime.Now.ToString("dd.MM.yyyy"), Sheet(dst, "A-101", "RevisionDate"));
+                SampleSet.Close(form);
+            });
+        }
+
+        // A click on the copy check box of the row.
+        static void Check(GridControl g, string property)
+        {
+            g.Focus();
+            g.CurrentCell = Row(g, property).Cells[2];
+            g.CurrentCell.Value = true;
+        }
+
+        static string Sheets(XmlDocument doc, string path) =>
+            string.Join(",", doc.SelectNodes("//AcSmSheet").Cast<XmlNode>().Select(s => s.SelectSingleNode(path).InnerText));
+
+        static SSMPropEditor CopyFromA101(string dst)
+        {
+            var form = SampleSet.Open(dst, licensed: true);
+            ((DevComponents.DotNetBar.CheckBoxItem)Ui.Get(form, "chkShowCopyCheckboxes")).Checked = true;
+            SampleSet.Tree(form).SelectedNode = SampleSet.Find(form, "A-101 - Ground Floor Plan");
+            Check(Grid(form, "gridControl1"), "Purpose");
+            Check(Grid(form, "gridControl2"), "Checked By");
+            Ui.Click(form, "btnCopyProperties_Click");
+            return form;
+        }
+
+        [Fact]
+        public void D2_CopiesTheCheckedRowsToTheRegistry()
+        {
+            Ui.Run(() =>
+            {
+                var form = CopyFromA101(SampleSet.MakeDst());
+                var key = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\FENROTOR World\SSMPropEditor\GridValuesToBePasted");
+                Assert.Equal("Sample", key.GetValue("FromDSTName"));
+                Assert.Equal(new object[] { 1, "Purpose", "IssuePurpose_Review", 1, "Checked By", "JD", 0 },
+                    new[] { "gridControl1RowCount", "gridControl1Field0", "gridControl1Value0", "gridControl2RowCount", "gridControl2Field0", "gridControl2Value0", "gridSheetSetPropRowCount" }
+                        .Select(n => key.GetValue(n)));
+                SampleSet.Close(form);
+            });
+        }
+
+        [Fact]
+        public void D3_PastesOntoOtherSheets_ASubset_AndTheSheetsOfAnotherSheetSet()
+        {
+            Ui.Run(() =>
+            {
+                string dst = SampleSet.MakeDst();
+                var form = CopyFromA101(dst);
+                var tree = SampleSet.Tree(form);
+                tree.SelectedNode = SampleSet.Find(form, "A-102 - First Floor Plan");
+                tree.SelectedNodes.Add(SampleSet.Find(form, "S-201 - Foundation Plan"));
+                Ui.OnModal.Enqueue(f => Ui.Click(f, "btnYes_Click"));   // apply the pending changes
+                Ui.Answers.Enqueue(DialogResult.Yes);                    // paste onto all selected sheets
+                Ui.Click(form, "btnPasteProperties_Click");
+
+                tree.SelectedNode = SampleSet.Find(form, "Structural");
+                Check(Grid(form, "gridSubsetProperties"), "Description");
+                Ui.Click(form, "btnCopyProperties_Click");
+                tree.SelectedNode = SampleSet.Find(form, "Architectural");
+                Ui.OnModal.Enqueue(f => Ui.Click(f, "btnYes_Click"));
+                Ui.Click(form, "btnPasteProperties_Click");
+                Ui.Click(form, "btnApply_Click");
+                var doc = SampleSet.Xml(dst);
+                Assert.Equal("Review,Review,Review,Tender", Sheets(doc, "AcSmProp[@propname='IssuePurpose']"));
+                Assert.Equal("JD,JD,JD,MK", Sheets(doc, ".//AcSmCustomPropertyValue/AcSmProp[@propname='Value']"));
+                Assert.Equal("Frames,Frames", string.Join(",", doc.SelectNodes("//AcSmSubset/AcSmProp[@propname='Desc']").Cast<XmlNode>().Select(n => n.InnerText)));
+                SampleSet.Close(form);
+
+                // Another sheet set, opened later, pastes what the registry holds.
+                form = CopyFromA101(SampleSet.MakeDst());
+                SampleSet.Close(form);
+                string other = SampleSet.MakeDst();
+                form = SampleSet.Open(other, licensed: true);
+                SampleSet.Tree(form).SelectedNode = SampleSet.Find(form, "S-202 - Roof Framing");
+                Ui.Click(form, "btnPasteProperties_Click");
+                Ui.Click(form, "btnApply_Click");
+                doc = SampleSet.Xml(other);
+                Assert.Equal("Review,Review,Tender,Review", Sheets(doc, "AcSmProp[@propname='IssuePurpose']"));
+                Assert.Equal("JD,JD,MK,JD", Sheets(doc, ".//AcSmCustomPropertyValue/AcSmProp[@propname='Value']"));
+                SampleSet.Close(form);
+            });
+        }
+
+        [Fact]
+        public void D8_ShowsTheCopyCheckBoxes_ChecksAndUnchecksAllRowsOfTheGrid()
+        {
+            Ui.Run(() =>
+            {
+                var form = SampleSet.Open(SampleSet.MakeDst(), licensed: true);
+                SampleSet.Tree(form).SelectedNode = SampleSet.Find(form, "A-101 - Ground Floor Plan");
+                var show = (DevComponents.DotNetBar.CheckBoxItem)Ui.Get(form, "chkShowCopyCheckboxes");
+                var grid = Grid(form, "gridControl1");
+                Assert.False(grid.Columns[2].Visible);
+                show.Checked = true;
+                Assert.True(grid.Columns[2].Visible && ((DevComponents.DotNetBar.ButtonItem)Ui.Get(form, "btnCheckAll")).Enabled);
+                grid.Focus();
+                grid.CurrentCell = grid.DataRows[0].Cells[1];
+                Ui.Click(form, "btnCheckAll_Click");
+                Assert.All(grid.DataRows.Cast<CellRow>(), r => Assert.Equal(true, r.Cells[2].Value));
+                Ui.Click(form, "btnUnCheckAll_Click");
+                Assert.All(grid.DataRows.Cast<CellRow>(), r => Assert.Equal(false, r.Cells[2].Value));
+                show.Checked = false;
+                Assert.False(grid.Columns[2].Visible);
+                SampleSet.Close(form);
+            });
+        }
+
+        // A click on the value cell of the row.
+        static void Click(GridControl g, string property)
+        {
+            g.Focus();
+            var row = Row(g, property);
+            g.CurrentCell = row.Cells[1];
+            ((Xceed.Grid.DataRow)row).IsSelected = true;
+        }
+
+        static string Numbers(string dst, string prop) =>
+            string.Join(",", SampleSet.Xml(dst).SelectNodes("//AcSmSheet/AcSmProp[@propname='" + prop + "']").Cast<XmlNode>().Select(n => n.InnerText));
+
+        [Fact]
+        public void D4_IndexesTheSheetNumbers_WithPrefixStartStepPaddingSuffix()
+        {
+            Ui.Run(() =>
+            {
+                string dst = SampleSet.MakeDst();
+                var form = SampleSet.Open(dst, licensed: true);
+                SampleSet.Tree(form).SelectedNode = SampleSet.Find(form, "A-101 - Ground Floor Plan");
+                Click(Grid(form, "gridControl1"), "Sheet number");
+                Ui.OnModal.Enqueue(f =>
+                {
+                    ((TextBox)Ui.Get(f, "txtPrefix")).Text = "X-";
+                    ((TextBox)Ui.Get(f, "txtSuffix")).Text = "b";
+                    ((NumericUpDown)Ui.Get(f, "nUpDownStartNumber")).Value = 10;
+                    ((NumericUpDown)Ui.Get(f, "nUpDownIncrement")).Value = 5;
+                    ((NumericUpDown)Ui.Get(f, "nUpDownPadding")).Value = 3;
+                    ((CheckBox)Ui.Get(f, "rbAllSheets")).Checked = true;
+                    Ui.Click(f, "btnOK_Click");
+                });
+                Ui.OnModal.Enqueue(f => Ui.Click(f, "btnYes_Click"));
+                Ui.Click(form, "btnSheetIndex_Click");
+                Ui.Click(form, "btnApply_Click");
+                Assert.Equal("X-010b,X-015b,S-201,X-020b", Numbers(dst, "Number"));   // S-201 is not for publish
+                SampleSet.Close(form);
+            });
+        }
+
+        [Fact]
+        public void D5_PastesTheTotalAndTheSelectedSheetCount_WithAndWithoutSheetsNotForPublish()
+        {
+            Ui.Run(() =>
+            {
+                var form = SampleSet.Open(SampleSet.MakeDst(), licensed: true);
+                var tree = SampleSet.Tree(form);
+                tree.SelectedNode = SampleSet.Find(form, "A-101 - Ground Floor Plan");
+                tree.SelectedNodes.Add(SampleSet.Find(form, "S-201 - Foundation Plan"));
+                var grid = Grid(form, "gridControl1");
+                var total = (DevComponents.DotNetBar.ButtonItem)Ui.Get(form, "btnSheetCount");
+                var selected = (DevComponents.DotNetBar.ButtonItem)Ui.Get(form, "btnPasteSelectedSheetcount");
+                Func<string> category = () => (string)Row(grid, "Category").Cells[1].Value;
+                Click(grid, "Category");
+                total.RaiseClick();
+                Assert.Equal("3", category());
+                selected.RaiseClick();
+                Assert.Equal("1", category());
+                ((DevComponents.DotNetBar.CheckBoxItem)Ui.Get(form, "chkSheetswithNoPublish")).Checked = true;
+                total.RaiseClick();
+                Assert.Equal("4", category());
+                selected.RaiseClick();
+                Assert.Equal("2", category());
+                SampleSet.Close(form);
+            });
+        }
+
+        [Fact]
+        public void D7_IncrementsEachSelectedSheetsValue_AndListsWhatCannotBeIncremented()
+        {
+            Ui.Run(() =>
+            {
+                string dst = SampleSet.MakeDst(), alert = null;
+                File.WriteAllLines(Path.Combine(Path.GetDirectoryName(dst), "increment_value.txt"), new[] { "1", "2", "3" });
+                var form = SampleSet.Open(dst, licensed: true);
+                var tree = SampleSet.Tree(form);
+                tree.SelectedNode = SampleSet.Find(form, "A-101 - Ground Floor Plan");
+                tree.SelectedNodes.Add(SampleSet.Find(form, "S-202 - Roof Framing"));
+                Click(Grid(form, "gridControl1"), "Revision number");
+                Ui.OnModal.Enqueue(f => { alert = string.Join(";", ((ListBox)Ui.Get(f, "lstIncrementErrors")).Items.Cast<object>()); f.DialogResult = DialogResult.OK; });
+                Ui.Click(form, "btnIncrementValue_Click");
+                Assert.Equal("S-202 - Roof Framing - Value: 3", alert);      // the last entry of the list
+                Ui.Click(form, "btnApply_Click");
+                Assert.Equal("2,2,1,3", Numbers(dst, "RevisionNumber"));
+                SampleSet.Close(form);
+            });
+        }
+
+        [Fact]
+        public void D9_CtrlFOpensFindAndReplace_ReplacesAllInTheSelectedSheets_AndInTheSheetSet()
+        {
+            Ui.Run(() =>
+            {
+                string dst = SampleSet.MakeDst();
+                var form = SampleSet.Open(dst, licensed: true);
+                var tree = SampleSet.Tree(form);
+                tree.SelectedNode = SampleSet.Find(form, "S-201 - Foundation Plan");
+                Ui.Call(form, "SSMPropEditor_KeyDown", form, new KeyEventArgs(Keys.Control | Keys.F));
+                var find = (frmFindReplace)Ui.Get(form, "frmFindAndReplace");
+                Assert.True(find.Visible && !find.Modal);
+                ((CheckBox)Ui.Get(find, "chkSelectedSheets")).Checked = true;
+                find.txtFindWhat.Text = "Tender";
+                find.txtReplaceWith.Text = "Bid";
+                Ui.Click(find, "btnReplaceAll_Click");
+
+                tree.SelectedNode = tree.Nodes[0];
+                ((CheckBox)Ui.Get(find, "chkSheetSet")).Checked = true;
+                find.txtFindWhat.Text = "Harbour";
+                find.txtReplaceWith.Text = "Port";
+                Ui.Click(find, "btnReplaceAll_Click");
+                Ui.Click(find, "btnCancel_Click");
+                Ui.Click(form, "btnApply_Click");
+                var doc = SampleSet.Xml(dst);
+                Assert.Equal("Review,Review,Bid,Tender", Numbers(dst, "IssuePurpose"));
+                Assert.Equal("Port Office|Port Board", SetProp(doc, ".", "ProjectName") + "|" + SetProp(doc, "AcSmCustomPropertyBag/AcSmCustomPropertyValue", "Value"));
+                SampleSet.Close(form);
+            });
+        }
+
+        [Fact]
+        public void CopyNeedsOneNode_PasteNeedsACopy()
+        {
+            Ui.Run(() =>
+            {
+                Registry.CurrentUser.DeleteSubKeyTree(@"SOFTWARE\FENROTOR World\SSMPropEditor\GridValuesToBePasted", false);
+                string dst = SampleSet.MakeDst();
+                var form = SampleSet.Open(dst, licensed: true);
+                var tree = SampleSet.Tree(form);
+                tree.SelectedNode = SampleSet.Find(form, "A-101 - Ground Floor Plan");
+                tree.SelectedNodes.Add(SampleSet.Find(form, "A-102 - First Floor Plan"));
+                Ui.Shown.Clear();
+                Ui.Click(form, "btnCopyProperties_Click");
+                Assert.Null(Registry.CurrentUser.OpenSubKey(@"SOFTWARE\FENROTOR World\SSMPropEditor\GridValuesToBePasted"));
+                Ui.Click(form, "btnPasteProperties_Click");
+                Assert.Equal(2, Ui.Shown.Count);     // cannot copy; copy first
+                Ui.Click(form, "btnApply_Click");
+                Assert.Equal("Review,Review,Tender,Tender", Numbers(dst, "IssuePurpose"));
                 SampleSet.Close(form);
             });
         }
