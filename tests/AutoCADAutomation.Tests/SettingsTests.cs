@@ -43,6 +43,7 @@ namespace AutoCADAutomation.Tests
                     Get<CheckBoxX>(f, "chkShowTreeTooltips").Checked = false;
                     Get<CheckBoxX>(f, "chkBackupWithoutAsking").Checked = true;
                     Get<CheckBoxX>(f, "chkViewDrawingPreview").Checked = false;
+                    Get<CheckBoxX>(f, "chkEnableVault").Checked = true;
                     Get<ComboBox>(f, "cboDateFormat").Text = "dd.MM.yyyy";
                     Ui.Click(f, "btnOK_Click");
                     return true;
@@ -63,6 +64,7 @@ namespace AutoCADAutomation.Tests
                     Assert.False(Get<SuperTooltip>(again, "superTooltipSSM2").Enabled);
                     Assert.False((bool)Ui.Get(again, "bShowSheetSetTreeTooltip"));
                     Assert.False(Get<Control>(again, "previewPanel").Visible);
+                    Assert.True(Get<BaseItem>(again, "sideNavOpenFromVault").Visible);
                     Assert.True(File.Exists(Path.ChangeExtension(dst, ".bak")));
                     Assert.DoesNotContain(Ui.Shown, s => s.Contains("Sample.bak"));
                     SampleSet.Close(again);
@@ -73,7 +75,7 @@ namespace AutoCADAutomation.Tests
                     foreach (string key in new[] { "ToolTips", "BackupCanBeCreated", "AdvancePaths", "ShowFoundPath" })
                         Registry.CurrentUser.DeleteSubKeyTree(Root + "\\" + key, false);
                     using (var root = Registry.CurrentUser.OpenSubKey(Root, true))
-                        foreach (string value in new[] { "bShowSheetSetTreeTooltip", "bViewDrawingPreview", "DateFormat" })
+                        foreach (string value in new[] { "bShowSheetSetTreeTooltip", "bViewDrawingPreview", "DateFormat", "bEnableVault" })
                             root.DeleteValue(value, false);
                 }
             });
