@@ -17,6 +17,7 @@ namespace AutoCADAutomation
             bool isSheetSet = false;
 
             bool blnSheetEdit = false;
+            xmlUpdated1 = false;   // set when the second pass handles the subset; the third pass then does not run
 
             // Not used below. Saving goes through xmlpath directly.
             string myXmlPath = xmlpath;
@@ -163,9 +164,8 @@ namespace AutoCADAutomation
                     //Insert the removed nodes after AcSmViewCategories
                     if (blnSheetEdit)
                     {
-                        // The collected subsets and sheets go back right after AcSmViewCategories.
-                        // If that element is missing, they stay removed, and the file is still
-                        // saved.
+                        // The collected subsets and sheets go back right after AcSmViewCategories,
+                        // or at the end of the sheet set when it has none.
                         XmlNode accSheetSetSubSet = Doc.SelectSingleNode(".//AcSmSheetSet");
                         //loop AcSmSheetSet child nodes
                         XmlNode reqNode = null;
@@ -185,6 +185,12 @@ namespace AutoCADAutomation
                                 break;
 
                             }
+                        }
+                        if (reqNode == null)
+                        {
+                            XmlDocumentFragment xfrag = Doc.CreateDocumentFragment();
+                            xfrag.InnerXml = strNodestring;
+                            accSheetSetSubSet.AppendChild(xfrag);
                         }
                     }
 
@@ -246,6 +252,7 @@ namespace AutoCADAutomation
                                 // On a successful insert this sets isSheetSet to false. The
                                 // fallback insert below then does not run a second time.
                                 Insert_RemoveChilds_In_SelectedOrder(item.ParentNode.ChildNodes, strNodestring1, strNodestring, ref isSheetSet, strNode);
+                                xmlUpdated1 = true;
 
                                 break;
                             }
@@ -576,7 +583,8 @@ namespace AutoCADAutomation
 
         /// <summary>
         /// Inserts strxml once, after the first child that qualifies as the AcSmFileReference
-        /// anchor. isSheetSet is cleared to tell the caller the insert happened.
+        /// anchor, or at the end of the subset when none does. isSheetSet is cleared to tell the
+        /// caller the insert happened.
         /// </summary>
         private void Insert_RemoveChilds_In_SelectedOrder(dynamic abcnode, string getSheetName, string strxml, ref bool isSheetSet, string strNode)
         {
@@ -620,6 +628,13 @@ namespace AutoCADAutomation
                         }
 
                     
+                }
+                if (reqNode == null)
+                {
+                    XmlDocumentFragment xfrag = Doc.CreateDocumentFragment();
+                    xfrag.InnerXml = strxml;
+                    ((XmlNodeList)abcnode)[0].ParentNode.AppendChild(xfrag);
+                    isSheetSet = false;
                 }
             }
             catch (Exception ex)

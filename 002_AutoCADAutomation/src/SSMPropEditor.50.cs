@@ -95,6 +95,7 @@ namespace AutoCADAutomation
         public void UpdateXml_Sortedby_SheetNumber_And_Title(string strNode = "", string parentNode = "")
         {
             bool inSheets = false, isParentSet = false;
+            xmlUpdated = false;   // set when the second pass handles the subset; the third pass then does not run
 
             try
             {
@@ -246,8 +247,8 @@ namespace AutoCADAutomation
                     }
                     if (isParentSet)
                     {
-                        // The sorted XML goes back directly after AcSmViewCategories. Nodes are
-                        // reinserted only when that element exists under AcSmSheetSet.
+                        // The sorted XML goes back directly after AcSmViewCategories, or at the
+                        // end of AcSmSheetSet when it has none.
                         XmlNode singleNode = Doc.SelectSingleNode(".//AcSmSheetSet");
                         XmlNode getnextsibling = null;
                         foreach (XmlNode itemnode in singleNode.ChildNodes)
@@ -265,6 +266,12 @@ namespace AutoCADAutomation
                                 singleNode.InsertAfter(xmlFragment, getnextsibling);
                                 break;
                             }
+                        }
+                        if (getnextsibling == null)
+                        {
+                            XmlDocumentFragment xmlFragment = Doc.CreateDocumentFragment();
+                            xmlFragment.InnerXml = strxml;
+                            singleNode.AppendChild(xmlFragment);
                         }
                     }
                 }
@@ -312,8 +319,8 @@ namespace AutoCADAutomation
                                 }
 
                                 string Namebkp = string.Empty;
-                                RemoveChilds_of_Selected_AcSmSubset(getsubsetOrderlist, node1.ParentNode.ChildNodes, ref strxml, ref Namebkp);
-                                Insert_RemoveChilds_In_SelectedOrder(node1.ParentNode.ChildNodes, Namebkp, strxml, ref isParentSet, strNode);
+                                Update_XML_AcSmSubset_Changes_SheetOrder_Number_Title(node1.ParentNode.ChildNodes, strNode, parentNode, strxml, Namebkp, ref isParentSet);
+                                xmlUpdated = true;
                                 break;
                             }
                             else

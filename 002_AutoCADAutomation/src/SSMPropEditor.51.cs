@@ -446,9 +446,9 @@ namespace AutoCADAutomation
 
         /// <summary>
         /// Parses strxml as a fragment and inserts it right after the first anchor node found in
-        /// abcnode: AcSmViewCategories for a sheet set, otherwise AcSmFileReference. isSheetSet
-        /// becomes false only when an insertion happens, so the caller can tell whether the drop
-        /// found an anchor.
+        /// abcnode: AcSmViewCategories for a sheet set, otherwise AcSmFileReference; with no anchor
+        /// it goes at the end of the parent of abcnode. isSheetSet becomes false when the insertion
+        /// happens.
         /// </summary>
         void Insert_RemoveChilds_In_SelectedOrder_Using_DragAndDrop(dynamic abcnode, string getSheetName, string strxml, ref bool isSheetSet)
         {
@@ -525,6 +525,13 @@ namespace AutoCADAutomation
                             break;
                         }
                     }
+                }
+                if (CopiedNode == null)
+                {
+                    XmlDocumentFragment fragment = Doc.CreateDocumentFragment();
+                    fragment.InnerXml = strxml;
+                    ((XmlNodeList)abcnode)[0].ParentNode.AppendChild(fragment);
+                    isSheetSet = false;
                 }
             }
             catch (Exception ex)

@@ -510,7 +510,8 @@ namespace AutoCADAutomation
         /// <summary>
         /// Puts the XML text collected in strxml back as a fragment, placed right after the first
         /// suitable AcSmFileReference node, and then clears isSheetSet. strxml must parse as a
-        /// well-formed fragment against Doc, otherwise the InnerXml assignment throws.
+        /// well-formed fragment against Doc, otherwise the InnerXml assignment throws. With no such
+        /// node it goes at the end of the subset.
         /// </summary>
         private void Insert_RemoveChilds_In_SelectedOrder_Number_Title(Object abcnode, string getSheetName, string strxml, ref bool isSheetSet, string strNode)
         {
@@ -567,6 +568,13 @@ namespace AutoCADAutomation
                         }
 
                     }
+                }
+                if (node == null)
+                {
+                    XmlDocumentFragment xfrag = Doc.CreateDocumentFragment();
+                    xfrag.InnerXml = strxml;
+                    ((XmlNodeList)abcnode)[0].ParentNode.AppendChild(xfrag);
+                    isSheetSet = false;
                 }
             }
             catch (Exception ex)

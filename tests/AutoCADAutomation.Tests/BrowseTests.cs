@@ -25,22 +25,14 @@ namespace AutoCADAutomation.Tests
             string.Join(",", SampleSet.Xml(dst).SelectNodes("//AcSmSubset[AcSmProp[@propname='Name']='" + subset + "']/AcSmSheet/AcSmProp[@propname='Number']")
                 .Cast<XmlNode>().Select(n => n.InnerText));
 
-        // Sheet sets keep a NewSheetLocation file reference in each subset; the re-order puts the
-        // sheets back after it.
-        static string MakeDstWithSubsetLocations()
+        // The sample with the sheet set's description before its name: the layout in which the
+        // sorts find a subset by the name of its container (read from the container's second child).
+        static string MakeDstDescFirst()
         {
             var doc = new XmlDocument();
             doc.Load(SampleSet.DataFile("Sample.xml"));
-            int id = 900;
-            foreach (XmlElement sub in doc.SelectNodes("//AcSmSubset"))
-            {
-                var r = doc.CreateElement("AcSmFileReference");
-                r.SetAttribute("clsid", "{ADA8A8E8-1B57-4F43-B1CE-2B4F6C3B0E03}");
-                r.SetAttribute("propname", "NewSheetLocation");
-                r.SetAttribute("ID", "{00000000-0000-0000-0000-000000000" + id++ + "}");
-                r.InnerXml = "<AcSmProp propname=\"FileName\" vt=\"8\">.\\</AcSmProp>";
-                sub.InsertBefore(r, sub.SelectSingleNode("AcSmSheet"));
-            }
+            var set = doc.SelectSingleNode("//AcSmSheetSet");
+            set.PrependChild(set.SelectSingleNode("AcSmProp[@propname='Desc']"));
             string dir = Ui.TempDir(), xml = Path.Combine(dir, "Sample.xml"), dst = Path.Combine(dir, "Sample.dst");
             doc.Save(xml);
             new ClassDSTXML().XMLtoDST(xml, dst);
@@ -171,7 +163,7 @@ namespace AutoCADAutomation.Tests
         {
             Ui.Run(() =>
             {
-                string dst = MakeDstWithSubsetLocations();
+                string dst = SampleSet.MakeDst();   // its subsets have no file reference to put the sheets after
                 var form = SampleSet.Open(dst, licensed: true);
                 var tree = SampleSet.Tree(form);
                 var arch = SampleSet.Find(form, "Architectural");
@@ -197,6 +189,38 @@ namespace AutoCADAutomation.Tests
                 Assert.Equal("A-101,S-202,A-102", Texts(arch));
                 Assert.Equal("A-101,S-202,A-102", Order(dst, "Architectural"));
                 Assert.Equal("S-201", Order(dst, "Structural"));
+                SampleSet.Close(form);
+            });
+        }
+
+        // In Architectural the number order is not the title order. The last sort is of Structural,
+        // so that the (static) name of the node sorted last differs from the one C4 sorts first.
+        [Fact]
+        public void C4_SortsASubsetFoundUnderItsContainer_AndTheSheetSet_KeepingEverySheet_WithoutErrors()
+        {
+            Ui.Run(() =>
+            {
+                string dst = MakeDstDescFirst();
+                var form = SampleSet.Open(dst, licensed: true);
+                var tree = SampleSet.Tree(form);
+                var arch = SampleSet.Find(form, "Architectural");
+                Ui.Shown.Clear();
+                tree.SelectedNode = arch;
+                Ui.Click(form, "sortBySheetNumberAndTitleToolStripMenuItem_Click");
+                Ui.Click(form, "btnApply_Click");
+                Assert.Equal("A-101,A-102", Texts(arch));
+                Assert.Equal("A-101,A-102", Order(dst, "Architectural"));
+
+                tree.SelectedNode = tree.Nodes[0];   // the sample has no AcSmViewCategories to put them after
+                Ui.Click(form, "sortBySheetTitleToolStripMenuItem_Click");
+                Ui.Click(form, "btnApply_Click");
+                Assert.Equal(4, SampleSet.Xml(dst).SelectNodes("//AcSmSubset/AcSmSheet").Count);
+
+                tree.SelectedNode = SampleSet.Find(form, "Structural");
+                Ui.Click(form, "sortBySheetTitleToolStripMenuItem_Click");
+                Ui.Click(form, "btnApply_Click");
+                Assert.Equal("S-201,S-202", Order(dst, "Structural"));
+                Assert.Empty(Ui.Shown);
                 SampleSet.Close(form);
             });
         }
