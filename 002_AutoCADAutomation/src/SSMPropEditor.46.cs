@@ -497,7 +497,7 @@ namespace AutoCADAutomation
                         // handlers do not reload the grids halfway through.
                         this.advTree1.AfterNodeSelect -= this.advTree1_AfterNodeSelect_1;
                         this.advTree1.BeforeNodeSelect -= this.advTree1_BeforeNodeSelect;
-                        advTree1.SelectedNodes.Add(advTree1.Nodes[0]);
+                        advTree1.SelectedNode = advTree1.Nodes[0];
                         this.advTree1.AfterNodeSelect += this.advTree1_AfterNodeSelect_1;
                         this.advTree1.BeforeNodeSelect += this.advTree1_BeforeNodeSelect;
                         this.selectAllSheetsInThisSubsetToolStripMenuItem_Click(new object(), new EventArgs());

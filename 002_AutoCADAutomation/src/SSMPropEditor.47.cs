@@ -457,8 +457,8 @@ namespace AutoCADAutomation
 
                     strSelectedLst.Clear();
                     strSelectedCellNameLst.Clear();
-                    // SearchInProcess is set to true here, so the root node is always added at
-                    // 437.
+                    // SearchInProcess is set to true here, so the root node is always selected
+                    // below.
                     SearchInProcess = true;
 
                     if (frmFindAndReplace.strFindProperty.ToUpper().Trim() == "SELECTED")
@@ -510,7 +510,7 @@ namespace AutoCADAutomation
                         #region Add Nodes
 
                         // The search scope for the sheet set is the root node of the tree.
-                        advTree1.SelectedNodes.Add(advTree1.Nodes[0]);
+                        advTree1.SelectedNode = advTree1.Nodes[0];
 
                         #endregion
                     }
@@ -847,12 +847,15 @@ namespace AutoCADAutomation
 
                                     // arlAllShees always contains the root node. The loop below
                                     // reselects the stored node whose text equals the current
-                                    // selection.
+                                    // selection, with the handlers detached so that the grids
+                                    // are not reloaded and the highlight stays.
                                     if (!arlAllShees.Contains(advTree1.Nodes[0]))
                                     {
                                         arlAllShees.Add(advTree1.Nodes[0]);
                                     }
 
+                                    advTree1.AfterNodeSelect -= new AdvTreeNodeEventHandler(advTree1_AfterNodeSelect_1);
+                                    advTree1.BeforeNodeSelect -= new AdvTreeNodeCancelEventHandler(advTree1_BeforeNodeSelect);
                                     for (int i=0;i< arlAllShees.Count; i++)
                                     {
                                         DevComponents.AdvTree.Node nodeTemp = (DevComponents.AdvTree.Node)arlAllShees[i];
@@ -862,6 +865,8 @@ namespace AutoCADAutomation
                                             break;
                                         }
                                     }
+                                    advTree1.AfterNodeSelect += new AdvTreeNodeEventHandler(advTree1_AfterNodeSelect_1);
+                                    advTree1.BeforeNodeSelect += new AdvTreeNodeCancelEventHandler(advTree1_BeforeNodeSelect);
 
                                     // Only one hit is handled per call. The user has to click
                                     // again to get the next one.

@@ -322,7 +322,7 @@ namespace AutoCADAutomation.Tests
                 find.txtReplaceWith.Text = "Bid";
                 Ui.Click(find, "btnReplaceAll_Click");
 
-                tree.SelectedNode = tree.Nodes[0];
+                tree.SelectedNode = SampleSet.Find(form, "S-202 - Roof Framing");   // a sheet: the scope is the set
                 ((CheckBox)Ui.Get(find, "chkSheetSet")).Checked = true;
                 find.txtFindWhat.Text = "Harbour";
                 find.txtReplaceWith.Text = "Port";
@@ -332,6 +332,81 @@ namespace AutoCADAutomation.Tests
                 var doc = SampleSet.Xml(dst);
                 Assert.Equal("Review,Review,Bid,Tender", Numbers(dst, "IssuePurpose"));
                 Assert.Equal("Port Office|Port Board", SetProp(doc, ".", "ProjectName") + "|" + SetProp(doc, "AcSmCustomPropertyBag/AcSmCustomPropertyValue", "Value"));
+                SampleSet.Close(form);
+            });
+        }
+
+        // The property (column 0) and value (column 1) of the cell of these grids that Find highlights.
+        static string Highlighted(SSMPropEditor form, int column, params string[] grids) =>
+            grids.SelectMany(n => Grid(form, n).DataRows.Cast<CellRow>()).Where(r => r.Cells[1].BackColor == System.Drawing.Color.Yellow)
+                .Select(r => Convert.ToString(r.Cells[column].Value)).SingleOrDefault() ?? "none";
+
+        [Fact]
+        public void D9_EverywhereFromASheet_FindNextStepsThroughTheSheets_ReplaceStartsANewPass()
+        {
+            Ui.Run(() =>
+            {
+                string dst = SampleSet.MakeDst();
+                var form = SampleSet.Open(dst, licensed: true);
+                var tree = SampleSet.Tree(form);
+                tree.SelectedNode = SampleSet.Find(form, "A-101 - Ground Floor Plan");
+                Ui.Call(form, "SSMPropEditor_KeyDown", form, new KeyEventArgs(Keys.Control | Keys.F));
+                var find = (frmFindReplace)Ui.Get(form, "frmFindAndReplace");
+                find.txtFindWhat.Text = "Review";                   // Everywhere is the default scope
+                foreach (string sheet in new[] { "A-101 - Ground Floor Plan", "A-102 - First Floor Plan" })
+                {
+                    Ui.Click(find, "btnFindNext_Click");
+                    Assert.Same(SampleSet.Find(form, sheet), tree.SelectedNode);   // the tree's own node
+                    Assert.Equal("Purpose", Highlighted(form, 0, "gridControl1"));
+                }
+                Ui.Shown.Clear();
+                Ui.Click(find, "btnFindNext_Click");
+                Assert.Contains("Finished searching the sheet set", Ui.Shown.Single());
+                find.txtReplaceWith.Text = "Final";
+                Ui.Click(find, "btnReplace_Click");                 // from the first match again
+                Ui.Click(find, "btnCancel_Click");
+                Ui.Click(form, "btnApply_Click");
+                Assert.Equal("Final,Review,Tender,Tender", Numbers(dst, "IssuePurpose"));
+                SampleSet.Close(form);
+            });
+        }
+
+        [Fact]
+        public void FindOptions_MatchCase_WholeProperty_OneOfWholeBeginEnd()
+        {
+            Ui.Run(() =>
+            {
+                string dst = SampleSet.MakeDst();
+                var form = SampleSet.Open(dst, licensed: true);
+                SampleSet.Tree(form).SelectedNode = SampleSet.Tree(form).Nodes[0];
+                Ui.Call(form, "SSMPropEditor_KeyDown", form, new KeyEventArgs(Keys.Control | Keys.F));
+                var find = (frmFindReplace)Ui.Get(form, "frmFindAndReplace");
+                find.chkSheetSet.Checked = true;
+                Func<string, string> next = text =>
+                {
+                    find.txtFindWhat.Text = text;
+                    Ui.Click(find, "btnFindNext_Click");
+                    return Highlighted(form, 1, "gridSheetSetProp", "gridProjectControl", "gridSheetCustomProp", "gridSheetCreation", "gridSheetSetCustomProp");
+                };
+                find.chkMatchCase.Checked = true;
+                Assert.Equal("none", next("harbour office"));
+                Assert.Equal("Harbour Office", next("Harbour Office"));
+                find.chkMatchCase.Checked = false;
+                find.chkMatchWhole.Checked = true;
+                Assert.Equal("none", next("Harbour"));
+                Assert.Equal("Harbour Board", next("harbour board"));
+                find.chkMatchBegin.Checked = true;                  // clears whole
+                Assert.False(find.chkMatchWhole.Checked);
+                Assert.Equal("none", next("sheet set"));
+                Assert.Equal("Sample sheet set", next("sample s"));
+                find.chkMatchBegin.Checked = false;
+                find.chkMatchCase.Checked = true;                   // Replace All keeps to the case too
+                find.txtFindWhat.Text = "harbour";
+                find.txtReplaceWith.Text = "Port";
+                Ui.Click(find, "btnReplaceAll_Click");
+                Ui.Click(find, "btnCancel_Click");
+                Ui.Click(form, "btnApply_Click");
+                Assert.Equal("Harbour Office", SetProp(SampleSet.Xml(dst), ".", "ProjectName"));
                 SampleSet.Close(form);
             });
         }
