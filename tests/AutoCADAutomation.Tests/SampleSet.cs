@@ -32,6 +32,7 @@ namespace AutoCADAutomation.Tests
         {
             Microsoft.Win32.Registry.SetValue(@"HKEY_CURRENT_USER\SOFTWARE\FENROTOR World\SSMPropEditor\BackupCanBeCreated", "bCanBeCreated", 1);
             Program.argument = dst;
+            FreshStatics();
             var form = new SSMPropEditor();
             form.Show();
             Ui.WaitFor(() => Tree(form).Nodes.Count > 0 && (Ui.Get(form, "Doc") as XmlDocument)?.DocumentElement != null);
@@ -43,6 +44,17 @@ namespace AutoCADAutomation.Tests
                 Ui.Call(form, "EnableApplyButtons");
             }
             return form;
+        }
+
+        // Each test stands for a new start of the program: the form's static lists of sheets and
+        // the Vault flag start empty, as in a new process.
+        public static void FreshStatics()
+        {
+            var flags = System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public;
+            ((System.Collections.IDictionary)typeof(SSMPropEditor).GetField("hsh", flags).GetValue(null)).Clear();
+            foreach (string list in new[] { "arrSheetIds", "arrSheetNames" })
+                ((System.Collections.IList)typeof(SSMPropEditor).GetField(list, flags).GetValue(null)).Clear();
+            typeof(SSMPropEditor).GetField("blnIsVault", flags).SetValue(null, false);
         }
 
         public static AdvTree Tree(SSMPropEditor form) => (AdvTree)Ui.Get(form, "advTree1");

@@ -48,7 +48,11 @@ namespace AutoCADAutomation.Tests
             {
                 try { action(); }
                 catch (Exception ex) { error = ex; }
-                finally { done.Set(); }
+                finally
+                {   // what a test queued and did not use is not left for the next test
+                    Answers.Clear(); FileNames.Clear(); Buttons.Clear(); OnModal.Clear(); Dialogs = null;
+                    done.Set();
+                }
             });
             if (!done.Wait(TimeSpan.FromSeconds(timeoutSeconds)))
                 throw new TimeoutException("UI action did not finish");
