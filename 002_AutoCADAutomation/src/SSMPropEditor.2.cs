@@ -600,9 +600,19 @@ namespace AutoCADAutomation
                             }
 
                             // This also runs after a "No" answer, so the recent list is updated
-                            // either way; an entry removed above is not put back.
+                            // either way; an entry removed above is not put back, and the sets left
+                            // are numbered from 1 again, as the next start reads them.
                             if (regKey.GetValue(strDST) != null)
                                 addRecentFilenames.UpdateRecentDSTFiles(strDST, strBrowsedFiledPath, buttons);
+                            else
+                                using (RegistryKey btnNames = Microsoft.Win32.Registry.CurrentUser.CreateSubKey("SOFTWARE\\FENROTOR World\\SSMPropEditor\\RecButtonNames"))
+                                {
+                                    List<string> left = Enumerable.Range(1, 9).Select(i => btnNames.GetValue(i.ToString())?.ToString()).Where(v => v != null).ToList();
+                                    for (int i = 1; i <= 9; i++)
+                                        btnNames.DeleteValue(i.ToString(), false);
+                                    for (int i = 0; i < left.Count; i++)
+                                        btnNames.SetValue((i + 1).ToString(), (i + 1) + left[i].Substring(left[i].IndexOf('.')));
+                                }
                         }
                     }
                     catch (Exception ex)

@@ -90,19 +90,27 @@ namespace AutoCADAutomation.Tests
         }
 
         [Fact]
-        public void Recent_AMissingDst_IsTakenOffTheListOnYes()
+        public void Recent_AMissingDst_IsTakenOffTheListOnYes_AndTheRestShowsAtTheNextStart()
         {
             Ui.Run(() =>
             {
-                string dst = SampleSet.MakeDst();
+                string kept = SampleSet.MakeDst();
+                string dst = Path.Combine(Ui.TempDir(), "Other.dst");
+                File.Copy(kept, dst);
+                SampleSet.Close(SampleSet.Open(kept));
+                File.Delete(Path.ChangeExtension(kept, ".dbl"));
                 SampleSet.Close(SampleSet.Open(dst));
                 File.Delete(dst);
                 var form = Start();
                 Answer(DialogResult.Yes);
                 Ui.Call(form, "btnRecent1_Click", Ui.Get(form, "btnRecent1"), EventArgs.Empty);
                 Assert.Contains(Ui.Shown, s => s.Contains("is not found"));
-                Assert.Equal("", ((Control)Ui.Get(form, "btnRecent1")).Text);
-                Assert.Null(Registry.CurrentUser.OpenSubKey(Key + @"\RecentDocPath").GetValue("Sample.dst"));
+                Assert.DoesNotContain("Other.dst", ((Control)Ui.Get(form, "btnRecent1")).Text);
+                Assert.Null(Registry.CurrentUser.OpenSubKey(Key + @"\RecentDocPath").GetValue("Other.dst"));
+                SampleSet.Close(form);
+                form = Start();
+                Assert.Equal("&1. Sample.dst", ((Control)Ui.Get(form, "btnRecent1")).Text);
+                Assert.Equal("", ((Control)Ui.Get(form, "btnRecent2")).Text);
                 SampleSet.Close(form);
             });
         }
