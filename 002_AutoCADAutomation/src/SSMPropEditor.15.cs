@@ -236,8 +236,8 @@ namespace AutoCADAutomation
                                 }
                                 // The search past the next row runs only to the end of the list
                                 // and does not wrap. If no editable Value cell is found, the
-                                // current cell stays where it is. The break only leaves the inner
-                                // loop, so the outer scan continues.
+                                // current cell stays where it is, and the scan ends with the
+                                // current row.
                                 for (int j = i + 2; j < (dataRows).Count; j++)
                                 {
                                     if (!((CellRow)(dataRows)[j]).Cells[m_ResourceManager.GetString("ValueStr")].ReadOnly)
@@ -248,6 +248,7 @@ namespace AutoCADAutomation
                                         break;
                                     }
                                 }
+                                break;
                             }
                         }
                     }

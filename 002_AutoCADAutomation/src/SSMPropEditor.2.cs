@@ -277,7 +277,7 @@ namespace AutoCADAutomation
 
                 // With every property grid empty, only the XML document is saved, with no property
                 // save step.
-                if ((gridControl1.DataRows.Count + gridControl2.DataRows.Count + gridSheetSetProp.DataRows.Count + gridProjectControl.DataRows.Count + gridSheetCustomProp.DataRows.Count + gridSheetCreation.DataRows.Count + gridSheetSetCustomProp.DataRows.Count) == 0)
+                if ((gridControl1.DataRows.Count + gridControl2.DataRows.Count + gridSheetSetProp.DataRows.Count + gridProjectControl.DataRows.Count + gridSheetCustomProp.DataRows.Count + gridSheetCreation.DataRows.Count + gridSheetSetCustomProp.DataRows.Count + gridSubsetProperties.DataRows.Count) == 0)
                 {
 
                     labelStatus.Text = string.Empty;

@@ -54,7 +54,7 @@ namespace AutoCADAutomation.Tests
             doc.SelectSingleNode("/AcSmDatabase/AcSmSheetSet/" + element + "/AcSmProp[@propname='" + prop + "']").InnerText;
 
         [Fact]
-        public void D1_ThePickersOfTheSheetSetCells_WriteTheChosenValuesAtApply()
+        public void D1_ThePickersOfTheSheetSetCells_WriteTheChosenValuesAtApply_CancelKeepsAValue()
         {
             Ui.Run(() =>
             {
@@ -75,6 +75,7 @@ namespace AutoCADAutomation.Tests
                     blocks.SelectedNode = blocks.Nodes[0];
                     Ok(f);
                 });
+                Pick(set, 4, f => Ui.Click(f, "btnCancel_Click"));   // Cancel keeps the block and its drawing
                 Pick(set, 5, f => { ((TextBox)Ui.Get(f, "txtDrawingFileName")).Text = dwt; Ui.Click(f, "btnAdd_Click"); Ok(f); });
                 Pick(set, 6, Choose(dwt));
                 Ui.OnModal.Enqueue(f => { ((ListBox)Ui.Get(f, "lstLocations")).Items.Add(sheets); Ok(f); });
@@ -91,6 +92,35 @@ namespace AutoCADAutomation.Tests
                 Assert.Equal("Model.dwg," + sheets, string.Join(",", doc.SelectNodes("//AcSmResources/AcSmFileReference/AcSmProp").Cast<XmlNode>().Select(n => n.InnerText)));
                 SampleSet.Close(form);
             });
+        }
+
+        // TAB movement (Options): leaving a Property cell goes on to the next editable Value cell;
+        // from the last row with no editable Value cell the current cell stays.
+        [Fact]
+        public void TabMovement_GoesToTheNextEditableValue_AndStopsWhereNoneIsLeft()
+        {
+            Ui.Run(() =>
+            {
+                var form = SampleSet.Open(SampleSet.MakeDst(), licensed: true);
+                SampleSet.Tree(form).SelectedNode = SampleSet.Tree(form).Nodes[0];
+                var grid = Grid(form, "gridProjectControl");
+                SSMPropEditor.bTABMovement = true;
+                try
+                {
+                    grid.CurrentCell = grid.DataRows[0].Cells[1];
+                    grid.CurrentCell = grid.DataRows[0].Cells[0];
+                    Assert.Same(grid.DataRows[1].Cells[1], grid.CurrentCell);
+                    Ui.Click(form, "btnLockUnLock_Click");   // locked: no Value cell can be edited
+                    SampleSet.Tree(form).SelectedNode = SampleSet.Find(form, "Structural");
+                    SampleSet.Tree(form).SelectedNode = SampleSet.Tree(form).Nodes[0];
+                    var last = grid.DataRows[grid.DataRows.Count - 1];
+                    grid.CurrentCell = last.Cells[1];
+                    grid.CurrentCell = last.Cells[0];
+                    Assert.Same(last.Cells[0], grid.CurrentCell);
+                }
+                finally { SSMPropEditor.bTABMovement = false; }
+                SampleSet.Close(form);
+            }, 60);
         }
 
         [Fact]

@@ -144,7 +144,7 @@ namespace AutoCADAutomation.Tests
         }
 
         [Fact]
-        public void Apply_WritesTheEditedSheetCellToTheDst()
+        public void Apply_WritesTheEditedSheetCellAndSubsetCellToTheDst()
         {
             Ui.Run(() =>
             {
@@ -156,6 +156,15 @@ namespace AutoCADAutomation.Tests
                 Assert.Empty(Ui.Shown);
                 Assert.Equal("Ground floor, revised", Prop(dst, "Desc"));
                 Assert.Contains("UserName=" + Environment.UserName, File.ReadAllText(Path.ChangeExtension(dst, ".dbl")));
+
+                SampleSet.Tree(form).SelectedNode = SampleSet.Find(form, "Structural");
+                Application.DoEvents();
+                var subset = (GridControl)Ui.Get(form, "gridSubsetProperties");
+                var row = subset.DataRows.Cast<DataRow>().First(r => (string)r.Cells[0].Value == "Description");
+                subset.CurrentCell = row.Cells[1];
+                row.Cells[1].Value = "Frames D1";
+                Ui.Click(form, "btnApply_Click");
+                Assert.Equal("Frames D1", SampleSet.Xml(dst).SelectSingleNode("//AcSmSubset[AcSmProp='Structural']/AcSmProp[@propname='Desc']").InnerText);
                 SampleSet.Close(form);
             });
         }

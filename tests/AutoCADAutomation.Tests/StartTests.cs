@@ -1,5 +1,6 @@
 using System.Linq;
 using DevComponents.AdvTree;
+using DevComponents.DotNetBar;
 using Xceed.Grid;
 using Xunit;
 
@@ -17,6 +18,8 @@ namespace AutoCADAutomation.Tests
                 form.Show();
                 Assert.Contains("Not registered", form.Text);
                 Assert.False((bool)Ui.Get(form, "regOK"));
+                Assert.False(((BaseItem)Ui.Get(form, "rbnTabExport")).Visible);
+                Assert.False(((BaseItem)Ui.Get(form, "ribTabImport")).Visible);
                 form.Dispose();
             });
         }
@@ -33,6 +36,7 @@ namespace AutoCADAutomation.Tests
                 SampleSet.Tree(form).SelectedNode = root;
                 var grid = (GridControl)Ui.Get(form, "gridSheetSetProp");
                 Assert.Equal("Sample", grid.DataRows[0].Cells[1].Value);
+                Assert.False(((BaseItem)Ui.Get(form, "ribTabImport")).Visible);   // Import is for a licensed copy
                 SampleSet.Close(form);
             });
         }

@@ -47,6 +47,8 @@ namespace AutoCADAutomation.Tests
             Ui.Shown.Clear();
             Ui.Answers.Clear();
             Program.argument = "";
+            // The backup is made without asking, as in SampleSet.Open: the load asks from a worker thread.
+            Registry.SetValue(@"HKEY_CURRENT_USER\SOFTWARE\FENROTOR World\SSMPropEditor\BackupCanBeCreated", "bCanBeCreated", 1);
             var form = new SSMPropEditor();
             form.Show();
             // A program start has these statics at their defaults; the tests share one process.
@@ -101,8 +103,7 @@ namespace AutoCADAutomation.Tests
                 f.Controls.OfType<ComboBox>().First(c => c.Text == "").Text = dst;
                 f.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
             });
-            Ui.Click(form, "btnOpenQAT_Click");
-            Loaded(form);
+            Loaded(form, "btnOpenQAT_Click");
             Assert.Equal(dst, (string)Ui.Get(form, "strBrowsedFiledPath"));
             Ui.Set(form, "regOK", true);
             Ui.Call(form, "EnableApplyButtons");
@@ -142,14 +143,21 @@ namespace AutoCADAutomation.Tests
                 tree.SelectedNode = tree.Nodes[0].Nodes.Cast<Node>().Single(n => n.Text == "Projects").Nodes[0].Nodes.Cast<Node>().Single(n => n.Text == "Sample.dss");
                 Ui.Click(f, "btnOpen_Click");
             });
-            Ui.Click(form, "sideNavOpenFromVault_Click");
-            Loaded(form);
+            Loaded(form, "sideNavOpenFromVault_Click");
             SampleSet.Tree(form).SelectedNode = SampleSet.Tree(form).Nodes[0];
         }
 
-        // The job's load of the set (LoadFile, which runs on after the handler returns) is done.
-        static void Loaded(SSMPropEditor form) =>
-            Ui.WaitFor(() => ((BaseItem)Ui.Get(form, "labelStatus")).Text == "DST file loaded successfully!" && SampleSet.Tree(form).Nodes.Count > 0);
+        // Runs the job's handler and waits until the load of the set it starts (LoadFile, which runs
+        // on after the handler returns) is done: a new tree, and the status a finished load shows.
+        static void Loaded(SSMPropEditor form, string handler)
+        {
+            var tree = SampleSet.Tree(form);
+            var root = tree.Nodes.Count > 0 ? tree.Nodes[0] : null;
+            var status = (BaseItem)Ui.Get(form, "labelStatus");
+            status.Text = "";
+            Ui.Click(form, handler);
+            Ui.WaitFor(() => status.Text == "DST file loaded successfully!" && tree.Nodes.Count > 0 && tree.Nodes[0] != root);
+        }
 
         string Local(string name) => Path.Combine(work, "Projects", "Sample", name);
 
@@ -281,8 +289,7 @@ namespace AutoCADAutomation.Tests
             Ui.Run(() =>
             {
                 var form = Opened();
-                Ui.Click(form, "btnVaultCheckOut_Click");
-                Loaded(form);
+                Loaded(form, "btnVaultCheckOut_Click");
                 SampleSet.Tree(form).SelectedNode = SampleSet.Tree(form).Nodes[0];
                 Assert.Equal("tester", (string)Entry("Sample.dss").Attribute("checkedOutBy"));
                 Assert.Equal("tester", (string)Entry("A-101 Ground Floor Plan.dsh").Attribute("checkedOutBy"));
@@ -301,8 +308,7 @@ namespace AutoCADAutomation.Tests
                 SelectSheet(form).DataRows[2].Cells[1].Value = "Edited floor";
                 Ui.Click(form, "btnApply_Click");
                 SampleSet.Tree(form).SelectedNode = SampleSet.Tree(form).Nodes[0];
-                Ui.Click(form, "btnVaultCheckIn_Click");
-                Loaded(form);
+                Loaded(form, "btnVaultCheckIn_Click");
                 var sheet = Entry("A-101 Ground Floor Plan.dsh");
                 Assert.Equal(new[] { "1", "2" }, sheet.Elements("version").Select(v => (string)v.Attribute("num")));
                 Assert.Contains("Edited floor", Read(Path.Combine(VaultDir, ".vault", "versions", (string)sheet.Elements("version").Last().Attribute("id"))));
@@ -331,8 +337,7 @@ namespace AutoCADAutomation.Tests
                 new ClassDSTXML().XMLtoDSS(xml, dsh);
                 other.FileManager.CheckinFile(new FileIteration(other, file), "", false, null, null, true, null, FileClassification.None, false, new FilePathAbsolute(new FileInfo(dsh)));
 
-                Ui.Click(form, "btnRefreshVault_Click");
-                Loaded(form);
+                Loaded(form, "btnRefreshVault_Click");
                 Assert.Contains("Other floor", Read(Local("Sample.dst")));
                 Assert.Contains(Ui.Shown, s => s.Contains("Refreshed files from Vault"));
                 SampleSet.Close(form);

@@ -41,15 +41,14 @@ namespace AutoCADAutomation.All_Forms
             // is fine.
             rbtnSelectBlock_CheckedChanged(null, null);
           
-            // A previous value of the form "Block(path)", which OK writes back, keeps only the
+            // A previous value of the form "Block(path)", which OK writes back, shows only the
             // path, e.g. "Title(C:\a.dwg)" gives "C:\a.dwg". The text after the first "(" is used,
-            // so the box and the existence check below both see the path alone.
+            // so the box and the existence check below both see the path alone; strPrevLabelValue
+            // stays as it came in, for Cancel.
             if (strPrevLabelValue.Contains("(") & strPrevLabelValue.EndsWith(")"))
             {
                 string[] strValues = strPrevLabelValue.Split('(');
-                strPrevLabelValue = strValues[1];
-                strPrevLabelValue = strPrevLabelValue.Trim(')');
-                txtDrawingFileName.Text = strPrevLabelValue;
+                txtDrawingFileName.Text = strValues[1].Trim(')');
             }
             else
             {
@@ -58,9 +57,9 @@ namespace AutoCADAutomation.All_Forms
 
             // The block list is loaded only when the path exists, so an empty or stale value
             // leaves the tree as it is.
-            if (System.IO.File.Exists(strPrevLabelValue))
+            if (System.IO.File.Exists(txtDrawingFileName.Text))
             {
-                AssignNode(strPrevLabelValue);
+                AssignNode(txtDrawingFileName.Text);
             }
         }
 
@@ -89,8 +88,7 @@ namespace AutoCADAutomation.All_Forms
       
         private void btnCancel_Click(object sender, EventArgs e)
         {
-            // If the value had the "Block(path)" form, Load has already cut strPrevLabelValue down
-            // to the path.
+            // The value is handed back as it came in.
             strLabelValue = strPrevLabelValue;
             this.Close();
         }
