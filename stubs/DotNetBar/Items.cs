@@ -283,6 +283,17 @@ namespace DevComponents.DotNetBar
             set
             {
                 isChecked = value;
+                if (value && !string.IsNullOrEmpty(OptionGroup))
+                {
+                    IEnumerable<BaseItem> siblings = Parent != null ? (IEnumerable<BaseItem>)Parent.SubItems : new BaseItem[0];
+                    foreach (BaseItem sibling in siblings)
+                    {
+                        if (sibling != this && sibling is ButtonItem button && button.OptionGroup == OptionGroup)
+                        {
+                            button.Checked = false;
+                        }
+                    }
+                }
                 UpdateViews();
             }
         }
@@ -330,14 +341,6 @@ namespace DevComponents.DotNetBar
         {
             if (!string.IsNullOrEmpty(OptionGroup))
             {
-                IEnumerable<BaseItem> siblings = Parent != null ? (IEnumerable<BaseItem>)Parent.SubItems : new BaseItem[0];
-                foreach (BaseItem sibling in siblings)
-                {
-                    if (sibling != this && sibling is ButtonItem button && button.OptionGroup == OptionGroup)
-                    {
-                        button.Checked = false;
-                    }
-                }
                 Checked = true;
             }
             base.OnUserClick();

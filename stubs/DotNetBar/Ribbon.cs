@@ -51,7 +51,7 @@ namespace DevComponents.DotNetBar
             Controls.Add(tabStrip);
             Controls.Add(qatStrip);
             Dock = DockStyle.Top;
-            Height = 130;
+            Height = 145;
         }
 
         public event EventHandler SelectedRibbonTabChanged;
@@ -308,19 +308,39 @@ namespace DevComponents.DotNetBar
             }
             foreach (BaseItem item in Items)
             {
-                ToolStrip column = new ToolStrip
-                {
-                    LayoutStyle = ToolStripLayoutStyle.VerticalStackWithOverflow,
-                    GripStyle = ToolStripGripStyle.Hidden,
-                    AutoSize = true,
-                    Dock = DockStyle.None,
-                    Margin = new Padding(1)
-                };
-                ItemViews.Fill(column, new[] { item });
-                columns.Controls.Add(column);
+                columns.Controls.Add(CreateColumn(item));
             }
             columns.ResumeLayout();
             FitWidth();
+        }
+
+        /// <summary>
+        /// A vertical container stacks its items, a row each; any other item is a row of buttons.
+        /// The bar's width follows the rows when their texts change.
+        /// </summary>
+        private Control CreateColumn(BaseItem item)
+        {
+            if (item is ItemContainer container && container.LayoutOrientation == eOrientation.Vertical)
+            {
+                FlowLayoutPanel stack = new FlowLayoutPanel { FlowDirection = FlowDirection.TopDown, WrapContents = false, AutoSize = true, Margin = new Padding(1) };
+                foreach (BaseItem inner in container.SubItems)
+                {
+                    Control row = CreateColumn(inner);
+                    row.Margin = Padding.Empty;
+                    stack.Controls.Add(row);
+                }
+                return stack;
+            }
+            ToolStrip column = new ToolStrip
+            {
+                GripStyle = ToolStripGripStyle.Hidden,
+                AutoSize = true,
+                Dock = DockStyle.None,
+                Margin = new Padding(1)
+            };
+            ItemViews.Fill(column, new[] { item });
+            column.SizeChanged += (sender, e) => FitWidth();
+            return column;
         }
 
         void IItemHost.ItemClicked(BaseItem item)
