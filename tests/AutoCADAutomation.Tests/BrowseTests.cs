@@ -173,6 +173,7 @@ namespace AutoCADAutomation.Tests
                 Assert.Equal("A-101,A-102", Order(dst, "Architectural"));
                 Ui.Click(form, "btnApply_Click");
                 Assert.Equal("A-102,A-101", Order(dst, "Architectural"));
+                arch = SampleSet.Find(form, "Architectural");   // Apply with a subset selected builds the tree again
 
                 // A second sort of the same subset turns the direction; another subset first.
                 tree.SelectedNode = SampleSet.Find(form, "Structural");
