@@ -374,7 +374,9 @@ namespace AutoCADAutomation
                         // back to true afterwards, even when nothing was saved.
                         IsInProcess = false;
 
-                        if (!bCheck || IsMultiNodeSelected)
+                        // A subset edit is asked here too, while the subset is still selected, so Yes
+                        // saves it to that subset (showing a subset sets bCheck).
+                        if (!bCheck || IsMultiNodeSelected || bSubsetLeave)
                         {
                             // The dialog is shown only while the user has not chosen to stop
                             // seeing it and read-only alerts are not hidden. Otherwise the branch

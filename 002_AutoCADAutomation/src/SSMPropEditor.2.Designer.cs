@@ -1717,6 +1717,10 @@ namespace AutoCADAutomation
             this.gridSubsetProperties.FixedHeaderRows.Add(this.columnManagerRowSubset);
             this.gridSubsetProperties.Name = "gridSubsetProperties";
             this.gridSubsetProperties.ScrollBars = Xceed.Grid.GridScrollBars.Both;
+            this.gridSubsetProperties.CurrentRowChanged += new System.EventHandler(this.gridSubsetProperties_CurrentRowChanged);
+            this.gridSubsetProperties.CurrentCellChanged += new System.EventHandler(this.gridSubsetProperties_CurrentCellChanged);
+            this.gridSubsetProperties.SelectedRowsChanged += new System.EventHandler(this.gridSubsetProperties_SelectedRowsChanged);
+            this.gridSubsetProperties.Resize += new System.EventHandler(this.gridSubsetProperties_Resize);
             // 
             // lblSubsetProperties
             // 

@@ -108,8 +108,8 @@ namespace AutoCADAutomation
                             if (streamWriter != null)
                             {
                                 streamWriter.Close();
+                                MessageBoxEx.Show(m_ResourceManager.GetString("ExportSSDataSuc") + ".", m_ResourceManager.GetString("SSMPropEditor"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                             }
-                            MessageBoxEx.Show(m_ResourceManager.GetString("ExportSSDataSuc") + ".", m_ResourceManager.GetString("SSMPropEditor"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                             // The selection list and the caller's data set are emptied after every
                             // export attempt. The caller cannot reuse dtsFileData afterwards.
                             arrSelectedNodes.Clear();
@@ -214,9 +214,9 @@ namespace AutoCADAutomation
                             if (streamWriter != null)
                             {
                                 streamWriter.Close();
+                                MessageBoxEx.Show(m_ResourceManager.GetString("ExportSSDataSuc") + ".", m_ResourceManager.GetString("SSMPropEditor"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                             }
 
-                            MessageBoxEx.Show(m_ResourceManager.GetString("ExportSSDataSuc") + ".", m_ResourceManager.GetString("SSMPropEditor"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                             arrSelectedNodes.Clear();
                             // As in the sheet export, the caller's data set is emptied here.
                             dtsFileData.Tables.Clear();

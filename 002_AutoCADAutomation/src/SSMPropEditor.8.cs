@@ -266,6 +266,26 @@ namespace AutoCADAutomation
                 if (advTree1.SelectedNodes.Count > 0)
                 {
                     clsCopyAndPasteProperties.advTreeCopyPaste = advTree1;
+                    // The selection is copied out here because advTree1.Nodes.Clear below drops
+                    // the live selection. The copied list is used afterwards to reselect and
+                    // scroll.
+                    arlSelectedSheets.Clear();
+                    foreach (DevComponents.AdvTree.Node item in advTree1.SelectedNodes)
+                    {
+                        //Copying
+                        arlSelectedSheets.Add(item);
+                    }
+
+                    // The extra confirmation comes only when more than one node is selected.
+                    // Declining returns before anything is pasted.
+                    if (arlSelectedSheets.Count > 1)
+                    {
+                        if (MessageBoxEx.Show(m_ResourceManager.GetString("PasteAllSheets"), m_ResourceManager.GetString("SSMPropEditor"), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button3) != DialogResult.Yes)
+                        {
+                            return;
+                        }
+                    }
+
                     // The apply alert is considered only when at least one property grid has rows.
                     // With all grids empty, nothing is pasted, but the tree is still rebuilt.
                     if (gridControl1.DataRows.Count > 0 || gridControl2.DataRows.Count > 0 || gridSheetSetProp.DataRows.Count > 0 || gridProjectControl.DataRows.Count > 0 || gridSheetCustomProp.DataRows.Count > 0 || gridSheetCreation.DataRows.Count > 0 || gridSheetSetCustomProp.DataRows.Count > 0 || gridSubsetProperties.DataRows.Count > 0)
@@ -295,26 +315,6 @@ namespace AutoCADAutomation
 
                     //In case of multiple Pasting, import pasted nodes to the list
                     Cursor.Current = Cursors.WaitCursor;
-
-                    // The selection is copied out here because advTree1.Nodes.Clear below drops
-                    // the live selection. The copied list is used afterwards to reselect and
-                    // scroll.
-                    arlSelectedSheets.Clear();
-                    foreach (DevComponents.AdvTree.Node item in advTree1.SelectedNodes)
-                    {
-                        //Copying
-                        arlSelectedSheets.Add(item);
-                    }
-
-                    // The extra confirmation comes only when more than one node is selected.
-                    // Declining returns after PasteProperties may already have run.
-                    if (arlSelectedSheets.Count > 1)
-                    {
-                        if (MessageBoxEx.Show(m_ResourceManager.GetString("PasteAllSheets"), m_ResourceManager.GetString("SSMPropEditor"), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button3) != DialogResult.Yes)
-                        {
-                            return;
-                        }
-                    }
 
                     advTree1.Refresh();
 

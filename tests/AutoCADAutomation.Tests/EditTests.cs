@@ -190,8 +190,21 @@ namespace AutoCADAutomation.Tests
                 string dst = SampleSet.MakeDst();
                 var form = CopyFromA101(dst);
                 var tree = SampleSet.Tree(form);
-                tree.SelectedNode = SampleSet.Find(form, "A-102 - First Floor Plan");
-                tree.SelectedNodes.Add(SampleSet.Find(form, "S-201 - Foundation Plan"));
+                Action select = () =>
+                {
+                    tree.SelectedNode = SampleSet.Find(form, "A-102 - First Floor Plan");
+                    tree.SelectedNodes.Add(SampleSet.Find(form, "S-201 - Foundation Plan"));
+                };
+                select();
+                Ui.OnModal.Enqueue(f => Ui.Click(f, "btnYes_Click"));   // apply the pending changes, if asked
+                Ui.Answers.Enqueue(DialogResult.No);                     // not onto the selected items: nothing is pasted
+                Ui.Click(form, "btnPasteProperties_Click");
+                Ui.OnModal.Clear();
+                Assert.Contains(Ui.Shown, m => m.Contains("Do you want to paste the properties to the selected items?"));
+                Ui.Click(form, "btnApply_Click");
+                Assert.Equal("Review,Review,Tender,Tender", Sheets(SampleSet.Xml(dst), "AcSmProp[@propname='IssuePurpose']"));
+
+                select();
                 Ui.OnModal.Enqueue(f => Ui.Click(f, "btnYes_Click"));   // apply the pending changes
                 Ui.Answers.Enqueue(DialogResult.Yes);                    // paste onto all selected sheets
                 Ui.Click(form, "btnPasteProperties_Click");

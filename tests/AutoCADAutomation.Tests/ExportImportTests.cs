@@ -98,6 +98,10 @@ namespace AutoCADAutomation.Tests
                 Assert.Contains("Project name\tHarbour Office", lines);
                 Assert.Contains("Sheet Set Custom Properties", lines);
                 Assert.Contains("Client\tHarbour Board", lines);
+                Assert.Contains(Ui.Shown, m => m.Contains("exported successfully"));
+                Ui.Shown.Clear();
+                Press(form, "btnExportSheetSetDataToText");   // the save dialog cancelled: no file, no success
+                Assert.DoesNotContain(Ui.Shown, m => m.Contains("exported successfully"));
             });
         }
 
@@ -126,6 +130,9 @@ namespace AutoCADAutomation.Tests
                 int s = Array.IndexOf(lines, "Subset Name\tStructural");
                 Assert.True(s > 0);
                 Assert.Equal("Description\tFrames", lines[s + 1]);
+                Ui.Shown.Clear();
+                Press(form, "btnExportSubsetDataToText");   // the save dialog cancelled: no success
+                Assert.DoesNotContain(Ui.Shown, m => m.Contains("exported successfully"));
             });
         }
 

@@ -157,14 +157,42 @@ namespace AutoCADAutomation.Tests
                 Assert.Equal("Ground floor, revised", Prop(dst, "Desc"));
                 Assert.Contains("UserName=" + Environment.UserName, File.ReadAllText(Path.ChangeExtension(dst, ".dbl")));
 
-                SampleSet.Tree(form).SelectedNode = SampleSet.Find(form, "Structural");
-                Application.DoEvents();
-                var subset = (GridControl)Ui.Get(form, "gridSubsetProperties");
-                var row = subset.DataRows.Cast<DataRow>().First(r => (string)r.Cells[0].Value == "Description");
-                subset.CurrentCell = row.Cells[1];
-                row.Cells[1].Value = "Frames D1";
+                EditSubset(form, "Frames D1");
                 Ui.Click(form, "btnApply_Click");
-                Assert.Equal("Frames D1", SampleSet.Xml(dst).SelectSingleNode("//AcSmSubset[AcSmProp='Structural']/AcSmProp[@propname='Desc']").InnerText);
+                Assert.Equal("Frames D1", SubsetDescription(SampleSet.Xml(dst)));
+                SampleSet.Close(form);
+            });
+        }
+
+        // Selects subset Structural and types a new Description, as a user would.
+        static void EditSubset(SSMPropEditor form, string value)
+        {
+            SampleSet.Tree(form).SelectedNode = SampleSet.Find(form, "Structural");
+            Application.DoEvents();
+            var subset = (GridControl)Ui.Get(form, "gridSubsetProperties");
+            var row = subset.DataRows.Cast<DataRow>().First(r => (string)r.Cells[0].Value == "Description");
+            subset.CurrentCell = row.Cells[1];
+            row.Cells[1].Value = value;
+        }
+
+        static string SubsetDescription(System.Xml.XmlDocument doc) =>
+            doc.SelectSingleNode("//AcSmSubset[AcSmProp='Structural']/AcSmProp[@propname='Desc']").InnerText;
+
+        // A subset edit, then a click on another node: the apply question is asked, as for a
+        // sheet, and Yes keeps the edit in the document (the .dst is written at Apply).
+        [Fact]
+        public void LeavingAnEditedSubset_AsksToApply_YesKeepsTheEdit()
+        {
+            Ui.Run(() =>
+            {
+                string dst = SampleSet.MakeDst();
+                var form = SampleSet.Open(dst, licensed: true);
+                EditSubset(form, "Frames D1");
+                Answer();
+                Ui.Buttons.Enqueue("btnYes");
+                SelectSheet(form);
+                Assert.Contains(Ui.Shown, m => m.Contains("Do you want to apply the changes made to the properties?"));
+                Assert.Equal("Frames D1", SubsetDescription((System.Xml.XmlDocument)Ui.Get(form, "Doc")));
                 SampleSet.Close(form);
             });
         }
