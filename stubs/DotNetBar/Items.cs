@@ -231,7 +231,12 @@ namespace DevComponents.DotNetBar
         {
             view.Text = Text;
             view.Enabled = Enabled;
-            view.Available = Visible;
+            if (view.Available != Visible)
+            {
+                view.Available = Visible;
+                // Mono lays the strip out again when an item goes, not when one comes back.
+                view.Owner?.PerformLayout();
+            }
             string tip = SuperTooltipEnabled && !string.IsNullOrEmpty(superTooltipText) ? superTooltipText : tooltip;
             view.ToolTipText = string.IsNullOrEmpty(tip) ? null : tip;
         }

@@ -47,7 +47,7 @@ namespace DevComponents.DotNetBar.Controls
             foreach (ToolStripItem view in itemStrip.Items)
             {
                 view.AutoSize = false;
-                view.Size = new Size(itemStrip.Width - 4, 28);
+                view.Size = new Size(itemStrip.Width - 4, 22);
                 view.TextAlign = ContentAlignment.MiddleLeft;
             }
             SideNavItem shown = Items.OfType<SideNavItem>().FirstOrDefault(item => item.Panel != null && item.Checked);
