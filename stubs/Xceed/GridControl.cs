@@ -720,8 +720,19 @@ namespace Xceed.Grid
             if (hostedCell != null && (hostedCell.ParentRow != row || hostedCell.ParentColumn != column))
                 CloseHostedEditor(true);
 
-            currentRow = row;
+            Row leftRow = currentRow;
             currentColumn = column;
+            if (rowChanged && columnChanged && leftRow != null)
+            {
+                // A move that changes row and column raises CurrentColumnChanged while the row
+                // being left is current (as Tab from a row's last cell); a move made by a handler
+                // meanwhile stands.
+                CurrentColumnChanged?.Invoke(this, EventArgs.Empty);
+                if (currentRow != leftRow || currentColumn != column)
+                    return;
+                columnChanged = false;
+            }
+            currentRow = row;
             if (!fromView)
             {
                 PushCurrentToView();

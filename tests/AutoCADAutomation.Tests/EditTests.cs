@@ -107,8 +107,9 @@ namespace AutoCADAutomation.Tests
                 SSMPropEditor.bTABMovement = true;
                 try
                 {
+                    var view = (DataGridView)Ui.Get(grid, "view");
                     grid.CurrentCell = grid.DataRows[0].Cells[1];
-                    grid.CurrentCell = grid.DataRows[0].Cells[0];
+                    view.CurrentCell = view[0, 1];   // Tab from (0, Value) to (1, Property)
                     Assert.Same(grid.DataRows[1].Cells[1], grid.CurrentCell);
                     Ui.Click(form, "btnLockUnLock_Click");   // locked: no Value cell can be edited
                     SampleSet.Tree(form).SelectedNode = SampleSet.Find(form, "Structural");
