@@ -501,6 +501,7 @@ namespace AutoCADAutomation
                 {
                     if (clsVaultIntegration.RootFile == null)
                     {
+                        HideProgress();
                         return;
                     }
 
@@ -548,6 +549,10 @@ namespace AutoCADAutomation
                     IsVaultProcess = false;
                     IsVaultOperationProgress = false;
 
+                }
+                else
+                {
+                    HideProgress();
                 }
             }
             catch (Exception ex)

@@ -340,6 +340,11 @@ namespace AutoCADAutomation.Tests
                 Loaded(form, "btnRefreshVault_Click");
                 Assert.Contains("Other floor", Read(Local("Sample.dst")));
                 Assert.Contains(Ui.Shown, s => s.Contains("Refreshed files from Vault"));
+
+                // A set not opened from the store has nothing to refresh: "Please wait..." goes again.
+                OpenDst(form);
+                Ui.Click(form, "btnRefreshVault_Click");
+                Assert.False(((Form)Ui.Get(form, "progressAlert")).Visible);
                 SampleSet.Close(form);
             }, 300);
         }
