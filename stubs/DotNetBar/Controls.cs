@@ -324,7 +324,10 @@ namespace DevComponents.DotNetBar.Controls
         }
     }
 
-    /// <summary>A panel that shows its Text as a title above its content.</summary>
+    /// <summary>
+    /// A panel that shows its Text as a title above its content, inside a border of 3 pixels a side
+    /// that its content keeps clear of.
+    /// </summary>
     public class GroupPanel : Panel
     {
         private int titleHeight;
@@ -332,6 +335,7 @@ namespace DevComponents.DotNetBar.Controls
         public GroupPanel()
         {
             SetStyle(ControlStyles.ResizeRedraw, true);
+            Padding = new Padding(3);
         }
 
         public ElementStyle Style { get; } = new ElementStyle();
