@@ -18,8 +18,11 @@ namespace Xceed.Grid
     public class GridControl : Control, ISupportInitialize
     {
         private const int SelectorWidth = 20;
+        // The height of the data rows and the column header row, as in the grid this stands in
+        // for; the program sizes its groups for it.
+        private const int RowHeight = 16;
 
-        private readonly DataGridView view;
+        private readonly GridView view;
         private int initCount;
         private bool viewDirty;
         // Above zero while the grid itself changes the view, so the view's events are not read
@@ -59,7 +62,7 @@ namespace Xceed.Grid
             ReportSettings = new ReportSettings();
             dataRowTemplate = new DataRow();
 
-            view = new DataGridView();
+            view = new GridView(this);
             view.Dock = DockStyle.Fill;
             view.VirtualMode = true;
             view.AllowUserToAddRows = false;
@@ -71,6 +74,9 @@ namespace Xceed.Grid
             view.EditMode = DataGridViewEditMode.EditOnKeystrokeOrF2;
             view.RowHeadersWidthSizeMode = DataGridViewRowHeadersWidthSizeMode.DisableResizing;
             view.RowHeadersWidth = SelectorWidth;
+            view.RowTemplate.Height = RowHeight;
+            view.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
+            view.ColumnHeadersHeight = RowHeight;
             view.ColumnHeadersVisible = false;
             view.BackgroundColor = SystemColors.Window;
             view.BorderStyle = BorderStyle.FixedSingle;
@@ -82,6 +88,7 @@ namespace Xceed.Grid
             view.CellValueNeeded += View_CellValueNeeded;
             view.CellValuePushed += View_CellValuePushed;
             view.CellFormatting += View_CellFormatting;
+            view.CellPainting += View_CellPainting;
             view.CellBeginEdit += View_CellBeginEdit;
             view.CurrentCellDirtyStateChanged += View_CurrentCellDirtyStateChanged;
             view.CurrentCellChanged += View_CurrentCellChanged;
@@ -921,7 +928,8 @@ namespace Xceed.Grid
             hostedCell = cell;
             hostedManager = manager;
             hostedControl = control;
-            control.Bounds = view.GetCellDisplayRectangle(viewColumn.Index, rowIndex, true);
+            PlaceHostedEditor(view.GetCellDisplayRectangle(viewColumn.Index, rowIndex, true));
+            control.PreviewKeyDown += HostedControl_PreviewKeyDown;
             control.KeyDown += HostedControl_KeyDown;
             control.Leave += HostedControl_Leave;
             ComboBox comboBox = control as ComboBox;
@@ -945,6 +953,19 @@ namespace Xceed.Grid
             return true;
         }
 
+        // The editor covers the cell; one that cannot be as low as the cell (a drop-down list)
+        // shows its middle part.
+        private void PlaceHostedEditor(Rectangle bounds)
+        {
+            hostedControl.Bounds = bounds;
+            int over = hostedControl.Height - bounds.Height;
+            if (over > 0)
+            {
+                hostedControl.Top -= over / 2;
+                hostedControl.Region = new Region(new Rectangle(0, over / 2, bounds.Width, bounds.Height));
+            }
+        }
+
         // A choice in a drop-down list is written to the cell at once.
         private void HostedComboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
@@ -953,11 +974,26 @@ namespace Xceed.Grid
             hostedCell.Value = hostedManager.GetEditedValue(hostedControl);
         }
 
+        // Tab in an editor is the grid's, not the form's.
+        private void HostedControl_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
+        {
+            if (e.KeyCode == Keys.Tab && !e.Control)
+                e.IsInputKey = true;
+        }
+
         private void HostedControl_KeyDown(object sender, KeyEventArgs e)
         {
             if (sender != hostedControl)
                 return;
-            if (e.KeyCode == Keys.Enter)
+            if (e.KeyCode == Keys.Tab && !e.Control)
+            {
+                // The edit is committed and the move made as Tab in the view makes it.
+                e.Handled = true;
+                CloseHostedEditor(true);
+                view.Focus();
+                view.Tab(e.Shift);
+            }
+            else if (e.KeyCode == Keys.Enter)
             {
                 e.Handled = true;
                 CloseHostedEditor(true);
@@ -991,6 +1027,7 @@ namespace Xceed.Grid
             if (commit && !cell.ReadOnly && cell.ParentRow.Grid == this)
                 cell.Value = manager.GetEditedValue(control);
 
+            control.PreviewKeyDown -= HostedControl_PreviewKeyDown;
             control.KeyDown -= HostedControl_KeyDown;
             control.Leave -= HostedControl_Leave;
             Controls.Remove(control);
@@ -1087,10 +1124,14 @@ namespace Xceed.Grid
                         viewColumn.DefaultCellStyle.BackColor = column.BackColor;
                     viewColumns.Add(viewColumn);
                 }
-                if (FixedColumnSplitter.Visible && viewColumns.Count > 1)
+                if (viewColumns.Count > 1)
                 {
+                    // The view scrolls by whole columns: to show a column wider than what is left,
+                    // it would scroll the first one out, which the grid this stands in for, scrolling
+                    // by pixels, keeps in view.
                     viewColumns[0].Frozen = true;
-                    viewColumns[0].DividerWidth = FixedColumnSplitter.Thickness;
+                    if (FixedColumnSplitter.Visible)
+                        viewColumns[0].DividerWidth = FixedColumnSplitter.Thickness;
                 }
                 view.Columns.AddRange(viewColumns.ToArray());
                 view.RowCount = viewColumns.Count > 0 ? DataRows.Items.Count : 0;
@@ -1208,6 +1249,21 @@ namespace Xceed.Grid
                 e.CellStyle.SelectionForeColor = selectionFore;
         }
 
+        // The view leaves out a line of text that is not wholly inside its cell, as in rows of
+        // RowHeight; the text is drawn here on one line over the cell's own background.
+        private void View_CellPainting(object sender, DataGridViewCellPaintingEventArgs e)
+        {
+            if (e.RowIndex < 0 || e.ColumnIndex < 0 || view.Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn)
+                return;
+            e.Paint(e.ClipBounds, e.PaintParts & ~DataGridViewPaintParts.ContentForeground);
+            Rectangle text = new Rectangle(e.CellBounds.X + 2, e.CellBounds.Y, e.CellBounds.Width - 4, e.CellBounds.Height);
+            bool selected = (e.State & DataGridViewElementStates.Selected) != 0;
+            TextRenderer.DrawText(e.Graphics, Convert.ToString(e.FormattedValue, CultureInfo.CurrentCulture), e.CellStyle.Font, text,
+                selected ? e.CellStyle.SelectionForeColor : e.CellStyle.ForeColor,
+                TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis | TextFormatFlags.SingleLine | TextFormatFlags.NoPrefix);
+            e.Handled = true;
+        }
+
         private void View_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
         {
             Cell cell = CellAt(e.ColumnIndex, e.RowIndex);
@@ -1290,10 +1346,56 @@ namespace Xceed.Grid
             e.ThrowException = false;
         }
 
+        // An editor moves with its cell while the cell is in view (as when a move made in code
+        // scrolls to the cell it opens).
         private void View_Scroll(object sender, ScrollEventArgs e)
         {
-            if (e.NewValue != e.OldValue)
+            if (e.NewValue == e.OldValue || hostedCell == null)
+                return;
+            Rectangle bounds = view.GetCellDisplayRectangle(ViewColumnOf(hostedCell.ParentColumn).Index, DataRows.Items.IndexOf(hostedCell.ParentRow), true);
+            if (bounds.Height > 0)
+                PlaceHostedEditor(bounds);
+            else
                 CloseHostedEditor(true);
+        }
+
+        // Tab from the last cell (Shift+Tab from the first) goes round to the first (last) cell; the
+        // focus then leaves the grid, unless a handler of that move has moved on in the grid.
+        private bool TabAround(bool back)
+        {
+            int last = DataRows.Items.Count - 1;
+            DataGridViewCell viewCell = view.CurrentCell;
+            if (last < 0 || viewCell == null || viewCell.RowIndex != (back ? 0 : last) || viewCell.ColumnIndex != (back ? 0 : view.ColumnCount - 1))
+                return false;
+            CommitEditOnView();
+            Cell target = CellAt(back ? view.ColumnCount - 1 : 0, back ? last : 0);
+            SetCurrent(target.ParentRow, target.ParentColumn, false);
+            if (CurrentCell == target)
+                FindForm()?.SelectNextControl(this, !back, true, true, true);
+            return true;
+        }
+
+        /// <summary>The view, with Tab going round the grid's cells.</summary>
+        private class GridView : DataGridView
+        {
+            private readonly GridControl grid;
+
+            internal GridView(GridControl grid)
+            {
+                this.grid = grid;
+            }
+
+            internal void Tab(bool back)
+            {
+                ProcessDataGridViewKey(new KeyEventArgs(back ? Keys.Tab | Keys.Shift : Keys.Tab));
+            }
+
+            protected override bool ProcessDataGridViewKey(KeyEventArgs e)
+            {
+                if (e.KeyCode == Keys.Tab && !e.Control && grid.TabAround(e.Shift))
+                    return true;
+                return base.ProcessDataGridViewKey(e);
+            }
         }
 
         private void View_FocusChanged(object sender, EventArgs e)

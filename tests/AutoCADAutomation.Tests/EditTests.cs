@@ -94,23 +94,49 @@ namespace AutoCADAutomation.Tests
             });
         }
 
-        // TAB movement (Options): leaving a Property cell goes on to the next editable Value cell;
-        // from the last row with no editable Value cell the current cell stays.
+        // Tab as the part of the grid that has the focus gets it: the editor shown over the cell,
+        // else the view (as from the view's own editing box).
+        static void Tab(GridControl g)
+        {
+            var editor = g.Controls.Cast<Control>().SingleOrDefault(c => !(c is DataGridView));
+            var flags = BindingFlags.Instance | BindingFlags.NonPublic;
+            if (editor == null)
+                typeof(DataGridView).GetMethod("ProcessDialogKey", flags).Invoke(Ui.Get(g, "view"), new object[] { Keys.Tab });
+            else
+            {
+                var preview = new PreviewKeyDownEventArgs(Keys.Tab);
+                typeof(Control).GetMethod("OnPreviewKeyDown", flags).Invoke(editor, new object[] { preview });
+                Assert.True(preview.IsInputKey);
+                typeof(Control).GetMethod("OnKeyDown", flags).Invoke(editor, new object[] { new KeyEventArgs(Keys.Tab) });
+            }
+        }
+
+        // TAB movement (Options): Tab from a Value cell goes on to the next editable Value cell,
+        // through a cell with its own editor, and from the last row round to the first; from the
+        // last row with no editable Value cell the current cell stays.
         [Fact]
         public void TabMovement_GoesToTheNextEditableValue_AndStopsWhereNoneIsLeft()
         {
             Ui.Run(() =>
             {
                 var form = SampleSet.Open(SampleSet.MakeDst(), licensed: true);
-                SampleSet.Tree(form).SelectedNode = SampleSet.Tree(form).Nodes[0];
-                var grid = Grid(form, "gridProjectControl");
+                SampleSet.Tree(form).SelectedNode = SampleSet.Find(form, "A-101 - Ground Floor Plan");
+                var sheet = Grid(form, "gridControl1");
                 SSMPropEditor.bTABMovement = true;
                 try
                 {
-                    var view = (DataGridView)Ui.Get(grid, "view");
-                    grid.CurrentCell = grid.DataRows[0].Cells[1];
-                    view.CurrentCell = view[0, 1];   // Tab from (0, Value) to (1, Property)
-                    Assert.Same(grid.DataRows[1].Cells[1], grid.CurrentCell);
+                    sheet.Focus();
+                    Row(sheet, "Sheet title").Cells[1].EnterEdit();
+                    var walked = new List<string>();
+                    for (int i = 0; i < 10; i++)
+                    {
+                        Tab(sheet);
+                        Assert.Equal("Value", sheet.CurrentCell.FieldName);
+                        walked.Add((string)sheet.CurrentCell.ParentRow.Cells[0].Value);
+                    }
+                    Assert.Equal(new[] { "Description", "Include for Publish", "Revision number", "Revision date", "Purpose", "Category", "Expected Path", "File Name", "Layout", "Sheet number" }, walked);
+
+                    var grid = Grid(form, "gridProjectControl");
                     Ui.Click(form, "btnLockUnLock_Click");   // locked: no Value cell can be edited
                     SampleSet.Tree(form).SelectedNode = SampleSet.Find(form, "Structural");
                     SampleSet.Tree(form).SelectedNode = SampleSet.Tree(form).Nodes[0];

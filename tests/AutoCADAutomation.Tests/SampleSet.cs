@@ -47,7 +47,7 @@ namespace AutoCADAutomation.Tests
         }
 
         // Each test stands for a new start of the program: the form's static lists of sheets and
-        // the Vault flag start empty, as in a new process.
+        // the Vault flags start empty, as in a new process.
         public static void FreshStatics()
         {
             var flags = System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public;
@@ -55,6 +55,7 @@ namespace AutoCADAutomation.Tests
             foreach (string list in new[] { "arrSheetIds", "arrSheetNames" })
                 ((System.Collections.IList)typeof(SSMPropEditor).GetField(list, flags).GetValue(null)).Clear();
             typeof(SSMPropEditor).GetField("blnIsVault", flags).SetValue(null, false);
+            clsVaultIntegration.blnIsVaultConnected = false;
         }
 
         public static AdvTree Tree(SSMPropEditor form) => (AdvTree)Ui.Get(form, "advTree1");

@@ -151,10 +151,21 @@ namespace AutoCADAutomation.Tests
                 string dst = SampleSet.MakeDst();
                 var form = SampleSet.Open(dst, licensed: true);
                 Edit(form, "Description", "Ground floor, revised");
+                // The last row, Layout, shows whole in the group's own height: a click there edits it.
+                var grid = SheetGrid(form);
+                var view = (DataGridView)Ui.Get(grid, "view");
+                int layout = grid.DataRows.Cast<DataRow>().ToList().FindIndex(r => (string)r.Cells[0].Value == "Layout");
+                var cell = view.GetCellDisplayRectangle(1, layout, true);
+                Assert.True(view.ClientRectangle.Contains(cell));
+                foreach (string step in new[] { "OnMouseDown", "OnMouseUp" })
+                    typeof(DataGridView).GetMethod(step, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(view, new object[] { new MouseEventArgs(MouseButtons.Left, 1, cell.X + 4, cell.Y + 4, 0) });
+                grid.CurrentCell.Value = "A-101 Level 0 Plan";
                 Answer();
                 Ui.Click(form, "btnApply_Click");
                 Assert.Empty(Ui.Shown);
                 Assert.Equal("Ground floor, revised", Prop(dst, "Desc"));
+                Assert.Equal("A-101 Level 0 Plan", Prop(dst, "Name"));
                 Assert.Contains("UserName=" + Environment.UserName, File.ReadAllText(Path.ChangeExtension(dst, ".dbl")));
 
                 EditSubset(form, "Frames D1");
