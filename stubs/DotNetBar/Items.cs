@@ -747,7 +747,10 @@ namespace DevComponents.DotNetBar
             }
         }
 
-        /// <summary>Fills a strip with the views of the items, replacing what it showed.</summary>
+        /// <summary>
+        /// Fills a strip with the views of the items, replacing what it showed; a drop-down gets
+        /// menu items.
+        /// </summary>
         internal static void Fill(ToolStrip strip, IEnumerable<BaseItem> items)
         {
             strip.SuspendLayout();
@@ -760,7 +763,7 @@ namespace DevComponents.DotNetBar
             }
             foreach (BaseItem item in Flatten(items))
             {
-                ToolStripItem view = item.CreateView(false);
+                ToolStripItem view = item.CreateView(strip is ToolStripDropDown);
                 if (view != null)
                 {
                     strip.Items.Add(view);

@@ -225,7 +225,10 @@ namespace DevComponents.DotNetBar
         }
     }
 
-    /// <summary>The page of a ribbon tab; its ribbon bars stand side by side.</summary>
+    /// <summary>
+    /// The page of a ribbon tab; its ribbon bars stand side by side. A bar with AutoOverflowEnabled
+    /// that does not fit in what the bars before it leave folds into one button.
+    /// </summary>
     public class RibbonPanel : Panel
     {
         public ElementStyle Style { get; } = new ElementStyle();
@@ -244,24 +247,56 @@ namespace DevComponents.DotNetBar
                 e.Control.Dock = DockStyle.Left;
             }
         }
+
+        protected override void OnLayout(LayoutEventArgs levent)
+        {
+            // The bars docked left stand in the reverse order of Controls. While the panel is
+            // hidden its bars count as hidden too, so it lays them out again when it shows.
+            SuspendLayout();
+            int left = DisplayRectangle.Left;
+            foreach (RibbonBar bar in Controls.Cast<Control>().Reverse().OfType<RibbonBar>().Where(bar => bar.Visible))
+            {
+                bar.Fold(bar.AutoOverflowEnabled && left + bar.FullWidth > DisplayRectangle.Right);
+                left += bar.Width;
+            }
+            ResumeLayout(false);
+            base.OnLayout(levent);
+        }
+
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            if (Visible)
+            {
+                PerformLayout();
+            }
+        }
     }
 
     /// <summary>
     /// A group of a ribbon tab: each top item (a container or a single item) becomes a column of
-    /// buttons, with the group's title below them.
+    /// buttons, with the group's title below them. Folded, the bar is one button with its title
+    /// that drops its items down.
     /// </summary>
     public class RibbonBar : Control, IItemHost
     {
         private readonly FlowLayoutPanel columns;
         private readonly Label title;
+        private readonly ToolStripDropDownButton foldButton;
+        private readonly ToolStrip foldStrip;
+        private bool folded;
 
         public RibbonBar()
         {
             Items = new SubItemsCollection(this);
             columns = new FlowLayoutPanel { Dock = DockStyle.Fill, WrapContents = false, FlowDirection = FlowDirection.LeftToRight };
             title = new Label { Dock = DockStyle.Bottom, TextAlign = ContentAlignment.MiddleCenter, Height = 16 };
+            foldButton = new ToolStripDropDownButton();
+            foldStrip = new ToolStrip { Dock = DockStyle.Top, GripStyle = ToolStripGripStyle.Hidden, Visible = false };
+            foldStrip.Items.Add(foldButton);
             Controls.Add(columns);
             Controls.Add(title);
+            Controls.Add(foldStrip);
         }
 
         /// <summary>Raised after any of the bar's items is clicked, with the item as sender.</summary>
@@ -295,6 +330,7 @@ namespace DevComponents.DotNetBar
             {
                 base.Text = value;
                 title.Text = value;
+                foldButton.Text = value;
                 FitWidth();
             }
         }
@@ -311,6 +347,31 @@ namespace DevComponents.DotNetBar
                 columns.Controls.Add(CreateColumn(item));
             }
             columns.ResumeLayout();
+            ItemViews.Fill(foldButton.DropDown, Items);
+            FitWidth();
+        }
+
+        /// <summary>The width of the bar unfolded.</summary>
+        internal int FullWidth
+        {
+            get
+            {
+                int width = columns.Controls.Cast<Control>().Sum(column => column.PreferredSize.Width + 2);
+                return Math.Max(width, TextRenderer.MeasureText(Text ?? "", Font).Width + 8) + 4;
+            }
+        }
+
+        /// <summary>Shows the bar as one button that drops its items down, or as its columns.</summary>
+        internal void Fold(bool value)
+        {
+            if (folded == value)
+            {
+                return;
+            }
+            folded = value;
+            columns.Visible = !value;
+            title.Visible = !value;
+            foldStrip.Visible = value;
             FitWidth();
         }
 
@@ -350,9 +411,7 @@ namespace DevComponents.DotNetBar
 
         private void FitWidth()
         {
-            int width = columns.Controls.Cast<Control>().Sum(column => column.PreferredSize.Width + 2);
-            width = Math.Max(width, TextRenderer.MeasureText(Text ?? "", Font).Width + 8);
-            Width = width + 4;
+            Width = folded ? foldStrip.PreferredSize.Width + 4 : FullWidth;
         }
     }
 
