@@ -1124,14 +1124,10 @@ namespace Xceed.Grid
                         viewColumn.DefaultCellStyle.BackColor = column.BackColor;
                     viewColumns.Add(viewColumn);
                 }
-                if (viewColumns.Count > 1)
+                if (FixedColumnSplitter.Visible && viewColumns.Count > 1)
                 {
-                    // The view scrolls by whole columns: to show a column wider than what is left,
-                    // it would scroll the first one out, which the grid this stands in for, scrolling
-                    // by pixels, keeps in view.
                     viewColumns[0].Frozen = true;
-                    if (FixedColumnSplitter.Visible)
-                        viewColumns[0].DividerWidth = FixedColumnSplitter.Thickness;
+                    viewColumns[0].DividerWidth = FixedColumnSplitter.Thickness;
                 }
                 view.Columns.AddRange(viewColumns.ToArray());
                 view.RowCount = viewColumns.Count > 0 ? DataRows.Items.Count : 0;
@@ -1370,8 +1366,10 @@ namespace Xceed.Grid
             CommitEditOnView();
             Cell target = CellAt(back ? view.ColumnCount - 1 : 0, back ? last : 0);
             SetCurrent(target.ParentRow, target.ParentColumn, false);
+            // Forward, the next control after the view, which is the grid's last part; back, the
+            // one before the grid.
             if (CurrentCell == target)
-                FindForm()?.SelectNextControl(this, !back, true, true, true);
+                FindForm()?.SelectNextControl(back ? this : (Control)view, !back, true, true, true);
             return true;
         }
 
@@ -1395,6 +1393,35 @@ namespace Xceed.Grid
                 if (e.KeyCode == Keys.Tab && !e.Control && grid.TabAround(e.Shift))
                     return true;
                 return base.ProcessDataGridViewKey(e);
+            }
+
+            // The view scrolls by whole columns: a last column a little wider than the room left
+            // would be scrolled to the left edge, with the columns before it out of view, when it
+            // becomes current. The grid this stands in for scrolls by pixels and leaves them in
+            // view; here the last column is shown as wide as the room, when that is at least its
+            // minimum width.
+            protected override void OnLayout(LayoutEventArgs e)
+            {
+                base.OnLayout(e);
+                if (ColumnCount < 2 || !(Columns[ColumnCount - 1].Tag is Column column))
+                    return;
+                // The room is the width inside the border, less the selectors and a scroll bar.
+                int room = ClientSize.Width - 2 - (RowHeadersVisible ? RowHeadersWidth : 0) - (VerticalScrollBar.Visible ? VerticalScrollBar.Width : 0);
+                for (int i = 0; i < ColumnCount - 1; i++)
+                    room -= Columns[i].Width + Columns[i].DividerWidth;
+                int width = room < column.Width && room >= Columns[ColumnCount - 1].MinimumWidth ? room : column.Width;
+                if (Columns[ColumnCount - 1].Width != width)
+                {
+                    grid.viewSync++;
+                    try
+                    {
+                        Columns[ColumnCount - 1].Width = width;
+                    }
+                    finally
+                    {
+                        grid.viewSync--;
+                    }
+                }
             }
         }
 
