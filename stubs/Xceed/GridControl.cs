@@ -1406,7 +1406,7 @@ namespace Xceed.Grid
                 if (ColumnCount < 2 || !(Columns[ColumnCount - 1].Tag is Column column))
                     return;
                 // The room is the width inside the border, less the selectors and a scroll bar.
-                int room = ClientSize.Width - 2 - (RowHeadersVisible ? RowHeadersWidth : 0) - (VerticalScrollBar.Visible ? VerticalScrollBar.Width : 0);
+                int room = ClientSize.Width - 2 - grid.RowSelectorWidth - (VerticalScrollBar.Visible ? VerticalScrollBar.Width : 0);
                 for (int i = 0; i < ColumnCount - 1; i++)
                     room -= Columns[i].Width + Columns[i].DividerWidth;
                 int width = room < column.Width && room >= Columns[ColumnCount - 1].MinimumWidth ? room : column.Width;
