@@ -213,37 +213,48 @@ namespace AutoCADAutomation.Tests
         {
             Ui.Run(() =>
             {
-                string acad = Ui.TempDir();
-                File.Copy(SampleSet.DataFile("../accoreconsole.exe"), Path.Combine(acad, "accoreconsole.exe"));
-                using (var k = Registry.CurrentUser.CreateSubKey(@"SOFTWARE\Autodesk\AutoCAD\R24.0\ACAD-4101:409")) k.SetValue("AcadLocation", acad);
-                using (var k = Registry.CurrentUser.CreateSubKey(Key + @"\ReNameLayout")) k.SetValue("bReNameLayout", true);
-                using (var k = Registry.CurrentUser.CreateSubKey(Key + @"\ReNameActualFile")) k.SetValue("bReNameActualFile", true);
-                string dst = SampleSet.MakeDst();
-                string dir = Path.GetDirectoryName(dst);
-                File.WriteAllText(Path.Combine(dir, "A-101.dwg"), "drawing");
-                var form = SampleSet.Open(dst, licensed: true);
-                try
+                // Run from another folder, and (the layout alone renamed) from the set's folder,
+                // where the drawing is found by the relative name the set holds.
+                foreach (bool fromSetFolder in new[] { false, true })
                 {
-                    Edit(form, "Layout", "A-101 Level 0 Plan");
-                    Edit(form, "File Name", "A-101 Level 0.dwg");
-                    Answer();
-                    Ui.Buttons.Enqueue("btnRenamelytYes");
-                    Ui.Buttons.Enqueue("btnRenamelytYes");
-                    Ui.Click(form, "btnSaveQAT_Click");
-                    // Both questions asked; the console ran on the drawing (a failed run shows "could not be renamed").
-                    Assert.Equal(2, Ui.Shown.Count);
-                    Assert.Equal("A-101 Level 0 Plan", Prop(dst, "Name"));
-                    Assert.Equal("A-101 Level 0.dwg", Prop(dst, "FileName"));
-                    Assert.True(File.Exists(Path.Combine(dir, "A-101 Level 0.dwg")));
-                    Assert.False(File.Exists(Path.Combine(dir, "A-101.dwg")));
-                    Assert.True(File.Exists(Path.Combine(Path.GetTempPath(), "Sample temp.xml")));
-                }
-                finally
-                {
-                    Registry.CurrentUser.DeleteSubKeyTree(@"SOFTWARE\Autodesk");
-                    Registry.CurrentUser.DeleteSubKeyTree(Key + @"\ReNameLayout");
-                    Registry.CurrentUser.DeleteSubKeyTree(Key + @"\ReNameActualFile");
-                    SampleSet.Close(form);
+                    string acad = Ui.TempDir(), startFolder = Environment.CurrentDirectory;
+                    File.Copy(SampleSet.DataFile("../accoreconsole.exe"), Path.Combine(acad, "accoreconsole.exe"));
+                    using (var k = Registry.CurrentUser.CreateSubKey(@"SOFTWARE\Autodesk\AutoCAD\R24.0\ACAD-4101:409")) k.SetValue("AcadLocation", acad);
+                    using (var k = Registry.CurrentUser.CreateSubKey(Key + @"\ReNameLayout")) k.SetValue("bReNameLayout", true);
+                    using (var k = Registry.CurrentUser.CreateSubKey(Key + @"\ReNameActualFile")) k.SetValue("bReNameActualFile", true);
+                    string dst = SampleSet.MakeDst();
+                    string dir = Path.GetDirectoryName(dst);
+                    File.WriteAllText(Path.Combine(dir, "A-101.dwg"), "drawing");
+                    if (fromSetFolder) Environment.CurrentDirectory = dir;
+                    var form = SampleSet.Open(dst, licensed: true);
+                    try
+                    {
+                        Edit(form, "Layout", "A-101 Level 0 Plan");
+                        if (!fromSetFolder) Edit(form, "File Name", "A-101 Level 0.dwg");
+                        Answer();
+                        Ui.Buttons.Enqueue("btnRenamelytYes");
+                        Ui.Buttons.Enqueue("btnRenamelytYes");
+                        Ui.Click(form, "btnSaveQAT_Click");
+                        // The questions asked (the drawing file's only when its name changed); the
+                        // console ran on the drawing (a failed run shows "could not be renamed").
+                        Assert.Equal(fromSetFolder ? 1 : 2, Ui.Shown.Count);
+                        Assert.Equal("A-101 Level 0 Plan", Prop(dst, "Name"));
+                        if (!fromSetFolder)
+                        {
+                            Assert.Equal("A-101 Level 0.dwg", Prop(dst, "FileName"));
+                            Assert.True(File.Exists(Path.Combine(dir, "A-101 Level 0.dwg")));
+                            Assert.False(File.Exists(Path.Combine(dir, "A-101.dwg")));
+                            Assert.True(File.Exists(Path.Combine(Path.GetTempPath(), "Sample temp.xml")));
+                        }
+                    }
+                    finally
+                    {
+                        Environment.CurrentDirectory = startFolder;
+                        Registry.CurrentUser.DeleteSubKeyTree(@"SOFTWARE\Autodesk");
+                        Registry.CurrentUser.DeleteSubKeyTree(Key + @"\ReNameLayout");
+                        Registry.CurrentUser.DeleteSubKeyTree(Key + @"\ReNameActualFile");
+                        SampleSet.Close(form);
+                    }
                 }
             });
         }
