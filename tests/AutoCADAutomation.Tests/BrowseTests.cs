@@ -64,6 +64,16 @@ namespace AutoCADAutomation.Tests
             Ui.Run(() =>
             {
                 var form = SampleSet.Open(SampleSet.MakeDst(), licensed: true);
+                // At the start size the sheet set's five groups, none collapsed, are taller than
+                // their panel; scrolled to its end, the panel shows the last group's row (Client).
+                var panel = (Panel)Ui.Get(form, "panelSheetSetProp");
+                Assert.All(panel.Controls.Cast<DevComponents.DotNetBar.ExpandablePanel>(), g => Assert.True(g.Expanded));
+                panel.AutoScrollPosition = new Point(0, panel.VerticalScroll.Maximum);
+                var view = (DataGridView)Ui.Get(Grid(form, "gridSheetSetCustomProp"), "view");
+                var client = view.RectangleToScreen(view.GetCellDisplayRectangle(1, 0, true));
+                for (Control c = view; c != panel.Parent; c = c.Parent)
+                    Assert.True(c.ClientRectangle.Contains(c.RectangleToClient(client)), c.Name);
+
                 var tree = SampleSet.Tree(form);
                 tree.SelectedNode = SampleSet.Find(form, "A-101 - Ground Floor Plan");
                 Assert.Equal("A-101", Value(Grid(form, "gridControl1"), "Sheet number"));
