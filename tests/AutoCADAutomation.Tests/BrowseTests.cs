@@ -25,19 +25,25 @@ namespace AutoCADAutomation.Tests
             string.Join(",", SampleSet.Xml(dst).SelectNodes("//AcSmSubset[AcSmProp[@propname='Name']='" + subset + "']/AcSmSheet/AcSmProp[@propname='Number']")
                 .Cast<XmlNode>().Select(n => n.InnerText));
 
-        // The sample with the sheet set's description before its name: the layout in which the
-        // sorts find a subset by the name of its container (read from the container's second child).
-        static string MakeDstDescFirst()
+        // The sample, changed before it is turned into Sample.dst.
+        static string MakeDst(Action<XmlDocument> change)
         {
             var doc = new XmlDocument();
             doc.Load(SampleSet.DataFile("Sample.xml"));
-            var set = doc.SelectSingleNode("//AcSmSheetSet");
-            set.PrependChild(set.SelectSingleNode("AcSmProp[@propname='Desc']"));
+            change(doc);
             string dir = Ui.TempDir(), xml = Path.Combine(dir, "Sample.xml"), dst = Path.Combine(dir, "Sample.dst");
             doc.Save(xml);
             new ClassDSTXML().XMLtoDST(xml, dst);
             return dst;
         }
+
+        // The sample with the sheet set's description before its name: the layout in which the
+        // sorts find a subset by the name of its container (read from the container's second child).
+        static string MakeDstDescFirst() => MakeDst(doc =>
+        {
+            var set = doc.SelectSingleNode("//AcSmSheetSet");
+            set.PrependChild(set.SelectSingleNode("AcSmProp[@propname='Desc']"));
+        });
 
         // A point on the tree row that shows the node.
         static Point At(SSMPropEditor form, Node n)
@@ -64,16 +70,6 @@ namespace AutoCADAutomation.Tests
             Ui.Run(() =>
             {
                 var form = SampleSet.Open(SampleSet.MakeDst(), licensed: true);
-                // At the start size the sheet set's five groups, none collapsed, are taller than
-                // their panel; scrolled to its end, the panel shows the last group's row (Client).
-                var panel = (Panel)Ui.Get(form, "panelSheetSetProp");
-                Assert.All(panel.Controls.Cast<DevComponents.DotNetBar.ExpandablePanel>(), g => Assert.True(g.Expanded));
-                panel.AutoScrollPosition = new Point(0, panel.VerticalScroll.Maximum);
-                var view = (DataGridView)Ui.Get(Grid(form, "gridSheetSetCustomProp"), "view");
-                var client = view.RectangleToScreen(view.GetCellDisplayRectangle(1, 0, true));
-                for (Control c = view; c != panel.Parent; c = c.Parent)
-                    Assert.True(c.ClientRectangle.Contains(c.RectangleToClient(client)), c.Name);
-
                 var tree = SampleSet.Tree(form);
                 tree.SelectedNode = SampleSet.Find(form, "A-101 - Ground Floor Plan");
                 Assert.Equal("A-101", Value(Grid(form, "gridControl1"), "Sheet number"));
@@ -93,6 +89,37 @@ namespace AutoCADAutomation.Tests
                 tree.SelectedNode = tree.Nodes[0];
                 Assert.Equal("Harbour Office", Value(Grid(form, "gridProjectControl"), "Project name"));
                 Assert.Equal("Harbour Board", Value(Grid(form, "gridSheetSetCustomProp"), "Client"));
+                SampleSet.Close(form);
+            });
+        }
+
+        [Fact]
+        public void C1_TheSheetSetPanelScrollsToTheRowOfItsLastGroup()
+        {
+            Ui.Run(() =>
+            {
+                // Four sheet custom properties: at the start size the groups the program docks at
+                // the top are taller than their panel.
+                var form = SampleSet.Open(MakeDst(doc =>
+                {
+                    var checkedBy = doc.SelectSingleNode("//AcSmSheetSet/AcSmCustomPropertyBag/AcSmCustomPropertyValue[@propname='Checked By']");
+                    int id = 17;
+                    foreach (string name in new[] { "Drawn By", "Approved By", "Scale" })
+                    {
+                        var copy = (XmlElement)checkedBy.CloneNode(true);
+                        copy.SetAttribute("propname", name);
+                        copy.SetAttribute("ID", "{00000000-0000-0000-0000-0000000000" + id++ + "}");
+                        checkedBy.ParentNode.AppendChild(copy);
+                    }
+                }), licensed: true);
+                var panel = (Panel)Ui.Get(form, "panelSheetSetProp");
+                Assert.All(panel.Controls.Cast<DevComponents.DotNetBar.ExpandablePanel>(), g => Assert.True(g.Expanded));
+                Assert.Equal(4, Grid(form, "gridSheetCustomProp").DataRows.Count);
+                panel.AutoScrollPosition = new Point(0, panel.VerticalScroll.Maximum);
+                var view = (DataGridView)Ui.Get(Grid(form, "gridSheetSetCustomProp"), "view");
+                var client = view.RectangleToScreen(view.GetCellDisplayRectangle(1, 0, true));
+                for (Control c = view; c != panel.Parent; c = c.Parent)
+                    Assert.True(c.ClientRectangle.Contains(c.RectangleToClient(client)), c.Name);
                 SampleSet.Close(form);
             });
         }
