@@ -1388,6 +1388,24 @@ namespace Xceed.Grid
                 ProcessDataGridViewKey(new KeyEventArgs(back ? Keys.Tab | Keys.Shift : Keys.Tab));
             }
 
+            // Mono keeps a one-line text box as high as its font, at the top of the cell, which cuts
+            // the lower part of letters such as g and p; the view's editor is made a multi-line
+            // text box without wrapping, as high as the row less its line.
+            public override bool BeginEdit(bool selectAll)
+            {
+                if (!base.BeginEdit(selectAll))
+                    return false;
+                TextBox textBox = EditingControl as TextBox;
+                if (textBox != null && CurrentCell != null)
+                {
+                    textBox.Multiline = true;
+                    textBox.WordWrap = false;
+                    Rectangle cell = GetCellDisplayRectangle(CurrentCell.ColumnIndex, CurrentCell.RowIndex, true);
+                    textBox.Bounds = new Rectangle(textBox.Left, cell.Top, textBox.Width, cell.Height - 1);
+                }
+                return true;
+            }
+
             protected override bool ProcessDataGridViewKey(KeyEventArgs e)
             {
                 if (e.KeyCode == Keys.Tab && !e.Control && grid.TabAround(e.Shift))

@@ -28,6 +28,17 @@ namespace Xceed.Editors
             TabStop = false;
             // A click on a side button leaves the focus in the text box it belongs to.
             SetStyle(ControlStyles.Selectable, false);
+            // A button's colour, not the text box's it sits in.
+            BackColor = SystemColors.Control;
+        }
+
+        // Mono draws no text on a button lower than about 22 pixels, as a side button in a row
+        // is; its text is drawn here in the middle of the button.
+        protected override void OnPaint(PaintEventArgs pevent)
+        {
+            base.OnPaint(pevent);
+            TextRenderer.DrawText(pevent.Graphics, Text, Font, ClientRectangle, Enabled ? ForeColor : SystemColors.GrayText,
+                TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine | TextFormatFlags.NoPadding);
         }
     }
 
@@ -66,6 +77,11 @@ namespace Xceed.Editors
         {
             this.borderStyle = borderStyle;
             BorderStyle = System.Windows.Forms.BorderStyle.None;
+            // Mono keeps a one-line text box as high as its font, which cuts the lower part of
+            // letters such as g and p; a multi-line one without wrapping shows its line whole in
+            // the height of the row.
+            Multiline = true;
+            WordWrap = false;
             SideButtons = new WinButtonList(this);
         }
 
