@@ -893,7 +893,7 @@ namespace Xceed.Grid
                 return;
             if (!view.ContainsFocus)
                 view.Focus();
-            if (!OpenHostedEditor(cell))
+            if (!OpenHostedEditor(cell, true))
                 view.BeginEdit(true);
         }
 
@@ -907,7 +907,9 @@ namespace Xceed.Grid
             InvalidateView();
         }
 
-        private bool OpenHostedEditor(Cell cell)
+        // With selectAll false, a text editor has the caret after its text instead of the text
+        // selected (see GridView.BeginEdit).
+        private bool OpenHostedEditor(Cell cell, bool selectAll)
         {
             CellEditorManager manager = cell.CellEditorManager;
             if (manager == null)
@@ -949,6 +951,10 @@ namespace Xceed.Grid
                 viewSync--;
             }
             manager.RaiseActivatingControl(control, cell);
+            // Else Mono selects the text when the text box is first focused.
+            TextBox textBox = control as TextBox;
+            if (textBox != null && !selectAll)
+                textBox.Select(textBox.TextLength, 0);
             control.Focus();
             return true;
         }
@@ -1271,10 +1277,11 @@ namespace Xceed.Grid
             if (cell.CellEditorManager != null && cell.CellEditorManager.CreatesOwnControl)
             {
                 e.Cancel = true;
+                bool selectAll = view.SelectsAll;
                 BeginInvoke(new MethodInvoker(() =>
                 {
                     if (CurrentCell == cell)
-                        OpenHostedEditor(cell);
+                        OpenHostedEditor(cell, selectAll);
                 }));
             }
         }
@@ -1322,13 +1329,13 @@ namespace Xceed.Grid
         private void View_CellClick(object sender, DataGridViewCellEventArgs e)
         {
             if (SingleClickEdit && e.RowIndex >= 0 && e.ColumnIndex >= 0 && !(view.Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn))
-                view.BeginEdit(true);
+                view.BeginEdit(false);
         }
 
         private void View_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
             if (e.RowIndex >= 0 && e.ColumnIndex >= 0 && !view.IsCurrentCellInEditMode && hostedControl == null)
-                view.BeginEdit(true);
+                view.BeginEdit(false);
         }
 
         private void View_RowHeaderMouseClick(object sender, DataGridViewCellMouseEventArgs e)
@@ -1388,11 +1395,18 @@ namespace Xceed.Grid
                 ProcessDataGridViewKey(new KeyEventArgs(back ? Keys.Tab | Keys.Shift : Keys.Tab));
             }
 
+            // Whether the edit being begun selects the text, also for an editor the grid shows
+            // over the cell.
+            internal bool SelectsAll { get; private set; }
+
             // Mono keeps a one-line text box as high as its font, at the top of the cell, which cuts
             // the lower part of letters such as g and p; the view's editor is made a multi-line
-            // text box without wrapping, as high as the row less its line.
+            // text box without wrapping, as high as the row less its line. An edit begun by a
+            // click (selectAll false) has the caret after the text: Mono draws the lower part of
+            // selected letters below the highlight, in its text colour on the white background.
             public override bool BeginEdit(bool selectAll)
             {
+                SelectsAll = selectAll;
                 if (!base.BeginEdit(selectAll))
                     return false;
                 TextBox textBox = EditingControl as TextBox;
@@ -1402,6 +1416,8 @@ namespace Xceed.Grid
                     textBox.WordWrap = false;
                     Rectangle cell = GetCellDisplayRectangle(CurrentCell.ColumnIndex, CurrentCell.RowIndex, true);
                     textBox.Bounds = new Rectangle(textBox.Left, cell.Top, textBox.Width, cell.Height - 1);
+                    if (!selectAll)
+                        textBox.Select(textBox.TextLength, 0);
                 }
                 return true;
             }
