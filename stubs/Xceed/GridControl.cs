@@ -9,6 +9,7 @@ using System.Data;
 using System.Drawing;
 using System.Globalization;
 using System.Windows.Forms;
+using Xceed.Editors;
 using Xceed.Grid.Collections;
 using Xceed.Grid.Editors;
 using Xceed.Grid.Reporting;
@@ -44,6 +45,10 @@ namespace Xceed.Grid
         private Control hostedControl;
         private Cell hostedCell;
         private CellEditorManager hostedManager;
+        // A cell whose editor opens once the view has handled the key or click, and the letters
+        // typed meanwhile.
+        private Cell openingCell;
+        private string typedText;
 
         public GridControl()
         {
@@ -90,6 +95,7 @@ namespace Xceed.Grid
             view.CellFormatting += View_CellFormatting;
             view.CellPainting += View_CellPainting;
             view.CellBeginEdit += View_CellBeginEdit;
+            view.KeyPress += View_KeyPress;
             view.CurrentCellDirtyStateChanged += View_CurrentCellDirtyStateChanged;
             view.CurrentCellChanged += View_CurrentCellChanged;
             view.SelectionChanged += View_SelectionChanged;
@@ -951,10 +957,16 @@ namespace Xceed.Grid
                 viewSync--;
             }
             manager.RaiseActivatingControl(control, cell);
-            // Else Mono selects the text when the text box is first focused.
-            TextBox textBox = control as TextBox;
-            if (textBox != null && !selectAll)
-                textBox.Select(textBox.TextLength, 0);
+            // Added after the handlers of the activation, so it runs after the picker they show.
+            WinTextBox textBox = control as WinTextBox;
+            if (textBox != null)
+            {
+                foreach (WinButton button in textBox.SideButtons)
+                    button.Click += SideButton_Click;
+                // Else Mono selects the text when the text box is first focused.
+                if (!selectAll)
+                    textBox.Select(textBox.TextLength, 0);
+            }
             control.Focus();
             return true;
         }
@@ -970,6 +982,17 @@ namespace Xceed.Grid
                 hostedControl.Top -= over / 2;
                 hostedControl.Region = new Region(new Rectangle(0, over / 2, bounds.Width, bounds.Height));
             }
+        }
+
+        // Under Mono no control has the keys after a modal dialog closes (with no window manager,
+        // nothing gives the focus back to the form); after a side button's picker they go back to
+        // the editor, or to the view if the picker has closed the editor.
+        private void SideButton_Click(object sender, EventArgs e)
+        {
+            if (hostedControl != null)
+                hostedControl.Focus();
+            else
+                view.Focus();
         }
 
         // A choice in a drop-down list is written to the cell at once.
@@ -1278,11 +1301,27 @@ namespace Xceed.Grid
             {
                 e.Cancel = true;
                 bool selectAll = view.SelectsAll;
+                openingCell = cell;
+                typedText = null;
                 BeginInvoke(new MethodInvoker(() =>
                 {
-                    if (CurrentCell == cell)
-                        OpenHostedEditor(cell, selectAll);
+                    string typed = typedText;
+                    openingCell = null;
+                    typedText = null;
+                    if (CurrentCell == cell && OpenHostedEditor(cell, selectAll) && typed != null && hostedControl is TextBox)
+                        ((TextBox)hostedControl).SelectedText = typed;
                 }));
+            }
+        }
+
+        // The letters of the key that opens a cell's own editor go into it, as the view passes them
+        // on to its editor.
+        private void View_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            if (openingCell != null && !char.IsControl(e.KeyChar))
+            {
+                typedText += e.KeyChar;
+                e.Handled = true;
             }
         }
 
