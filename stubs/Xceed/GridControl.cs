@@ -9,6 +9,7 @@ using System.Data;
 using System.Drawing;
 using System.Globalization;
 using System.Windows.Forms;
+using Xceed.Editors;
 using Xceed.Grid.Collections;
 using Xceed.Grid.Editors;
 using Xceed.Grid.Reporting;
@@ -44,6 +45,10 @@ namespace Xceed.Grid
         private Control hostedControl;
         private Cell hostedCell;
         private CellEditorManager hostedManager;
+        // A cell whose editor opens once the view has handled the key or click, and the letters
+        // typed meanwhile.
+        private Cell openingCell;
+        private string typedText;
 
         public GridControl()
         {
@@ -90,6 +95,7 @@ namespace Xceed.Grid
             view.CellFormatting += View_CellFormatting;
             view.CellPainting += View_CellPainting;
             view.CellBeginEdit += View_CellBeginEdit;
+            view.KeyPress += View_KeyPress;
             view.CurrentCellDirtyStateChanged += View_CurrentCellDirtyStateChanged;
             view.CurrentCellChanged += View_CurrentCellChanged;
             view.SelectionChanged += View_SelectionChanged;
@@ -893,7 +899,7 @@ namespace Xceed.Grid
                 return;
             if (!view.ContainsFocus)
                 view.Focus();
-            if (!OpenHostedEditor(cell))
+            if (!OpenHostedEditor(cell, true))
                 view.BeginEdit(true);
         }
 
@@ -907,7 +913,9 @@ namespace Xceed.Grid
             InvalidateView();
         }
 
-        private bool OpenHostedEditor(Cell cell)
+        // With selectAll false, a text editor has the caret after its text instead of the text
+        // selected (see GridView.BeginEdit).
+        private bool OpenHostedEditor(Cell cell, bool selectAll)
         {
             CellEditorManager manager = cell.CellEditorManager;
             if (manager == null)
@@ -949,6 +957,16 @@ namespace Xceed.Grid
                 viewSync--;
             }
             manager.RaiseActivatingControl(control, cell);
+            // Added after the handlers of the activation, so it runs after the picker they show.
+            WinTextBox textBox = control as WinTextBox;
+            if (textBox != null)
+            {
+                foreach (WinButton button in textBox.SideButtons)
+                    button.Click += SideButton_Click;
+                // Else Mono selects the text when the text box is first focused.
+                if (!selectAll)
+                    textBox.Select(textBox.TextLength, 0);
+            }
             control.Focus();
             return true;
         }
@@ -964,6 +982,17 @@ namespace Xceed.Grid
                 hostedControl.Top -= over / 2;
                 hostedControl.Region = new Region(new Rectangle(0, over / 2, bounds.Width, bounds.Height));
             }
+        }
+
+        // Under Mono no control has the keys after a modal dialog closes (with no window manager,
+        // nothing gives the focus back to the form); after a side button's picker they go back to
+        // the editor, or to the view if the picker has closed the editor.
+        private void SideButton_Click(object sender, EventArgs e)
+        {
+            if (hostedControl != null)
+                hostedControl.Focus();
+            else
+                view.Focus();
         }
 
         // A choice in a drop-down list is written to the cell at once.
@@ -1271,11 +1300,28 @@ namespace Xceed.Grid
             if (cell.CellEditorManager != null && cell.CellEditorManager.CreatesOwnControl)
             {
                 e.Cancel = true;
+                bool selectAll = view.SelectsAll;
+                openingCell = cell;
+                typedText = null;
                 BeginInvoke(new MethodInvoker(() =>
                 {
-                    if (CurrentCell == cell)
-                        OpenHostedEditor(cell);
+                    string typed = typedText;
+                    openingCell = null;
+                    typedText = null;
+                    if (CurrentCell == cell && OpenHostedEditor(cell, selectAll) && typed != null && hostedControl is TextBox)
+                        ((TextBox)hostedControl).SelectedText = typed;
                 }));
+            }
+        }
+
+        // The letters of the key that opens a cell's own editor go into it, as the view passes them
+        // on to its editor.
+        private void View_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            if (openingCell != null && !char.IsControl(e.KeyChar))
+            {
+                typedText += e.KeyChar;
+                e.Handled = true;
             }
         }
 
@@ -1322,13 +1368,13 @@ namespace Xceed.Grid
         private void View_CellClick(object sender, DataGridViewCellEventArgs e)
         {
             if (SingleClickEdit && e.RowIndex >= 0 && e.ColumnIndex >= 0 && !(view.Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn))
-                view.BeginEdit(true);
+                view.BeginEdit(false);
         }
 
         private void View_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
             if (e.RowIndex >= 0 && e.ColumnIndex >= 0 && !view.IsCurrentCellInEditMode && hostedControl == null)
-                view.BeginEdit(true);
+                view.BeginEdit(false);
         }
 
         private void View_RowHeaderMouseClick(object sender, DataGridViewCellMouseEventArgs e)
@@ -1386,6 +1432,33 @@ namespace Xceed.Grid
             internal void Tab(bool back)
             {
                 ProcessDataGridViewKey(new KeyEventArgs(back ? Keys.Tab | Keys.Shift : Keys.Tab));
+            }
+
+            // Whether the edit being begun selects the text, also for an editor the grid shows
+            // over the cell.
+            internal bool SelectsAll { get; private set; }
+
+            // Mono keeps a one-line text box as high as its font, at the top of the cell, which cuts
+            // the lower part of letters such as g and p; the view's editor is made a multi-line
+            // text box without wrapping, as high as the row less its line. An edit begun by a
+            // click (selectAll false) has the caret after the text: Mono draws the lower part of
+            // selected letters below the highlight, in its text colour on the white background.
+            public override bool BeginEdit(bool selectAll)
+            {
+                SelectsAll = selectAll;
+                if (!base.BeginEdit(selectAll))
+                    return false;
+                TextBox textBox = EditingControl as TextBox;
+                if (textBox != null && CurrentCell != null)
+                {
+                    textBox.Multiline = true;
+                    textBox.WordWrap = false;
+                    Rectangle cell = GetCellDisplayRectangle(CurrentCell.ColumnIndex, CurrentCell.RowIndex, true);
+                    textBox.Bounds = new Rectangle(textBox.Left, cell.Top, textBox.Width, cell.Height - 1);
+                    if (!selectAll)
+                        textBox.Select(textBox.TextLength, 0);
+                }
+                return true;
             }
 
             protected override bool ProcessDataGridViewKey(KeyEventArgs e)
