@@ -60,11 +60,15 @@ namespace AutoCADAutomation.All_Classes
                         myStreamSize
                           = myBinaryReader.ReadInt32();
 
-                        // The 14 + 2 + 4 + 4 bytes read here come from the data right after this
-                        // entry header, before seeking to the image.
+                        // The 14 + 2 + 4 + 4 bytes read here come from the start of the data at
+                        // the stream offset, before seeking back to read the whole image.
                         if (myStreamType == 2)
                         {
                             // color preview
+
+                            myFileStream.Seek(
+                              myStreamOffset,
+                              SeekOrigin.Begin);
 
                             var temp = myBinaryReader.ReadBytes(14);
 
@@ -106,25 +110,35 @@ namespace AutoCADAutomation.All_Classes
                                     // palette. With depth 8 that is 54 + 1024 = 1078.
                                     writer.Write(54 + palettesize);
                                     writer.Write(preview);
+                                    writer.Flush();
+                                    stream.Position = 0;
 
-                                    return new Bitmap(stream);
+                                    using (var image = new Bitmap(stream))
+                                    {
+                                        return new Bitmap(image);
+                                    }
                                 }
                             }
                         }
                         else if (myStreamType == 6)
                         {
-                            // Type 6 is copied from its offset onward, and Bitmap detects the
-                            // format itself.
+                            // Type 6 is copied from its offset for its size, and Bitmap detects
+                            // the format itself.
                             myFileStream.Seek(
                               myStreamOffset,
                               SeekOrigin.Begin);
 
                             using (var stream = new MemoryStream())
                             {
-                                myFileStream.CopyTo(
-                                  stream, myStreamOffset);
+                                byte[] data
+                                  = myBinaryReader.ReadBytes(myStreamSize);
+                                stream.Write(data, 0, data.Length);
+                                stream.Position = 0;
 
-                                return new Bitmap(stream);
+                                using (var image = new Bitmap(stream))
+                                {
+                                    return new Bitmap(image);
+                                }
                             }
                         }
                         else if (myStreamType == 3)
