@@ -75,21 +75,20 @@ namespace AutoCADAutomation.All_Classes
                 {
                     objRegexOptions = RegexOptions.IgnoreCase;
                 }
-                string strFormat = strSearchWord;
+                string strFormat = "$0";
                 if (strEvent != "FindNext")
                 {
                     if (!fullMatch)
                     {
-                        // Words are lower-cased before matching, so with case matching on, a word
-                        // typed with capitals finds only its lower-case form.
+                        // Words are matched as typed; case is ignored only when case matching is off.
                         return words
-                    .Select(word => word.ToLower().Trim())
+                    .Select(word => word.Trim()).Where(word => word.Length > 0)
                                         .Aggregate(
                                             strSource,
                                             (current, pattern) => Regex.Replace(
                                                 current,
                                                 Regex.Escape(pattern),
-                                                strFormat.Replace("$", "$$"),
+                                                strFormat,
                                                 objRegexOptions
                                             )
                                         );
@@ -98,13 +97,13 @@ namespace AutoCADAutomation.All_Classes
                     {
                         // Word boundaries make "A1" match inside "A1 B" but not inside "A12".
                         return words
-                .Select(word => "\\b" + Regex.Escape(word.ToLower().Trim()) + "\\b")
+                .Select(word => word.Trim()).Where(word => word.Length > 0).Select(word => "\\b" + Regex.Escape(word) + "\\b")
                                         .Aggregate(
                                             strSource,
                                             (current, pattern) => Regex.Replace(
                                                 current,
                                                 pattern,
-                                                strFormat.Replace("$", "$$"),
+                                                strFormat,
                                                 objRegexOptions
                                             )
                                         );
