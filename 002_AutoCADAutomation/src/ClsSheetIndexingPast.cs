@@ -35,6 +35,7 @@ namespace AutoCADAutomation
         /// </summary>
         public DataTable dtSheetCustomProperties = new DataTable();
         ArrayList arlSheetNamesInSubset = new ArrayList();
+        Dictionary<XmlNode, string> dicSheetIndex = new Dictionary<XmlNode, string>();
         public DevComponents.AdvTree.AdvTree advTreeCopyPaste = new DevComponents.AdvTree.AdvTree();
         /// <summary>
         /// Localized names are looked up under the base name "AutoCADAutomation.Localization" in
@@ -63,6 +64,8 @@ namespace AutoCADAutomation
             ArrayList arlSheetIDs = new ArrayList();
 
             this.strErrorValue = string.Empty;
+            this.dicSheetIndex.Clear();
+            var intStartNumber = ClsDataObject.StartNumber;
             string strNodeName;
             bool _RevisionDate = false;
             bool _RevisionNumber = false;
@@ -363,6 +366,7 @@ namespace AutoCADAutomation
                     string strExcludedSheetPlots = string.Empty;
                     string strError = string.Empty;
                     int intSheetID = 1;
+                    ClsDataObject.StartNumber = intStartNumber;
                     foreach (XmlNode xmlSheet in XmlDoc.SelectNodes(".//AcSmSheet"))
                     {
                         if (!ClsDataObject.NoPublish)
@@ -474,10 +478,11 @@ namespace AutoCADAutomation
                             }
                         }
                         intSheetID++;
-                        // This pass starts from the StartNumber left by the standard-property
-                        // pass, because both passes move the same shared counter. With three
-                        // sheets, StartNumber 1 and Increment 1, standard properties get 1 to 3
-                        // and custom properties get 4 to 6 when both tables have rows.
+                        // This pass starts again from the StartNumber the standard-property
+                        // pass started from, so both passes give a sheet the same index. With three
+                        // sheets, StartNumber 1 and Increment 1, standard and custom properties
+                        // both get 1 to 3 when both tables have rows.
+                        this.dicSheetIndex[xmlSheet] = ClsDataObject.Prefix + ClsDataObject.StartNumber.ToString().PadLeft(ClsDataObject.padding, '0') + ClsDataObject.Suffix;
                         ClsDataObject.StartNumber = ClsDataObject.StartNumber + ClsDataObject.Increment;
                     Bypass: { }
                     }
@@ -700,10 +705,9 @@ namespace AutoCADAutomation
                                                 {
                                                     if (xmlNodDoLayOutName.Attributes["propname"].Value == "Name")
                                                     {
-                                                        // InnerXml parses the string as markup, so a Prefix
-                                                        // or Suffix containing "<" or "&" is read as XML and
-                                                        // not stored as plain text.
-                                                        xmlNodDoLayOutName.InnerXml = ClsDataObject.Prefix + ClsDataObject.StartNumber.ToString().PadLeft(ClsDataObject.padding, '0') + ClsDataObject.Suffix;
+                                                        // InnerText stores the string as plain text, so a Prefix
+                                                        // or Suffix containing "<" or "&" is kept as it is.
+                                                        xmlNodDoLayOutName.InnerText = ClsDataObject.Prefix + ClsDataObject.StartNumber.ToString().PadLeft(ClsDataObject.padding, '0') + ClsDataObject.Suffix;
                                                     }
                                                 }
                                             }
@@ -859,6 +863,7 @@ namespace AutoCADAutomation
                     string strExcludedSheetPlot = string.Empty;
                     string strExcludedSheetPlots = string.Empty;
                     string strError = string.Empty;
+                    ClsDataObject.StartNumber = intStartNumber;
                     arlSheetNames.Clear();
                     arlSheetIDs.Clear();
                     // The selection is read again because arlSheetNames and arlSheetIDs were
@@ -968,8 +973,9 @@ namespace AutoCADAutomation
                                         }
                                     }
                                 }
-                                // The custom pass goes on counting from where the selected
-                                // standard pass stopped, the same as in the all-sheets branch.
+                                // The custom pass counts again from where the selected
+                                // standard pass started, the same as in the all-sheets branch.
+                                this.dicSheetIndex[xmlSheet] = ClsDataObject.Prefix + ClsDataObject.StartNumber.ToString().PadLeft(ClsDataObject.padding, '0') + ClsDataObject.Suffix;
                                 ClsDataObject.StartNumber = ClsDataObject.StartNumber + ClsDataObject.Increment;
                                 break;
                             }
@@ -1061,11 +1067,18 @@ namespace AutoCADAutomation
             // nothing changes.
             if (this.advTreeCopyPaste.Nodes.Count > 0 && this.dtSheetCustomProperties.Rows.Count > 0)
             {
-                // root keeps the last AcSmCustomPropertyBag visited. New custom properties are
-                // appended to that one bag only, and when no sheet has a bag, nothing is appended.
+                // root keeps the last AcSmCustomPropertyBag visited. In the selected branch new
+                // custom properties are appended to that bag; in the all-sheets branch to every
+                // visited bag that lacks them. When no sheet has a bag, nothing is appended.
                 XmlNode root = null;  // es un puntero hacia un nodo
                 ArrayList itemsToRemove = new ArrayList();
                 itemsToRemove.Clear();
+                ArrayList arlBags = new ArrayList();
+                ArrayList arlRowValues = new ArrayList();
+                foreach (DataRow rwValues in this.dtSheetCustomProperties.Rows)
+                {
+                    arlRowValues.Add(rwValues.ItemArray);
+                }
                 arlSheetNames.Clear();
                 arlSheetIDs.Clear();
 
@@ -1078,6 +1091,7 @@ namespace AutoCADAutomation
                             if (xmlProp.Name == "AcSmCustomPropertyBag")
                             {
                                 root = xmlProp;//Guarda el nodo padre AcSmCustomPropertyBag
+                                arlBags.Add(xmlProp);
                                 foreach (XmlNode xmlNode in xmlProp)
                                 {
                                     if (xmlNode.Name == "AcSmCustomPropertyValue")
@@ -1091,10 +1105,10 @@ namespace AutoCADAutomation
                                                 {
                                                     if (row[0].ToString() == strPropertyName)
                                                     {
-                                                        // StartNumber does not move in this method, so every
-                                                        // matched custom property here receives the same
-                                                        // index, which is the value left by PasteProperties.
-                                                        xmlNodeValue.InnerText = (!(ClsDataObject.Prefix + ClsDataObject.StartNumber.ToString().PadLeft(ClsDataObject.padding, '0') + ClsDataObject.Suffix).Trim().Equals(string.Empty)) ? (ClsDataObject.Prefix + ClsDataObject.StartNumber.ToString().PadLeft(ClsDataObject.padding, '0') + ClsDataObject.Suffix).TrimEnd() : ClsDataObject.Prefix + ClsDataObject.StartNumber.ToString().PadLeft(ClsDataObject.padding, '0') + ClsDataObject.Suffix;
+                                                        // Each matched custom property receives the index that
+                                                        // PasteProperties gave its sheet, or the value left by
+                                                        // PasteProperties when the sheet got none.
+                                                        xmlNodeValue.InnerText = (!GetSheetIndex(xmlSheet).Trim().Equals(string.Empty)) ? GetSheetIndex(xmlSheet).TrimEnd() : GetSheetIndex(xmlSheet);
                                                         // A row whose property already exists on a sheet is
                                                         // marked so that it is not created again below.
                                                         itemsToRemove.Add(row);
@@ -1123,9 +1137,10 @@ namespace AutoCADAutomation
                         this.dtSheetCustomProperties.AcceptChanges();
                     }
                     //Agregando los nodos hijos con sus atributos
-                    foreach (DataRow rw in this.dtSheetCustomProperties.Rows)
+                    foreach (XmlNode xmlBag in arlBags)
+                    foreach (object[] rw in arlRowValues)
                     {
-                        if (root != null)
+                        if (root != null && !BagHasProperty(xmlBag, rw[0].ToString()))
                         {
                             Guid g = Guid.NewGuid();
                             String GuidString = g.ToString();
@@ -1137,7 +1152,7 @@ namespace AutoCADAutomation
                             xmlElement.SetAttribute("ID", "g" + GuidString);
                             xmlElement.SetAttribute("propname", rw[0].ToString());
                             xmlElement.SetAttribute("vt", "13");
-                            root.AppendChild(xmlElement);
+                            xmlBag.AppendChild(xmlElement);
                             //Insertando los childs
                             XmlElement xmlElement2 = XmlDoc.CreateElement("AcSmProp");
                             xmlElement2.SetAttribute("propname", "Flags");
@@ -1206,7 +1221,7 @@ namespace AutoCADAutomation
                                                         {
                                                             if (row[0].ToString() == strPropertyName)
                                                             {
-                                                                xmlNodeValue.InnerText = (!(ClsDataObject.Prefix + ClsDataObject.StartNumber.ToString().PadLeft(ClsDataObject.padding, '0') + ClsDataObject.Suffix).Trim().Equals(string.Empty)) ? (ClsDataObject.Prefix + ClsDataObject.StartNumber.ToString().PadLeft(ClsDataObject.padding, '0') + ClsDataObject.Suffix).TrimEnd() : ClsDataObject.Prefix + ClsDataObject.StartNumber.ToString().PadLeft(ClsDataObject.padding, '0') + ClsDataObject.Suffix;
+                                                                xmlNodeValue.InnerText = (!GetSheetIndex(xmlSheet).Trim().Equals(string.Empty)) ? GetSheetIndex(xmlSheet).TrimEnd() : GetSheetIndex(xmlSheet);
                                                                 itemsToRemove.Add(row);
                                                                 break;
                                                             }
@@ -1262,6 +1277,28 @@ namespace AutoCADAutomation
             }
         }
        
+        private string GetSheetIndex(XmlNode xmlSheet)
+        {
+            string strIndex;
+            if (!this.dicSheetIndex.TryGetValue(xmlSheet, out strIndex))
+            {
+                strIndex = ClsDataObject.Prefix + ClsDataObject.StartNumber.ToString().PadLeft(ClsDataObject.padding, '0') + ClsDataObject.Suffix;
+            }
+            return strIndex;
+        }
+
+        private bool BagHasProperty(XmlNode xmlBag, string strPropertyName)
+        {
+            foreach (XmlNode xmlNode in xmlBag)
+            {
+                if (xmlNode.Name == "AcSmCustomPropertyValue" && xmlNode.Attributes["propname"].Value == strPropertyName)
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
         /// <summary>
         /// English:
         /// Method to get the property's name

@@ -105,6 +105,9 @@ namespace AutoCADAutomation.Tests
                 index.dtSheetProperties.Columns.Add("Property");
                 index.dtSheetProperties.Columns.Add("Value");
                 index.dtSheetProperties.Rows.Add("Sheet number", "A-101");
+                index.dtSheetCustomProperties.Columns.Add("Property");
+                index.dtSheetCustomProperties.Columns.Add("Value");
+                index.dtSheetCustomProperties.Rows.Add("Checked By", "MK");   // a custom row gets its sheet's index too
                 try
                 {
                     ClsDataObject.AllSheet = true;
@@ -118,6 +121,8 @@ namespace AutoCADAutomation.Tests
                     Assert.Equal(new[] { "X-010b", "X-015b", "S-201", "X-020b" },
                         doc.SelectNodes("//AcSmSheet").Cast<XmlNode>().Select(s =>
                             string.Join("|", s.SelectNodes("AcSmProp[@propname='Number']").Cast<XmlNode>().Select(n => n.InnerText))));
+                    Assert.Equal(new[] { "X-010b", "X-015b", "MK", "X-020b" },
+                        doc.SelectNodes("//AcSmCustomPropertyValue[@propname='Checked By']/AcSmProp[@propname='Value']").Cast<XmlNode>().Skip(1).Select(n => n.InnerText));
                 }
                 finally
                 {
