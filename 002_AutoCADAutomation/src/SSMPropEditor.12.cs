@@ -135,6 +135,10 @@ namespace AutoCADAutomation
 						{
 							ClsLogError.TrackAutoChart("SSMPropEditor->" + ((MethodBase.GetCurrentMethod().Name != null) ? MethodBase.GetCurrentMethod().Name : null) + "(): ", ex.Source + " ==> " + ex.Message + " ==> " + ex.StackTrace + " ==> END ");
 						}
+						finally
+						{
+							Thread.CurrentThread.CurrentCulture = currentCulture;
+						}
 						return;
 					}
 					catch (Exception ex2)
@@ -469,7 +473,8 @@ namespace AutoCADAutomation
 				}
 				catch (Exception ex)
 				{
-					ex.ToString();
+					MessageBoxEx.Show("Error Occured:" + ((MethodBase.GetCurrentMethod().Name != null) ? MethodBase.GetCurrentMethod().Name : null) + "()->" + ex.ToString());
+					ClsLogError.TrackAutoChart("SSMPropEditor->" + ((MethodBase.GetCurrentMethod().Name != null) ? MethodBase.GetCurrentMethod().Name : null) + "(): ", ex.Source + " ==> " + ex.Message + " ==> " + ex.StackTrace + " ==> END ");
 				}
 			}
 			catch (Exception ex2)
@@ -562,6 +567,10 @@ namespace AutoCADAutomation
 						catch (Exception ex)
 						{
 							ClsLogError.TrackAutoChart("SSMPropEditor->" + ((MethodBase.GetCurrentMethod().Name != null) ? MethodBase.GetCurrentMethod().Name : null) + "(): ", ex.Source + " ==> " + ex.Message + " ==> " + ex.StackTrace + " ==> END ");
+						}
+						finally
+						{
+							Thread.CurrentThread.CurrentCulture = currentCulture;
 						}
 						return;
 					}
