@@ -597,7 +597,7 @@ namespace AutoCADAutomation
                         // The handler is removed while the stored width is applied, so the restore
                         // is not saved back or resized again.
                         col.WidthChanged -= new EventHandler(column_SheetSetPropertiesGridWidthChanged);// Need Cross thread handle
-                        if (!string.IsNullOrEmpty(strColWidth[colIndex]))
+                        if (colIndex < strColWidth.Length && !string.IsNullOrEmpty(strColWidth[colIndex]))
                         {
                             col.MinWidth = 20;
                             col.Width = Convert.ToInt32(strColWidth[colIndex]);
@@ -636,6 +636,7 @@ namespace AutoCADAutomation
                         // each resize.
                         if (gridControl1.DataRows.Count > 0)
                         {
+                            ((CellRow)gridControl1.DataRows[3]).Cells[1].CellEditorManager.SettingControlAppearance -= new CellEditorEventHandler(CellEditorManager_SettingControlAppearance);
                             ((CellRow)gridControl1.DataRows[3]).Cells[1].CellEditorManager.SettingControlAppearance += new CellEditorEventHandler(CellEditorManager_SettingControlAppearance);
                         }
                     }
