@@ -181,11 +181,7 @@ namespace AutoCADAutomation
                 advTree1.AfterNodeSelect -= new DevComponents.AdvTree.AdvTreeNodeEventHandler(this.advTree1_AfterNodeSelect_1);
 
 
-                // The whole visible-node walk repeats once per entry in arCollapsednode. With an
-                // empty list, no node is collapsed. If arCollapsednode has never been created, the
-                // Count access throws, the exception is logged, and the handlers are still
-                // re-attached.
-                for (int i = 0; i < arCollapsednode.Count; i++)
+                // The visible-node walk runs once over the tree.
                 {
                     DevComponents.AdvTree.Node l_objNode = advTree1.Nodes[0];
                     while (l_objNode != null)
@@ -364,11 +360,10 @@ namespace AutoCADAutomation
                 System.Windows.Forms.Control.CheckForIllegalCrossThreadCalls = false;
 
                 // The prompt can appear only if some grid holds rows and at least one of the
-                // listed leave flags shows an edit. bSheetSetCustomLeave is cleared below but does
-                // not trigger this block.
+                // listed leave flags shows an edit.
                 if (gridControl1.DataRows.Count > 0 || gridControl2.DataRows.Count > 0 || gridSheetSetProp.DataRows.Count > 0 || gridProjectControl.DataRows.Count > 0 || gridSheetCustomProp.DataRows.Count > 0 || gridSheetCreation.DataRows.Count > 0 || gridSheetSetCustomProp.DataRows.Count > 0 || gridSubsetProperties.DataRows.Count > 0)
                 {
-                    if (bFirstGridLeave || bSecondGridLeave || bSheetSetLeave || bProjControlLeave || bSheetCustomLeave || bSheetcreationleave || bSubsetLeave)
+                    if (bFirstGridLeave || bSecondGridLeave || bSheetSetLeave || bProjControlLeave || bSheetCustomLeave || bSheetcreationleave || bSubsetLeave || bSheetSetCustomLeave)
                     {
                         // IsInProcess stays false while the prompt and any save run. It is set
                         // back to true afterwards, even when nothing was saved.

@@ -189,8 +189,9 @@ namespace AutoCADAutomation.Tests
         static string SubsetDescription(System.Xml.XmlDocument doc) =>
             doc.SelectSingleNode("//AcSmSubset[AcSmProp='Structural']/AcSmProp[@propname='Desc']").InnerText;
 
-        // A subset edit, then a click on another node: the apply question is asked, as for a
-        // sheet, and Yes keeps the edit in the document (the .dst is written at Apply).
+        // A subset edit, or one of a sheet-set custom property, then a click on another node: the
+        // apply question is asked, as for a sheet, and Yes keeps the edit in the document (the
+        // .dst is written at Apply).
         [Fact]
         public void LeavingAnEditedSubset_AsksToApply_YesKeepsTheEdit()
         {
@@ -204,6 +205,17 @@ namespace AutoCADAutomation.Tests
                 SelectSheet(form);
                 Assert.Contains(Ui.Shown, m => m.Contains("Do you want to apply the changes made to the properties?"));
                 Assert.Equal("Frames D1", SubsetDescription((System.Xml.XmlDocument)Ui.Get(form, "Doc")));
+
+                SampleSet.Tree(form).SelectedNode = SampleSet.Tree(form).Nodes[0];   // an edit of a sheet-set custom property too
+                Application.DoEvents();
+                var custom = (GridControl)Ui.Get(form, "gridSheetSetCustomProp");
+                custom.CurrentCell = custom.DataRows[0].Cells[1];
+                custom.DataRows[0].Cells[1].Value = "Port Authority";
+                Answer();
+                Ui.Buttons.Enqueue("btnYes");
+                SelectSheet(form);
+                Assert.Contains(Ui.Shown, m => m.Contains("Do you want to apply the changes made to the properties?"));
+                Assert.Equal("Port Authority", ((System.Xml.XmlDocument)Ui.Get(form, "Doc")).SelectSingleNode("//AcSmSheetSet/AcSmCustomPropertyBag/AcSmCustomPropertyValue/AcSmProp[@propname='Value']").InnerText);
                 SampleSet.Close(form);
             });
         }
