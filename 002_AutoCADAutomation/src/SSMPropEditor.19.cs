@@ -129,7 +129,7 @@ namespace AutoCADAutomation
                                 string directory = "";
                                 // The directory is kept only when the stored value holds a forward
                                 // slash. Path.GetDirectoryName returns the directory without a
-                                // trailing separator, so it is joined straight to the new name.
+                                // trailing separator, so Path.Combine adds one before the new name.
                                 // For example, "C:/x/A-101 Plan.dwg" becomes "C:/x" plus "A-101
                                 // Title.dwg".
                                 if (((CellRow)dataRow).Cells["Value"].Value.ToString().Contains(@"/"))
@@ -141,11 +141,11 @@ namespace AutoCADAutomation
                                 // ".dwg", for example "A-101 Floor Plan.dwg".
                                 if (string.IsNullOrEmpty(strSheetNumber))
                                 {
-                                    ((CellRow)dataRow).Cells["Value"].Value = directory + strSheetTitle.Trim() + ".dwg";
+                                    ((CellRow)dataRow).Cells["Value"].Value = Path.Combine(directory, strSheetTitle.Trim() + ".dwg");
                                 }
                                 else
                                 {
-                                    ((CellRow)dataRow).Cells["Value"].Value = directory + strSheetNumber.Trim() + " " + strSheetTitle.Trim() + ".dwg";
+                                    ((CellRow)dataRow).Cells["Value"].Value = Path.Combine(directory, strSheetNumber.Trim() + " " + strSheetTitle.Trim() + ".dwg");
                                 }
                             }
                         }
@@ -182,11 +182,11 @@ namespace AutoCADAutomation
                             }
                             if (string.IsNullOrEmpty(strSheetNumber))
                             {
-                                ((CellRow)dataRow).Cells["Value"].Value = directory + strSheetTitle.Trim() + ".dwg";
+                                ((CellRow)dataRow).Cells["Value"].Value = Path.Combine(directory, strSheetTitle.Trim() + ".dwg");
                             }
                             else
                             {
-                                ((CellRow)dataRow).Cells["Value"].Value = directory + strSheetNumber.Trim() + " " + strSheetTitle.Trim() + ".dwg";
+                                ((CellRow)dataRow).Cells["Value"].Value = Path.Combine(directory, strSheetNumber.Trim() + " " + strSheetTitle.Trim() + ".dwg");
                             }
                         }
                         if (SSMPropEditor.bchkLSheetTitle && property.Equals("Layout", StringComparison.OrdinalIgnoreCase))
