@@ -118,6 +118,7 @@ namespace AutoCADAutomation
                                 objLytInfo.strDrawingLocation = lstNewSheetDwgLoc[k].ToString();
                                 objLytInfo.strNewLytName = lstNewSheetLytName[i].ToString();
                                 objLytInfo.strOldLytName = lstOldSheetLytName[i].ToString();
+                                objLayoutInfo.Add(objLytInfo);
                                 // Set once any changed name has an existing drawing. It is one of
                                 // the conditions for renaming.
                                 bSave = true;
@@ -127,7 +128,7 @@ namespace AutoCADAutomation
                 }
                 System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
 
-                if (lstNewSheetLytName.Count < 1)
+                if (objLayoutInfo.Count > 0)
                 {
                     foreach (ClsLayoutInfo obj in objLayoutInfo)
                     {
