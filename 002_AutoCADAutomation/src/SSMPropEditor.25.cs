@@ -1671,9 +1671,10 @@ namespace AutoCADAutomation
                                         string oldSheetFileName = Path.GetFileName(layoutRelativePath);
                                         // The drawing for the rename is chosen in this order: the
                                         // full path, then the DST folder plus the file name, then
-                                        // the UNC, full, local and special locations. Those last
-                                        // four are checked only when they are not "\\" paths and
-                                        // their server, the text between offset 2 and the next
+                                        // the UNC, full, local and special locations. The UNC
+                                        // location is checked only when it is a "\\" path, the
+                                        // other three only when they are not, and each only when
+                                        // its server, the text between offset 2 and the next
                                         // backslash, is not in lstNonExistServerName.
                                         if (File.Exists(layoutFileFullPath) || layoutFileFullPath.Contains("/"))
                                         {
@@ -1683,11 +1684,11 @@ namespace AutoCADAutomation
                                         {
                                             obj.strDrawingLocation = strdstPath + oldSheetFileName;
                                         }
-                                        else if (!string.IsNullOrEmpty(layoutUNCFileLocation) && !layoutUNCFileLocation.StartsWith(@"\\") && lstNonExistServerName.Count > 1 && layoutUNCFileLocation.Length > 2) //to check whether the server exists or not...
+                                        else if (!string.IsNullOrEmpty(layoutUNCFileLocation) && layoutUNCFileLocation.StartsWith(@"\\") && lstNonExistServerName.Count > 1 && layoutUNCFileLocation.Length > 2) //to check whether the server exists or not...
                                         {
-                                            // Example: "X:\Srv\Dwg" gives the substring
-                                            // "\Srv\Dwg". idx is 0, so the empty name is what gets
-                                            // checked against the list.
+                                            // Example: "\\Srv\Dwg" gives the substring
+                                            // "Srv\Dwg", so "Srv" is the name checked against
+                                            // the list.
                                             string subString = layoutUNCFileLocation.Substring(2);
                                             int idx = subString.IndexOf("\\");
                                             if (idx >= 0 && !lstNonExistServerName.Contains(subString.Substring(0, idx)))
@@ -1740,11 +1741,12 @@ namespace AutoCADAutomation
                                         ClsLogError.TrackAutoChart(strPathCheck3, now1.ToString());
 
                                         // A rename is queued only when the old name, new name,
-                                        // location and title are all known. The same obj instance
-                                        // is added again for every matching sheet.
+                                        // location and title are all known. A fresh obj instance
+                                        // is started after each one is queued.
                                         if (!string.IsNullOrEmpty(obj.strOldLytName) && !string.IsNullOrEmpty(obj.strNewLytName) && !string.IsNullOrEmpty(obj.strDrawingLocation) && !string.IsNullOrEmpty(obj.SheetTitle))
                                         {
                                             objLayoutInfo.Add(obj);
+                                            obj = new ClsLayoutInfo();
                                         }
 
                                         string typeValue = string.Empty;
