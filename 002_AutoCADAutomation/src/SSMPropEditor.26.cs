@@ -53,11 +53,11 @@ namespace AutoCADAutomation
         private static string ExtractRelativePath(string filePath, string commonBase)
         {
             int commonBaseIndex = filePath.IndexOf(commonBase, StringComparison.OrdinalIgnoreCase);
-            if (commonBaseIndex >= 0)
+            if (commonBaseIndex >= 0 && commonBase.Length > 0)
             {
-                // The +1 skips the separator after commonBase; if commonBase ends the string this
-                // index runs past the end and Substring throws.
-                return filePath.Substring(commonBaseIndex + commonBase.Length + 1);
+                // The +1 skips the separator after commonBase; if commonBase ends the string
+                // nothing follows it and an empty string is returned.
+                return filePath.Substring(Math.Min(commonBaseIndex + commonBase.Length + 1, filePath.Length));
             }
             return filePath;
         }
