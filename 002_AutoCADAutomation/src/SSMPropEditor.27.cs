@@ -771,6 +771,11 @@ namespace AutoCADAutomation
                                             }
                                             bCont1 = true;
                                         }
+                                        else
+                                        {
+                                            // Restore Filename
+                                            RestoreFileName(item);
+                                        }
                                     }
                                     else if (File.Exists(orginalPath) && !File.Exists(destPath))
                                     {
@@ -833,6 +838,11 @@ namespace AutoCADAutomation
                                                 }
                                             }
                                         }
+                                        else
+                                        {
+                                            // Restore Filename
+                                            RestoreFileName(item);
+                                        }
                                     }
                                     else if (File.Exists(orginalPath))
                                     {
@@ -877,6 +887,12 @@ namespace AutoCADAutomation
                                     {
                                         break;
                                     }
+                                }
+                                else
+                                {
+                                    // Restore Filename
+                                    RestoreFileName(item);
+                                    ClsLogError.TrackAutoChart("SSMPropEditor->ChangeFileName(): ", ef.Source + " ==> " + ef.Message + " ==> " + ef.StackTrace + " ==> END ");
                                 }
                             }
                         }
