@@ -216,13 +216,12 @@ namespace AutoCADAutomation
                 else if (PathName.Equals("UNCPath"))
                 {
                     string strComputerName = string.Empty;
-                    // This finds the first segment of Value2 that occurs anywhere in Value1 as a
-                    // substring, not as a whole segment. An empty segment always matches. So when
-                    // Value2 starts with a backslash, the shared part is empty and the result is
-                    // empty.
+                    // This finds the first non-empty segment of Value2 that occurs anywhere in
+                    // Value1 as a substring, not as a whole segment. Empty segments, such as the
+                    // leading ones of a UNC path, are skipped.
                     foreach (string strPart2 in arrayValue2)
                     {
-                        if (Value1.Contains(strPart2))
+                        if (!strPart2.Equals(string.Empty) && Value1.Contains(strPart2))
                         {
                             strComputerName = strPart2;
                             break;
