@@ -402,9 +402,12 @@ namespace AutoCADAutomation
                                                             // sheet-set folder is made current only for this
                                                             // resolution and the saved directory is restored
                                                             // straight after.
-                                                            SetEnvironmentalCurrentPath(strBrowsedFiledPath);
-                                                            strNewRelativePath = new FileInfo(strNewRelativePath).FullName;
-                                                            SetEnvironmentalCurrentPath(strOrginalCurrentDirectory);
+                                                            if (!(strNewRelativePath.Equals(string.Empty)))
+                                                            {
+                                                                SetEnvironmentalCurrentPath(strBrowsedFiledPath);
+                                                                strNewRelativePath = new FileInfo(strNewRelativePath).FullName;
+                                                                SetEnvironmentalCurrentPath(strOrginalCurrentDirectory);
+                                                            }
                                                         }
                                                     }
                                                     else
