@@ -185,26 +185,8 @@ namespace AutoCADAutomation
                     }
                 }
 
-                // Clear the grids and the tree before the save prompt below, so a reload starts
-                // empty. Clearing failures are ignored.
-                try
-                {
-                    gridSheetSetProp.DataRows.Clear();
-                    gridProjectControl.DataRows.Clear();
-                    gridSheetCustomProp.DataRows.Clear();
-                    gridSheetCreation.DataRows.Clear();
-                    gridSheetSetCustomProp.DataRows.Clear();
-                    gridSubsetProperties.DataRows.Clear();
-                    arlAllShees.Clear();
-                    advTree1.Refresh();
-                    advTree1.SelectedNodes.Clear();
-                }
-                catch
-                {
-                }
-
-                // Only asks to save when regOK and bSave are both true. Cancel just clears bSave
-                // and still goes on to the open dialog, so the unsaved edits are dropped.
+                // Only asks to save when regOK and bSave are both true. Cancel leaves bSave set
+                // and stops the open, so the unsaved edits are kept.
                 if (regOK == true && bSave == true)
                 {
                     DialogResult dlgResult = MessageBoxEx.Show(m_ResourceManager.GetString("SaveChangesSS") + " \"" + strSheetSetName + "\"?", m_ResourceManager.GetString("SSMPropEditor"), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
@@ -265,12 +247,30 @@ namespace AutoCADAutomation
                     }
                     else
                     {
-                        bSave = false;
+                        return;
                     }
                 }
                 if (bSave == true)
                 {
                     bSave = false;
+                }
+
+                // Clear the grids and the tree after the save prompt above, so a reload starts
+                // empty. Clearing failures are ignored.
+                try
+                {
+                    gridSheetSetProp.DataRows.Clear();
+                    gridProjectControl.DataRows.Clear();
+                    gridSheetCustomProp.DataRows.Clear();
+                    gridSheetCreation.DataRows.Clear();
+                    gridSheetSetCustomProp.DataRows.Clear();
+                    gridSubsetProperties.DataRows.Clear();
+                    arlAllShees.Clear();
+                    advTree1.Refresh();
+                    advTree1.SelectedNodes.Clear();
+                }
+                catch
+                {
                 }
                 if (isChangedOrder == true)
                 {
