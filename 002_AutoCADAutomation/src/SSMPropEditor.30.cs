@@ -48,12 +48,16 @@ namespace AutoCADAutomation
                 // Section header rows carry no editable value.
                 if (text2 == "Sheet Properties" || text2 == "SheetCustom Properties")
                 {
+                    dataRowTemplate1.CellValueChanged += dataRowTemplate1_CellValueChanged;
+                    WaitCursor.Current = Cursors.Default;
                     return;
                 }
 
                 // Edits are only applied when a single tree node is selected.
                 if (advTree1.SelectedNodes.Count > 1)
                 {
+                    dataRowTemplate1.CellValueChanged += dataRowTemplate1_CellValueChanged;
+                    WaitCursor.Current = Cursors.Default;
                     return;
                 }
 
