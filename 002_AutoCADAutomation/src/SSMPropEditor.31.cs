@@ -140,11 +140,11 @@ namespace AutoCADAutomation
 					EnvironPath1 = EnvironPath1.Replace("%ProgramFiles%", System.Environment.ExpandEnvironmentVariables("%ProgramFiles%"));
 					EnvironPath1 = EnvironPath1.Replace("%HOMEDRIVE%", System.Environment.ExpandEnvironmentVariables("%HOMEDRIVE%"));
 				}
-				string dirRelativePath = System.IO.Path.GetDirectoryName(RelativePath1);
-				string dirFullPath = System.IO.Path.GetDirectoryName(FullPath1);
-				string dirUNCPath = System.IO.Path.GetDirectoryName(UNCPath1);
-				string dirSpecialPath = System.IO.Path.GetDirectoryName(SpecialPath1);
-				string dirEnvironPath = System.IO.Path.GetDirectoryName(EnvironPath1);
+				string dirRelativePath = String.IsNullOrWhiteSpace(RelativePath1) ? String.Empty : System.IO.Path.GetDirectoryName(RelativePath1);
+				string dirFullPath = String.IsNullOrWhiteSpace(FullPath1) ? String.Empty : System.IO.Path.GetDirectoryName(FullPath1);
+				string dirUNCPath = String.IsNullOrWhiteSpace(UNCPath1) ? String.Empty : System.IO.Path.GetDirectoryName(UNCPath1);
+				string dirSpecialPath = String.IsNullOrWhiteSpace(SpecialPath1) ? String.Empty : System.IO.Path.GetDirectoryName(SpecialPath1);
+				string dirEnvironPath = String.IsNullOrWhiteSpace(EnvironPath1) ? String.Empty : System.IO.Path.GetDirectoryName(EnvironPath1);
 
 				// The first candidate whose parent folder exists wins, in the order relative,
 				// full, UNC, special, environment. Only the folder is checked, not the file
