@@ -504,9 +504,9 @@ namespace AutoCADAutomation
                     {
                         strLytLoc = r.alf.Value.ToString();
 
-                        // Any leading "." drops two characters. For example ".\Sheets\A1.dwg"
+                        // A leading ".\" is removed. For example ".\Sheets\A1.dwg"
                         // becomes "Sheets\A1.dwg", which is then appended to strdstPath.
-                        if (strLytLoc.StartsWith("."))
+                        if (strLytLoc.StartsWith(".\\"))
                         {
                             strLytLoc = strLytLoc.Remove(0, 2);
                         }
@@ -627,7 +627,7 @@ namespace AutoCADAutomation
                             }
                         }
                     }
-                    // Unlike StoreDstAsOldLayoutProperties, only an exact ".\" prefix is removed
+                    // As in StoreDstAsOldLayoutProperties, only an exact ".\" prefix is removed
                     // here.
                     if (strLytLoc.StartsWith(".\\"))
                     {
