@@ -638,14 +638,14 @@ namespace AutoCADAutomation
           foreach (var item in ndProjPropList)
           {
             string strColPropTile = Convert.ToString(item.LayoutTitle);
-            // Convert.ToString of an element returns its markup. When a closing tag is present,
-            // the element's text value is used instead.
-            if ((strColPropTile).Contains(@"</"))
+            // Convert.ToString of an element returns its markup. When the element is present,
+            // its text value is used instead.
+            if (item.LayoutTitle != null)
             {
               strColPropTile = item.LayoutTitle.Value;
             }
             string strColPropNumber = Convert.ToString(item.LayoutNumber);
-            if ((strColPropNumber).Contains(@"</"))
+            if (item.LayoutNumber != null)
             {
               strColPropNumber = item.LayoutNumber.Value;
             }
