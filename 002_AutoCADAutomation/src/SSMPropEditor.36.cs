@@ -184,7 +184,7 @@ namespace AutoCADAutomation
                     // being non-empty. When that list is empty nothing is written for the sheet.
                     if (ArrAllSheetTextinSubset.Count >= 0 && ArrSelSheetText.Count > 0)
                     {
-                        if (Convert.ToBoolean(ArrAllSheetTextinSubset.Contains(strTobecheck.ToString())) && GetPropertyValue(m_ResourceManager.GetString("SheetNumber")) + "-" + GetPropertyValue(m_ResourceManager.GetString("SheetTitle")) == strTobecheck.ToString())
+                        if (Convert.ToBoolean(ArrAllSheetTextinSubset.Contains(strTobecheck.ToString())) && GetPropertyValue(m_ResourceManager.GetString("SheetNumber")) + " - " + GetPropertyValue(m_ResourceManager.GetString("SheetTitle")) == strTobecheck.ToString())
                         {
                             strSheetNameGiven.Append(ArrSelSheetText[nodecount].ToString() + ",");
                             bCannotbeSaved = false;
