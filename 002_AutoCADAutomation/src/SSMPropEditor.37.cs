@@ -54,7 +54,6 @@ namespace AutoCADAutomation
                             if (!bReadOnlyAlertHide)
                             {
                                 frmApplyAlert.ShowDialog();
-                                frmApplyAlert.ShowDialog();
                                 bAlertShowed = true;
                                 if (frmApplyAlert.bYes && !frmApplyAlert.bNo)
                                 {
@@ -125,33 +124,6 @@ namespace AutoCADAutomation
 
                     }
                 }
-                // Grids and copy/paste buffers are emptied so nothing from the previous set can be
-                // pasted into the new one. Failures here are ignored.
-                try
-                {
-                    gridSheetSetProp.DataRows.Clear();
-                    gridProjectControl.DataRows.Clear();
-                    gridSheetCustomProp.DataRows.Clear();
-                    gridSheetCreation.DataRows.Clear();
-                    gridSheetSetCustomProp.DataRows.Clear();
-
-                    gridSheetSetProp.Columns.Clear();
-                    gridProjectControl.Columns.Clear();
-                    gridSheetCustomProp.Columns.Clear();
-                    gridSheetCreation.Columns.Clear();
-                    gridSheetSetCustomProp.Columns.Clear();
-                    bCopyButtonPressed = false;
-                    clsCopyAndPasteProperties.dtProjectControl = new DataTable();
-                    clsCopyAndPasteProperties.dtSheetCreation = new DataTable();
-                    clsCopyAndPasteProperties.dtSheetCustom = new DataTable();
-                    clsCopyAndPasteProperties.dtSheetCustomProperties = new DataTable();
-                    clsCopyAndPasteProperties.dtSheetProperties = new DataTable();
-                    clsCopyAndPasteProperties.dtSheetSetCustom = new DataTable();
-                    clsCopyAndPasteProperties.dtSheetSetProp = new DataTable();
-                }
-                catch
-                {
-                }
                 // bSave marks unsaved changes to the sheet set file itself, separate from the grid
                 // edits handled above.
                 if (regOK && bSave)
@@ -203,15 +175,42 @@ namespace AutoCADAutomation
                     }
                     else
                     {
-                        // Cancel only drops the pending save flag. The open still goes on and the
-                        // changes are lost.
-                        bSave = false;
+                        // Cancel stops the open and keeps the pending save flag, so the changes
+                        // are not lost.
+                        return;
                     }
                 }
 
                 if (bSave)
                 {
                     bSave = false;
+                }
+                // Grids and copy/paste buffers are emptied so nothing from the previous set can be
+                // pasted into the new one. Failures here are ignored.
+                try
+                {
+                    gridSheetSetProp.DataRows.Clear();
+                    gridProjectControl.DataRows.Clear();
+                    gridSheetCustomProp.DataRows.Clear();
+                    gridSheetCreation.DataRows.Clear();
+                    gridSheetSetCustomProp.DataRows.Clear();
+
+                    gridSheetSetProp.Columns.Clear();
+                    gridProjectControl.Columns.Clear();
+                    gridSheetCustomProp.Columns.Clear();
+                    gridSheetCreation.Columns.Clear();
+                    gridSheetSetCustomProp.Columns.Clear();
+                    bCopyButtonPressed = false;
+                    clsCopyAndPasteProperties.dtProjectControl = new DataTable();
+                    clsCopyAndPasteProperties.dtSheetCreation = new DataTable();
+                    clsCopyAndPasteProperties.dtSheetCustom = new DataTable();
+                    clsCopyAndPasteProperties.dtSheetCustomProperties = new DataTable();
+                    clsCopyAndPasteProperties.dtSheetProperties = new DataTable();
+                    clsCopyAndPasteProperties.dtSheetSetCustom = new DataTable();
+                    clsCopyAndPasteProperties.dtSheetSetProp = new DataTable();
+                }
+                catch
+                {
                 }
                 // A changed sheet order belongs to the previous set, so it is reset.
                 if (isChangedOrder)
