@@ -120,6 +120,7 @@ namespace AutoCADAutomation
                     {
                         // This per-node try means one bad element shows a message and the loop
                         // goes on with its siblings, instead of aborting the whole tree.
+                        bool bTreeSuspended = false;
                         try
                         {
                             String nodeDisplayString = GetDisplayString(tempNode);
@@ -144,6 +145,7 @@ namespace AutoCADAutomation
                                 string finalpath = string.Empty;
                                 bool bIsFileAvailable = false;
                                 this.advTree1.BeginUpdate();
+                                bTreeSuspended = true;
                                 advTreeNode = new Node();
                                 TreeTagItem tempsheetItem = new TreeTagItem();
                                 // A sheet must have an ID attribute, otherwise this throws and the
@@ -396,6 +398,7 @@ namespace AutoCADAutomation
                                 // bottom of the loop.
                                 nodeindex = ParentNode.Nodes.Add(advTreeNode);
                                 this.advTree1.EndUpdate();
+                                bTreeSuspended = false;
                                 // Sheet nodes are also collected in arlAllShees, separately from
                                 // the flat list of every display name.
                                 arlAllShees.Add(advTreeNode);
@@ -404,6 +407,7 @@ namespace AutoCADAutomation
                             else
                             {
                                 this.advTree1.BeginUpdate();
+                                bTreeSuspended = true;
                                 advTreeNode = new Node();
                                 advTreeNode.Tag = nodeDisplayString;
                                 TreeTagItem tempsubsetItem = new TreeTagItem();
@@ -427,6 +431,7 @@ namespace AutoCADAutomation
                                 advTreeNode.Expanded = true;
                                 nodeindex = ParentNode.Nodes.Add(advTreeNode);
                                 this.advTree1.EndUpdate();
+                                bTreeSuspended = false;
                                 arrAllNodesinTreeview.Add(nodeDisplayString);
                                 arrSubsets.Add(nodeDisplayString);
 
@@ -445,6 +450,8 @@ namespace AutoCADAutomation
                         {
                             // The progress display is hidden before the message box so the error
                             // is not hidden behind it.
+                            if (bTreeSuspended)
+                                this.advTree1.EndUpdate();
                             this.HideProgress();
                             DevComponents.DotNetBar.MessageBoxEx.Show(this, "Error empty tree view: " + ex.Message, m_ResourceManager.GetString("SSMPropEditor"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                         }
