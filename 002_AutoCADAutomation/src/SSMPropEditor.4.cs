@@ -58,10 +58,13 @@ namespace AutoCADAutomation
                     {
                         if (bSave)
                         {
-                            // Only Yes saves. No and Cancel both fall through to the else branch,
-                            // which discards the edits by reloading the sheet set from the DST on
-                            // disk.
-                            if (MessageBoxEx.Show(m_ResourceManager.GetString("SaveChangesSS") + " \"" + strSheetSetName + "\"?", m_ResourceManager.GetString("SSMPropEditor"), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes)
+                            // Only Yes saves. Cancel leaves the edits and the lock untouched. No
+                            // falls through to the else branch, which discards the edits by
+                            // reloading the sheet set from the DST on disk.
+                            DialogResult saveAnswer = MessageBoxEx.Show(m_ResourceManager.GetString("SaveChangesSS") + " \"" + strSheetSetName + "\"?", m_ResourceManager.GetString("SSMPropEditor"), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
+                            if (saveAnswer == DialogResult.Cancel)
+                                return;
+                            if (saveAnswer == DialogResult.Yes)
                             {
                                 //--------------------------------------> CheckIsLayoutNameEmpty
                                 if (CheckIsLayoutNameEmpty())
@@ -953,7 +956,19 @@ namespace AutoCADAutomation
                             }
 
                         }
-                        catch (Exception ex33) { }
+                        catch (Exception ex33)
+                        {
+                            locked = true;
+                            gridControl1.ReadOnly = true;
+                            gridControl2.ReadOnly = true;
+                            gridSheetSetProp.ReadOnly = true;
+                            gridProjectControl.ReadOnly = true;
+                            gridSheetCustomProp.ReadOnly = true;
+                            gridSheetCreation.ReadOnly = true;
+                            gridSheetSetCustomProp.ReadOnly = true;
+                            gridSubsetProperties.ReadOnly = true;
+                            MessageBoxEx.Show(ex33.Message.ToString(), m_ResourceManager.GetString("SSMPropEditor"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        }
                         #endregion
                         try
                         {

@@ -137,6 +137,7 @@ namespace AutoCADAutomation.Tests
                     Assert.Equal(new[] { "Description", "Include for Publish", "Revision number", "Revision date", "Purpose", "Category", "Expected Path", "File Name", "Layout", "Sheet number" }, walked);
 
                     var grid = Grid(form, "gridProjectControl");
+                    Ui.Answers.Enqueue(DialogResult.No);    // not saved
                     Ui.Click(form, "btnLockUnLock_Click");   // locked: no Value cell can be edited
                     SampleSet.Tree(form).SelectedNode = SampleSet.Find(form, "Structural");
                     SampleSet.Tree(form).SelectedNode = SampleSet.Tree(form).Nodes[0];

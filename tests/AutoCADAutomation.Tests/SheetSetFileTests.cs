@@ -341,6 +341,11 @@ namespace AutoCADAutomation.Tests
                 string dbl = Path.ChangeExtension(dst, ".dbl");
                 var form = SampleSet.Open(dst, licensed: true);
                 var button = (ButtonItem)Ui.Get(form, "btnLockUnLock");
+                SSMPropEditor.bSave = true;                 // unsaved changes: Cancel at the save question keeps the lock
+                Ui.Click(form, "btnLockUnLock_Click");
+                Assert.True(File.Exists(dbl));
+                Assert.Equal("Unlock", button.Text);
+                SSMPropEditor.bSave = false;
                 Ui.Click(form, "btnLockUnLock_Click");
                 Assert.False(File.Exists(dbl));
                 Assert.True(SheetGrid(form).ReadOnly);
