@@ -427,20 +427,21 @@ namespace AutoCADAutomation
                                 {
                                     if (j == 0)
                                     {
-                                        worksheet.Cells[j, k].Value = dtsFileData.Tables[j].Rows[k][0].ToString().Trim();
+                                        arrSheetDetails[0, k] = dtsFileData.Tables[j].Rows[k][0].ToString().Trim();
+                                        worksheet.Cells[j + 1, k + 1].Value = arrSheetDetails[0, k];
                                         i++;
                                     }
                                     else if (Convert.ToString(arrSheetDetails[0,k]) == Convert.ToString(dtsFileData.Tables[j-1].Rows[i][0]))
                                     {
-                                        worksheet.Cells[j, k].Value = dtsFileData.Tables[j - 1].Rows[i][1].ToString();
+                                        worksheet.Cells[j + 1, k + 1].Value = dtsFileData.Tables[j - 1].Rows[i][1].ToString();
                                         i++;
                                     }
                                     else
-                                        worksheet.Cells[j, k].Value = string.Empty;
+                                        worksheet.Cells[j + 1, k + 1].Value = string.Empty;
                                 }
                                 catch(Exception)
                                 {
-                                    worksheet.Cells[j, k].Value = string.Empty;
+                                    worksheet.Cells[j + 1, k + 1].Value = string.Empty;
                                 }
                             }                            
                         }
