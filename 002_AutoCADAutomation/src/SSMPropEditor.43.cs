@@ -69,7 +69,7 @@ namespace AutoCADAutomation
                                     try
                                     {
                                         // delete temp file now that we've restored
-                                        if (File.Exists(xmltemppath))
+                                        if (copyok && File.Exists(xmltemppath))
                                         {
                                             File.Delete(xmltemppath);
                                         }
@@ -92,8 +92,9 @@ namespace AutoCADAutomation
                         }
                         else if (d == DialogResult.Cancel)
                         {
-                            // Cancel returns, but the finally still sets bSave and bCheck, and the
-                            // drop handlers that called this go on loading the new file.
+                            // Cancel returns, but the finally still sets bSave and bCheck; clearing
+                            // validData tells the drop handlers that called this not to load the new file.
+                            validData = false;
                             return;
                         }
                     }
@@ -158,6 +159,7 @@ namespace AutoCADAutomation
                 filename = Files[0].ToString().Trim();
 
                 is_Property_Value_Changed(sender, e);
+                if (!validData) { filename = string.Empty; return; }
                 strBrowsedFiledPath = string.Empty;
                 strBrowsedFiledPath = filename;
                 clsVaultIntegration.blnIsNewFile = true;
@@ -212,6 +214,7 @@ namespace AutoCADAutomation
                     filename = Files[0].ToString().Trim();
 
                     is_Property_Value_Changed(sender, e);
+                    if (!validData) { filename = string.Empty; return; }
                     // The current sheet set is closed before the dropped one is loaded, after the
                     // user has had the chance to save.
                     closeSheetToolStripMenuItem_Click(sender, e);
@@ -266,7 +269,7 @@ namespace AutoCADAutomation
 
             // Dropping onto a node with image index 2 or 14 puts the dragged node beside it, right
             // after it in the parent's list, and not under it.
-            if (e.NewParentNode.ImageIndex == 2 || e.NewParentNode.ImageIndex == 14)
+            if (e.NewParentNode != null && (e.NewParentNode.ImageIndex == 2 || e.NewParentNode.ImageIndex == 14))
             {
                 if (e.Node != null && e.NewParentNode != null)
                 {
@@ -1141,6 +1144,8 @@ namespace AutoCADAutomation
                 using (var p = Process.Start(psi))
                 {
                     if (p == null) return false;
+                    p.BeginOutputReadLine();
+                    p.BeginErrorReadLine();
                     // The wait is bounded so a stuck converter cannot hang the UI thread; on
                     // timeout the process is killed and the conversion counts as failed, even if
                     // it left a partial file.
