@@ -476,7 +476,7 @@ namespace AutoCADAutomation
                 MessageBoxEx.Show(ex.Message.ToString() + Environment.NewLine + ex.StackTrace.ToString() + Environment.NewLine + ex.Source.ToString(), m_ResourceManager.GetString("SSMPropEditor"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 All_Classes.ClsLogError.TrackAutoChart("SSMPropEditor->getRefferenceNode(): ", ex.Source + " ==> " + ex.Message + " ==> " + ex.StackTrace + " ==> END ");
             }
-            return xn;
+            return breakLoop ? xn : null;
 
         }
 
