@@ -438,7 +438,7 @@ namespace AutoCADAutomation
                                 XmlNode result1 = doc1.ImportNode(filenode, true);
                                 doc1.FirstChild.AppendChild(result1);
 
-                                foreach (XmlNode strchildd in filenode.ChildNodes)
+                                foreach (XmlNode strchildd in result1.ChildNodes)
                                 {
                                     if (strchildd.Name == "AcSmSubset")
                                     {
@@ -732,7 +732,7 @@ namespace AutoCADAutomation
 
                                 xmldmt.LoadXml(newchild.OuterXml);
 
-                                foreach (XmlNode strchildd in newchild.ChildNodes)
+                                foreach (XmlNode strchildd in xmldmt.DocumentElement.ChildNodes)
                                 {
                                     if (strchildd.Name == "AcSmSubset")
                                     {
@@ -948,7 +948,7 @@ namespace AutoCADAutomation
                     // Copies the browsed file into the working folder under the same name.
                     string newSH5NetFile = strVaultCheckOutCurrentPath + "\\" + Path.GetFileName(strBrowsedFiledPath);
 
-                    if (!Directory.Exists(newSH5NetFile))
+                    if (!Directory.Exists(newSH5NetFile) && !string.Equals(Path.GetFullPath(newSH5NetFile), Path.GetFullPath(strBrowsedFiledPath), StringComparison.OrdinalIgnoreCase))
                     {
                         // File.Copy without overwrite throws if the target exists, so any old copy
                         // is deleted first.
