@@ -91,7 +91,7 @@ namespace AutoCADAutomation
                 }
 
                 // Only Find Next is blocked on empty search text. Replace All with empty text
-                // reaches ReplaceCaseInsensitive, which leaves values unchanged.
+                // reaches ReplaceWithOptions, which leaves values unchanged.
                 if (strKeyCode == "FindNext")
                 {
                     if (string.IsNullOrEmpty(frmFindAndReplace.txtFindWhat.Text.Trim().ToString()))
@@ -216,12 +216,12 @@ namespace AutoCADAutomation
                                         {
 
 
-                                            // When the property name is VALUE, it is still matched
-                                            // by that same name against the checked list.
+                                            // When the property name is VALUE, the name of its
+                                            // custom property is matched against the checked list.
                                             if (strPropName.Trim().ToUpper() == "VALUE")
                                             {
                                                 XmlNode parentnode = xmlnNode.ParentNode;
-                                                string strTempPropName = xmlnNode.Attributes["propname"].Value;
+                                                string strTempPropName = parentnode.Attributes["propname"].Value;
                                                 if (IsCheckedToFind(strTempPropName))
                                                 {
 
@@ -259,7 +259,7 @@ namespace AutoCADAutomation
 
                                                 string strDir = System.IO.Path.GetDirectoryName(strInnerText);
 
-                                                string strNewFileName = ReplaceCaseInsensitive(Path.GetFileName(strInnerText), strFind, strReplace);
+                                                string strNewFileName = ReplaceWithOptions(Path.GetFileName(strInnerText), strFind, strReplace, chkMatch, chkWholeWord);
                                                 string strNewPath = System.IO.Path.Combine(strDir, strNewFileName);
 
                                                 xmlnNode.InnerText = strNewPath;
@@ -274,12 +274,14 @@ namespace AutoCADAutomation
                                         }//end else if                            
 
                                         // Every mode that reaches this point replaces
-                                        // case-insensitively. For example, finding "abc" in
-                                        // "xABCy" with replacement "Q" gives "xQy". bIsSearchFound
+                                        // case-insensitively unless Match Case is ticked, and only
+                                        // whole words when Match Whole is ticked. For example,
+                                        // finding "abc" in "xABCy" with replacement "Q" and no
+                                        // option gives "xQy". bIsSearchFound
                                         // then records that at least one property changed.
-                                        if (strInnerText.IndexOf(strFind, StringComparison.OrdinalIgnoreCase) >= 0)
+                                        string strNewValue = ReplaceWithOptions(strInnerText, strFind, strReplace, chkMatch, chkWholeWord);
+                                        if (strNewValue != strInnerText)
                                         {
-                                            string strNewValue = ReplaceCaseInsensitive(strInnerText, strFind, strReplace);
                                             xmlnNode.InnerText = strNewValue;
                                             bIsSearchFound = true;
                                         }
@@ -312,6 +314,16 @@ namespace AutoCADAutomation
             // "(" are not treated as patterns. The replacement string still goes through Regex
             // substitution, so a "$" in it has Regex meaning.
             return Regex.Replace(original, Regex.Escape(findWhat), replaceWith, RegexOptions.IgnoreCase);
+        }
+
+        private static string ReplaceWithOptions(string original, string findWhat, string replaceWith, bool matchCase, bool wholeWord)
+        {
+            if (string.IsNullOrEmpty(original) || string.IsNullOrEmpty(findWhat))
+            {
+                return original;
+            }
+            string pattern = wholeWord ? @"(?<!\w)" + Regex.Escape(findWhat) + @"(?!\w)" : Regex.Escape(findWhat);
+            return Regex.Replace(original, pattern, replaceWith, matchCase ? RegexOptions.None : RegexOptions.IgnoreCase);
         }
         #endregion
 

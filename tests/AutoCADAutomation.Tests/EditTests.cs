@@ -398,6 +398,13 @@ namespace AutoCADAutomation.Tests
                 find.txtFindWhat.Text = "Harbour";
                 find.txtReplaceWith.Text = "Port";
                 Ui.Click(find, "btnReplaceAll_Click");
+
+                tree.SelectedNode = SampleSet.Find(form, "S-201 - Foundation Plan");
+                ((CheckBox)Ui.Get(find, "chkSelectedSheets")).Checked = true;
+                find.chkMatchCase.Checked = true;                  // Match Case holds in the sheets too
+                find.txtFindWhat.Text = "bid";
+                find.txtReplaceWith.Text = "Draft";
+                Ui.Click(find, "btnReplaceAll_Click");
                 Ui.Click(find, "btnCancel_Click");
                 Ui.Click(form, "btnApply_Click");
                 var doc = SampleSet.Xml(dst);
