@@ -287,13 +287,14 @@ namespace AutoCADAutomation
                                 // Every other pass falls through to continue.
                                 for (int iNode = iFoundNodeIndex == -1 ? 0 : iFoundNodeIndex; iNode < nodeColSelectedFindRepl.Count; iNode++)
                                 {
-                                    Node nodeTemp = nodeColSelectedFindRepl[iIndCurrentSheetId];
+                                    Node nodeTemp = nodeColSelectedFindRepl[iNode];
                                     // Only nodes with image index 2 or 14 are searched. Other
                                     // nodes are skipped.
                                     if (nodeTemp.ImageIndex == 2 || nodeTemp.ImageIndex == 14)
                                     {
-                                        if (iIndCurrentSheetId == iNode)
+                                        if (iIndCurrentSheetId <= iNode)
                                         {
+                                            iIndCurrentSheetId = iNode;
                                             advTree1.SelectedNodes.Clear();
                                             advTree1.Refresh();
                                             bIsNodeChanged = true;
@@ -738,7 +739,7 @@ namespace AutoCADAutomation
                         {
                             // This hit flag uses a plain case-insensitive contains test and
                             // ignores the match options. The replacement itself does apply them.
-                            if (gCell.Value.ToString().Trim().ToUpper().Contains(strFndWhat.Trim().ToString().ToUpper()))
+                            if (Convert.ToString(gCell.Value).Trim().ToUpper().Contains(strFndWhat.Trim().ToString().ToUpper()))
                             {
                                 bIsSearchFound = true;
                             }
