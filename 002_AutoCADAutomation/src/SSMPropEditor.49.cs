@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Xml;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
@@ -114,7 +115,7 @@ namespace AutoCADAutomation
                             // order before anything is reinserted.
                             foreach (var itm in Nodeand)
                             {
-                                foreach (XmlNode accSheetSetSubSet in accSheetSetSubSets)
+                                foreach (XmlNode accSheetSetSubSet in accSheetSetSubSets.Cast<XmlNode>().ToList())
                                 {
                                     foreach (XmlNode item1 in accSheetSetSubSet.ChildNodes)
                                     {
@@ -136,7 +137,7 @@ namespace AutoCADAutomation
                                     }
                                 }
 
-                                foreach (XmlNode accSheetSetSheet in accSheetSetSheets)
+                                foreach (XmlNode accSheetSetSheet in accSheetSetSheets.Cast<XmlNode>().ToList())
                                 {
                                     foreach (XmlNode item1 in accSheetSetSheet.ChildNodes)
                                     {
