@@ -444,9 +444,8 @@ namespace AutoCADAutomation
                         focusedNode = this.advTree1.SelectedNodes[0];
                     }
                 }
-                // If nothing is selected, the first copied node is used. This throws when
-                // copySelectedNodes is empty.
-                if (focusedNode == null && this.advTree1.SelectedNodes.Count == 0)
+                // If nothing is selected, the first copied node is used when there is one.
+                if (focusedNode == null && this.advTree1.SelectedNodes.Count == 0 && copySelectedNodes.Count > 0)
                 {
                     focusedNode = copySelectedNodes[0];
                 }
