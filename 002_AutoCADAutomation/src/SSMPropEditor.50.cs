@@ -135,9 +135,10 @@ namespace AutoCADAutomation
                             //FOR SORTING CHILD SHEET ORDER//
                             foreach (XmlNode item in lstSheet)
                             {
+                                getSheetName = string.Empty;
                                 foreach (XmlNode childnode in item.ChildNodes)
                                 {
-                                    if (childnode.Attributes["propname"].Value.ToString() == "Title" || childnode.Attributes["propname"].Value.ToString() == "Number"
+                                    if (childnode.Attributes["propname"] != null && (childnode.Attributes["propname"].Value.ToString() == "Title" || childnode.Attributes["propname"].Value.ToString() == "Number")
                                         )//Checking if the nodes are from Sheet
                                     {
                                         if (childnode.ParentNode.ParentNode.Name.ToString() != "AcSmSubset")//If it equal to subset then it is not sheet and get into insert selected Subset the sorted way
@@ -178,7 +179,7 @@ namespace AutoCADAutomation
                                     getlistSortorder.Add(dicitem.Key, dicitem.Value);
                                 }
                             }
-                            else if (!blnDesc)//Get the SORTED WAIT ORDERBY DESC
+                            else if (blnDesc)//Get the SORTED WAIT ORDERBY DESC
                             {
                                 var sorted = getlistSortorder.OrderByDescending(P => P.Key);
                                 getlistSortorder = new Dictionary<string, string>();
@@ -210,15 +211,15 @@ namespace AutoCADAutomation
                                 }
                                 else if (item.Value == _File)
                                 {
-                                    // The key is reset once per entry and is built up across every
-                                    // sheet in lstSheet. A later sheet is compared against the
-                                    // text accumulated so far.
+                                    // The key is reset for each sheet in lstSheet and is built from
+                                    // that sheet's own properties only.
                                     getSheetName = string.Empty;
                                     foreach (XmlNode node1 in lstSheet)
                                     {
+                                        getSheetName = string.Empty;
                                         foreach (XmlNode childnode in node1.ChildNodes)
                                         {
-                                            if (childnode.Attributes["propname"].Value.ToString() == "Title" || childnode.Attributes["propname"].Value.ToString() == "Number"
+                                            if (childnode.Attributes["propname"] != null && (childnode.Attributes["propname"].Value.ToString() == "Title" || childnode.Attributes["propname"].Value.ToString() == "Number")
                                                   )//Checking if the nodes are from Sheet
                                             {
                                                 if (childnode.ParentNode.ParentNode != null)
@@ -310,11 +311,12 @@ namespace AutoCADAutomation
                                         getsubsetOrderlist.Sort(nc);
                                     }
                                 }
-                                else if (!blnDesc)
+                                else if (blnDesc)
                                 {
                                     using (NaturalSort nc = new NaturalSort())
                                     {
                                         getsubsetOrderlist.Sort(nc);
+                                        getsubsetOrderlist.Reverse();
                                     }
                                 }
 
