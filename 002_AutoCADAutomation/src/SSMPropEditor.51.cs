@@ -376,13 +376,13 @@ namespace AutoCADAutomation
                                 if (item.Key == child.InnerXml.ToString())
                                 {
                                     // When dropping at sheet-set level, sheets inside the dragged
-                                    // subset whose "Number - Title" contains any dragged key are
+                                    // subset whose "Number - Title" contains any dragged sheet key are
                                     // first taken out of it and cached under that label. This
                                     // keeps them from being carried inside the subset's XML and
                                     // lets a later sheet key reuse them from the cache.
                                     if (getSheetName == "AcSmSheetSet")
                                     {
-                                        foreach (XmlNode subChild in item1.ChildNodes)
+                                        foreach (XmlNode subChild in item1.ChildNodes.Cast<XmlNode>().ToList())
                                         {
                                             if (subChild.Name == "AcSmSheet")
                                             {
@@ -412,7 +412,7 @@ namespace AutoCADAutomation
                                                 for (int j = 0; j < NodeName_Pair.Count; j++)
                                                 {
                                                     string abcTitle = NodeName_Pair.Keys.ElementAt(j);
-                                                    if (withoutNumberAndTitle.Contains(abcTitle))
+                                                    if (NodeName_Pair.Values.ElementAt(j) == "AcSmSheet" && withoutNumberAndTitle.Contains(abcTitle))
                                                     {
                                                         subChild.ParentNode.RemoveChild(subChild);
                                                         // Dictionary.Add throws if the label is already
@@ -491,12 +491,13 @@ namespace AutoCADAutomation
 
                                 innernode.ParentNode.InsertAfter(fragment, CopiedNode);
                                 isSheetSet = false;
-                                // This break only leaves the inner loop. The outer loop continues,
-                                // so later nodes with their own AcSmFileReference also receive a
-                                // copy of the fragment.
+                                // This break leaves the inner loop; the check below then ends
+                                // the outer loop, so only the first anchor gets the fragment.
                                 break;
                             }
                         }
+                        if (CopiedNode != null)
+                            break;
                     }
                     else if (getSheetName == "AcSmSheet")
                     {
