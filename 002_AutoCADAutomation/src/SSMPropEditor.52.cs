@@ -191,8 +191,8 @@ namespace AutoCADAutomation
                     }
                 }
 
-                // Both branches sort ascending. With blnDesc set and blnAsc clear, the list keeps
-                // document order.
+                // Both branches sort ascending. With blnDesc set and blnAsc clear, the sorted list
+                // is then reversed.
                 if (blnAsc)
                 {
                     // NaturalSort is disposed after use, so a fresh one is made for each sort.
@@ -202,24 +202,27 @@ namespace AutoCADAutomation
                     }
 
                 }
-                else if (!blnDesc)
+                else
                 {
                     using (NaturalSort objNaturalSort = new NaturalSort())
                     {
 
                         lstNumber.Sort(objNaturalSort);
+                        if (blnDesc)
+                            lstNumber.Reverse();
 
 
                     }
                 }
 
                 // The rebuilt dictionary keeps insertion order here because it is only added to.
-                // Every entry carries the final _Key, so subsets and sheets are no longer told
-                // apart by their tag.
+                // Every entry keeps the tag it was collected with, so subsets and sheets are still
+                // told apart by their tag.
+                Dictionary<string, string> dictSheetTag = dictSheetName;
                 dictSheetName = new Dictionary<string, string>();
                 for (int i = 0; i < lstNumber.Count; i++)
                 {
-                    dictSheetName.Add(lstNumber[i], _Key);
+                    dictSheetName.Add(lstNumber[i], dictSheetTag[lstNumber[i]]);
                 }
 
 
@@ -383,7 +386,9 @@ namespace AutoCADAutomation
                 // blocks run in sequence, but getSheetName can equal only one of the two names.
                 if (getSheetName == "AcSmSheet")
                 {
-                    XmlNodeList xnodeList1 = Doc.SelectNodes(".//AcSmSubset/AcSmSheet");
+                    XmlNode xparent = null;
+                    foreach (XmlNode xp in (IEnumerable)abcnode) { xparent = xp.ParentNode; break; }
+                    XmlNodeList xnodeList1 = xparent != null ? xparent.SelectNodes("AcSmSheet") : Doc.SelectNodes(".//AcSmSubset/AcSmSheet");
                     foreach (KeyValuePair<string, string> kvp in NodeName_Pair)
                     {
 
