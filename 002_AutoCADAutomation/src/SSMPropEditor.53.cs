@@ -126,7 +126,7 @@ namespace AutoCADAutomation
             if (xN.Length >= 3 || yN.Length >= 3)
             {
                 int xsidxDash = xs.IndexOf('-');  // Finds the first dash
-                xs.Substring(xsidxDash + 2);
+                xs.Substring(Math.Min(xsidxDash + 2, xs.Length));
                 string xsnewString = string.Join(" - ", xN.Skip(1));  // Join the rest of the array
 
                 // Keep the first element and append the joined rest
@@ -137,7 +137,7 @@ namespace AutoCADAutomation
 
                 int ysidxDash = ys.IndexOf('-');  // Finds the first dash
                 string ysnewString = string.Join(" - ", yN.Skip(1));  // Join the rest of the array
-                ys.Substring(ysidxDash + 2);
+                ys.Substring(Math.Min(ysidxDash + 2, ys.Length));
 
                 // Keep the first element and append the joined rest
                 yN = yN.Take(1).ToArray();
