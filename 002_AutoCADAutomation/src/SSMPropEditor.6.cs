@@ -563,14 +563,14 @@ using System.Resources;
             }
             if (clsCopyAndPasteProperties.dtSheetCustom != null)
             {
-                if (clsCopyAndPasteProperties.dtSheetCustom.Rows.Count > 0)
+                if (clsCopyAndPasteProperties.dtSheetCustom.Rows.Count > 0 && clsCopyAndPasteProperties.dtSheetCustomProperties.Rows.Count == 0)
                 {
                     int iRowCount = clsCopyAndPasteProperties.dtSheetCustom.Rows.Count;
                     for (int i = 0; i < iRowCount; i++)
                     {
-                        // This loop runs after the one above. When both tables have rows, the
-                        // entries it writes under gridSheetCustomPropFieldN and ValueN replace the
-                        // ones written earlier for the same indices.
+                        // This loop runs only when the table above has no rows, so the entries
+                        // under gridSheetCustomPropFieldN and ValueN always match the stored
+                        // gridSheetCustomPropRowCount.
                         masterKey.SetValue("gridSheetCustomPropField" + i.ToString(), clsCopyAndPasteProperties.dtSheetCustom.Rows[i][0].ToString());
                         masterKey.SetValue("gridSheetCustomPropValue" + i.ToString(), clsCopyAndPasteProperties.dtSheetCustom.Rows[i][1].ToString());
                     }
