@@ -335,8 +335,13 @@ namespace AutoCADAutomation
                                 return;
                             }
                         }
-                        catch
+                        catch (System.Exception ex)
                         {
+                            DevComponents.DotNetBar.MessageBoxEx.Show("Error Occured: closeSheetToolStripMenuItem_Click() -> " + ex.ToString());
+                            AutoCADAutomation.All_Classes.ClsLogError.TrackAutoChart("SSMPropEditor->closeSheetToolStripMenuItem_Click()->Save: ", ex.Source + " ==> " + ex.Message + " ==> " + ex.StackTrace + " ==> END ");
+                            isOperationCanceled = true;
+                            isClosing = false;
+                            return;
                         }
                     }
                 }
