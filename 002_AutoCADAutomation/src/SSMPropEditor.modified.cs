@@ -21,9 +21,9 @@ namespace AutoCADAutomation
         /// Writes each edited sheet table from DSSheetProp back into Doc, saves Doc to xmlpath,
         /// moves sheets between subsets and rebuilds the tree and grids. Tables are matched by
         /// position to lstOldSheetLytName and lstOldSheetDwgLoc, so those lists must be filled in
-        /// the same sheet order before this runs. It returns false only when a table's sheet ID
-        /// matches no AcSmSheet; every other failure is logged or ignored, and the method still
-        /// returns true.
+        /// the same sheet order before this runs. It returns false when a table's sheet ID
+        /// matches no AcSmSheet or when saving the file or refreshing the grids fails; every
+        /// other failure is logged or ignored, and the method still returns true.
         /// </summary>
         private bool ImportDataSheet(DataSet DSSheetProp)
         {
@@ -790,13 +790,12 @@ namespace AutoCADAutomation
                                                         {
                                                             string ms_Str_UsIt = string.Empty;
                                                             // Known folder prefixes are turned back into
-                                                            // variables so the path stays portable. Note that
-                                                            // the %USERPROFILE% branch does not append
-                                                            // strLayoutPath, while the others do.
+                                                            // variables so the path stays portable. Every
+                                                            // branch appends strLayoutPath.
                                                             ms_Str_UsIt = Environment.ExpandEnvironmentVariables("%USERPROFILE%");
                                                             if (strEnvVariable.Contains(ms_Str_UsIt))
                                                             {
-                                                                childNode.InnerText = strEnvVariable.Replace(ms_Str_UsIt, "%USERPROFILE%");
+                                                                childNode.InnerText = strEnvVariable.Replace(ms_Str_UsIt, "%USERPROFILE%") + strLayoutPath;
                                                             }
                                                             else
                                                             {
@@ -1405,10 +1404,11 @@ namespace AutoCADAutomation
                                                                 }
                                                                 else
                                                                 {
-                                                                    // A new top-level subset goes under the first subset
-                                                                    // in the file. The sheet goes into it only at the
-                                                                    // last path level.
-                                                                    XElement parentSubsetNode = xe.Descendants("AcSmSubset").FirstOrDefault();
+                                                                    // A new top-level subset goes beside the existing
+                                                                    // top-level subsets, or under the sheet's own parent
+                                                                    // when the file has none. The sheet goes into it only
+                                                                    // at the last path level.
+                                                                    XElement parentSubsetNode = xe.Descendants("AcSmSubset").FirstOrDefault()?.Parent ?? newElement1.Parent;
                                                                     XElement newSubsetFolder = new XElement("AcSmSubset",
                                                                     new XAttribute("clsid", "g" + System.Guid.NewGuid()), new XAttribute("ID", "g" + System.Guid.NewGuid()),
                                                                         new XElement("AcSmAcDbLayoutReference",
@@ -1435,9 +1435,8 @@ namespace AutoCADAutomation
                                                                         newElement1.Remove();
                                                                     }
 
-                                                                    // If the file has no subset at all, parentSubsetNode
-                                                                    // is null. The Add then throws, and the outer catch
-                                                                    // stops all further moves.
+                                                                    // If the file has no subset at all, the subset is
+                                                                    // added where the sheet was before the move.
                                                                     parentSubsetNode.Add(newSubsetFolder);
                                                                     xe.Save(xmlpath);
                                                                 }
@@ -1594,8 +1593,13 @@ namespace AutoCADAutomation
                             }
                             bSave = true;
                         }
-                        catch
+                        catch (System.Exception ex)
                         {
+                            System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
+                            DevComponents.DotNetBar.MessageBoxEx.Show("Error Occured: ImportDataSheet() ->" + ex, m_ResourceManager.GetString("SSMPropEditor"),
+                                MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            All_Classes.ClsLogError.TrackAutoChart("SSMPropEditor->ImportDataSheet(): ", ex.Source + " ==> " + ex.Message + " ==> " + ex.StackTrace + " ==> END ");
+                            return false;
                         }
 
                         arrSheetIds.Clear();
