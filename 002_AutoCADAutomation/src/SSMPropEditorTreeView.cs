@@ -103,9 +103,9 @@ namespace AutoCADAutomation
                                         }
                                         if (IsNodeUpdated)
                                         {
-                                            if (propnode.Name.ToString() == "AcSmSubset" || propnode.Name.ToString() != "AcSmSheet")
+                                            if (propnode.Name.ToString() == "AcSmSubset" || propnode.Name.ToString() == "AcSmSheet")
                                             {
-                                                // Only the first non-sheet element after the
+                                                // Only the first subset or sheet element after the
                                                 // matching name sets sNodeName; later matches are
                                                 // ignored.
                                                 if (!IsNodeUpdatedFirst)
