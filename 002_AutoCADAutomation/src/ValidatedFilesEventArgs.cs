@@ -68,8 +68,8 @@ namespace AutoCADAutomation
                 FileInfo fileInfo = new FileInfo(this.FileName);
                 ArrayList expectedPaths = new ArrayList(); ;
                 ArrayList SubFileuniqueIDs = new ArrayList();
-                // The three lists line up by index only when every child has File set. A child
-                // without one still adds a path and a unique id, but no dependency id.
+                // The three lists line up by index. A child without File set adds no path, no
+                // unique id and no dependency id.
                 ArrayList deps = GetDependencies(ref expectedPaths, ref SubFileuniqueIDs); ;
                 Autodesk.Connectivity.WebServices.FileAssocParam[] fassociations = null;
                 // Assigned file associations, as needed.
@@ -170,11 +170,11 @@ namespace AutoCADAutomation
                     if (item.File != null)
                     {
                         vaultFileDeps.Add(item.File.Id);
+                        // Builds the expected vault path from the child's target folder and file name.
+                        // For example, "$/Drawings" and "C:\work\A.dwg" give "$/Drawings/A.dwg".
+                        expectedPaths.Add(item.TargetPath.ToString() + "/" + System.IO.Path.GetFileName(item.FileName));
+                        SubFileuniqueIDs.Add(item.UniqueID);
                     }
-                    // Builds the expected vault path from the child's target folder and file name.
-                    // For example, "$/Drawings" and "C:\work\A.dwg" give "$/Drawings/A.dwg".
-                    expectedPaths.Add(item.TargetPath.ToString() + "/" + System.IO.Path.GetFileName(item.FileName));
-                    SubFileuniqueIDs.Add(item.UniqueID);
                 }
             }
             catch (Exception exp)
@@ -211,10 +211,7 @@ namespace AutoCADAutomation
                         comp.Name = System.IO.Path.GetFileName(child.FileName);
                         compArray.Add(comp);
                         _compCache.Add(comp.UniqueId, comp.Id);
-                        foreach (clsHierarchyItem item in child._children)
-                        {
-                            AddChildrenComp(item, ref compArray);
-                        }
+                        AddChildrenComp(child, ref compArray);
                     }
                 }
             }
@@ -244,10 +241,7 @@ namespace AutoCADAutomation
                     inst.QuantOverde = -1.0;
                     inst.BOMStructOverde = Autodesk.Connectivity.WebServices.BOMStructureOverrideEnum.Sys_Default;
                     instArray.Add(inst);
-                    foreach (clsHierarchyItem item in child._children)
-                    {
-                        AddChildrenInst(item, ref instArray);
-                    }
+                    AddChildrenInst(child, ref instArray);
                 }
             }
             catch (Exception exp)
