@@ -30,7 +30,7 @@ namespace AutoCADAutomation
         /// </summary>
         private string strCellValueGrid2 = string.Empty;
         /// <summary>
-        /// Same meaning for grdSheetSet. It is reset only by a capture branch.
+        /// Same meaning for grdSheetSet. It is reset at the start of each call and by a capture branch.
         /// </summary>
         private string strCellSheetSet = string.Empty;
         /// <summary>
@@ -116,11 +116,16 @@ namespace AutoCADAutomation
             frmIncrementAlert.arlIncrementErrors.Clear();
             bool bVariesValue = false;
             bool bDefaultValue = false;
-            // Only the two grid fields are reset here. The other cell fields are cleared by
-            // whichever capture branch below finds the current cell, leaving exactly one field
-            // non-empty for the comparisons after the file read.
+            // Every cell field is reset here. The capture branch below that finds the current
+            // cell sets its own field, leaving at most one field non-empty for the comparisons
+            // after the file read.
             strCellValueGrid1 = string.Empty;
             strCellValueGrid2 = string.Empty;
+            strCellSheetSet = string.Empty;
+            strCellProjectControl = string.Empty;
+            strCellSheetCustom = string.Empty;
+            strCellSheetSetCustom = string.Empty;
+            strCellSubset = string.Empty;
             // Row index of the current cell in the active grid. It stays 0 when no row's Cells[1]
             // is the current cell.
             int iRowCount = 0;
@@ -371,6 +376,7 @@ namespace AutoCADAutomation
                             strCellSheetSet = string.Empty;
                             strCellProjectControl = string.Empty;
                             strCellSheetCustom = string.Empty;
+                            strCellSheetSetCustom = string.Empty;
                             break;
                         }
                     }
@@ -1692,7 +1698,7 @@ namespace AutoCADAutomation
                                             Byte[] bytCode = System.Text.Encoding.ASCII.GetBytes(strPropertyValue);
                                             string strVal = string.Empty;
                                             Int32 length = bytCode.Length;
-                                            bool status = true;
+                                            bool status = length > 0;
 
                                             // All nines take the numeric path: "99" becomes "100".
                                             // Ten or more nines overflow Int32 in Convert.ToInt32.
@@ -1777,7 +1783,7 @@ namespace AutoCADAutomation
                                             Byte[] bytCode = System.Text.Encoding.ASCII.GetBytes(strPropertyValue);
                                             string strVal = string.Empty;
                                             Int32 length = bytCode.Length;
-                                            bool status = true;
+                                            bool status = length > 0;
 
                                             for (int i = 0; i < length; i++)
                                             {
@@ -1853,7 +1859,7 @@ namespace AutoCADAutomation
                                             Byte[] bytCode = System.Text.Encoding.ASCII.GetBytes(strPropertyValue);
                                             string strVal = string.Empty;
                                             Int32 length = bytCode.Length;
-                                            bool status = true;
+                                            bool status = length > 0;
 
                                             for (int i = 0; i < length; i++)
                                             {
@@ -1931,7 +1937,7 @@ namespace AutoCADAutomation
                                             Byte[] bytCode = System.Text.Encoding.ASCII.GetBytes(strPropertyValue);
                                             string strVal = string.Empty;
                                             Int32 length = bytCode.Length;
-                                            bool status = true;
+                                            bool status = length > 0;
 
                                             for (int i = 0; i < length; i++)
                                             {
@@ -2006,7 +2012,7 @@ namespace AutoCADAutomation
                                             Byte[] bytCode = System.Text.Encoding.ASCII.GetBytes(strPropertyValue);
                                             string strVal = string.Empty;
                                             Int32 length = bytCode.Length;
-                                            bool status = true;
+                                            bool status = length > 0;
 
                                             for (int i = 0; i < length; i++)
                                             {
@@ -2080,7 +2086,7 @@ namespace AutoCADAutomation
                                             Byte[] bytCode = System.Text.Encoding.ASCII.GetBytes(strPropertyValue);
                                             string strVal = string.Empty;
                                             Int32 length = bytCode.Length;
-                                            bool status = true;
+                                            bool status = length > 0;
 
                                             for (int i = 0; i < length; i++)
                                             {
@@ -2154,7 +2160,7 @@ namespace AutoCADAutomation
                                             Byte[] bytCode = System.Text.Encoding.ASCII.GetBytes(strPropertyValue);
                                             string strVal = string.Empty;
                                             Int32 length = bytCode.Length;
-                                            bool status = true;
+                                            bool status = length > 0;
 
                                             for (int i = 0; i < length; i++)
                                             {
@@ -2265,7 +2271,7 @@ namespace AutoCADAutomation
                                                                 Byte[] bytCode = System.Text.Encoding.ASCII.GetBytes(strPropertyValue);
                                                                 string strVal = string.Empty;
                                                                 Int32 length = bytCode.Length;
-                                                                bool status = true;
+                                                                bool status = length > 0;
 
                                                                 for (int i = 0; i < length; i++)
                                                                 {
@@ -2864,7 +2870,7 @@ namespace AutoCADAutomation
                 Byte[] bytCode = System.Text.Encoding.ASCII.GetBytes(strPropertyValue);
                 string strValue = string.Empty;
                 Int32 length = bytCode.Length;
-                bool status = true;
+                bool status = length > 0;
 
                 // status stays true only when every byte is 0x39, the ASCII digit '9'. Only that
                 // case takes the numeric path that can lengthen the result.
