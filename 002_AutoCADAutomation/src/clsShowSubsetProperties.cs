@@ -183,10 +183,13 @@ public class clsShowSubsetProperties
                 string propertyName = Convert.ToString(row.Cells[0].Value);
                 string propertyValue = Convert.ToString(row.Cells[1].Value);
 
-                // These three rows are display-only and are never written back.
+                // These rows are display-only and are never written back.
                 if (propertyName == "Create Folder Hierarchy" ||
                     propertyName == "New Sheet Location" ||
-                    propertyName == "Sheet Creation Template")
+                    propertyName == "Sheet Creation Template" ||
+                    propertyName == "Relative Path" ||
+                    propertyName == "Environ Path" ||
+                    propertyName == "SpecialFolder Path")
                 {
                     continue;
                 }
@@ -196,11 +199,20 @@ public class clsShowSubsetProperties
                 // varies text.
                 if (!string.IsNullOrEmpty(propertyName) && propertyValue != "Varies")
                 {
-                    // Map grid property name to XML property name (fall back to the propertyName itself - for the purpose of "Custom" property names)
+                    // A "Custom: x" row updates the Value child of the custom property value x.
+                    if (propertyName.StartsWith("Custom: "))
+                    {
+                        XmlNode customValueNode = subsetNode.SelectSingleNode("./AcSmCustomPropertyValue[@propname='" + propertyName.Substring(8) + "']/AcSmProp[@propname='Value']");
+                        if (customValueNode != null)
+                        {
+                            customValueNode.InnerText = propertyValue;
+                        }
+                        continue;
+                    }
+
+                    // Map grid property name to XML property name (fall back to the propertyName itself)
                     string xmlPropertyName = propertyName;
-                    // Names not in the map are used as raw propname values. A "Custom: x" row
-                    // therefore becomes an AcSmProp named "Custom: x", not a custom property
-                    // value.
+                    // Names not in the map are used as raw propname values.
                     if (standardProperties.ContainsKey(propertyName))
                     {
                         xmlPropertyName = standardProperties[propertyName];
@@ -209,11 +221,15 @@ public class clsShowSubsetProperties
                     // Find the existing property node
                     XmlNode propertyNode = subsetNode.SelectSingleNode("./AcSmProp[@propname='" + xmlPropertyName + "']");
 
-                    // The fallback searches all descendants. A matching AcSmProp inside a nested
-                    // subset can therefore be updated instead of one being created on this subset.
+                    // The fallback searches all descendants, but a matching AcSmProp of a sheet or
+                    // a nested subset is ignored so that one is created on this subset instead.
                     if (propertyNode == null)
                     {
                         propertyNode = subsetNode.SelectSingleNode(".//AcSmProp[@propname='" + xmlPropertyName + "']");
+                        if (propertyNode != null && propertyNode.SelectSingleNode("ancestor::*[self::AcSmSubset or self::AcSmSheet][1]") != subsetNode)
+                        {
+                            propertyNode = null;
+                        }
                     }
 
                     if (propertyNode != null)
@@ -331,9 +347,8 @@ public class clsShowSubsetProperties
                     // same name. ImportSubsetProperty strips exactly this prefix.
                     var displayName = $"Custom: {propName}";
                     EnsureOrder(displayName, propertyOrder, orderSet);
-                    // Custom rows show the node's whole InnerText, which takes in the text of
-                    // every child node. getSubsetValues reads only the Value child.
-                    properties[displayName] = customNode.InnerText ?? string.Empty;
+                    // Custom rows show the text of the Value child, as getSubsetValues does.
+                    properties[displayName] = customNode.SelectSingleNode("./AcSmProp[@propname='Value']")?.InnerText ?? string.Empty;
                 }
             }
 
@@ -840,15 +855,15 @@ public class clsShowSubsetProperties
         {
             try
             {
-                // Find or create the custom property bag
-                XmlNode customPropertyBag = subsetNode.SelectSingleNode("./AcSmCustomPropertyBag");
+                // Custom property values live directly under the subset node
+                XmlNode customPropertyBag = subsetNode;
                 if (customPropertyBag == null)
                 {
                     customPropertyBag = xmlDoc.CreateElement("AcSmCustomPropertyBag");
                     subsetNode.AppendChild(customPropertyBag);
                 }
 
-                // Check if this custom property already exists directly under the bag (not nested)
+                // Check if this custom property already exists directly under the subset (not nested)
                 XmlNode existingCustomProp = customPropertyBag.SelectSingleNode($"./AcSmCustomPropertyValue[@propname='{propertyName}']");
 
                 if (existingCustomProp == null)

@@ -82,8 +82,11 @@ namespace AutoCADAutomation.Tests
                 Assert.Equal("Varies", Row(grid, "Description"));
 
                 grid.DataRows.Cast<Xceed.Grid.DataRow>().First(r => (string)r.Cells[0].Value == "Description").Cells[1].Value = "Drawings";
+                var desc = doc.SelectSingleNode("//AcSmSubset[@ID='" + Architectural + "']/AcSmProp[@propname='Desc']");
+                desc.ParentNode.RemoveChild(desc);   // a subset without a description gets its own, its sheets keep theirs
                 clsShowSubsetProperties.SaveSubsetProperties(doc, grid, new[] { Architectural, Structural });
                 Assert.Equal("Drawings", Prop(doc, Architectural, "Desc"));
+                Assert.Equal("Ground floor", doc.SelectSingleNode("//AcSmSheet/AcSmProp[@propname='Desc']").InnerText);
                 Assert.Equal("Drawings", Prop(doc, Structural, "Desc"));
                 Assert.Equal("Architectural", Prop(doc, Architectural, "Name"));
                 Assert.Equal("Structural", Prop(doc, Structural, "Name"));
