@@ -69,12 +69,12 @@ namespace AutoCADAutomation
                 {
                     // Windows authentication passes empty user and password strings because the
                     // current Windows identity is used. Other logins pass the given credentials
-                    // with the ReadOnly flag.
+                    // with the Standard flag.
                     results = ConnectionManager.LogIn (VaultServer, VaultName, string.Empty, string.Empty, AuthenticationFlags.WindowsAuthentication, null);
                 }
                 else
                 {
-                    results = ConnectionManager.LogIn(VaultServer, VaultName, login, password, AuthenticationFlags.ReadOnly, null);
+                    results = ConnectionManager.LogIn(VaultServer, VaultName, login, password, AuthenticationFlags.Standard, null);
                 }
 
                 if (results.Success == true)
@@ -280,6 +280,7 @@ namespace AutoCADAutomation
                     Autodesk.Connectivity.WebServices.FileAssocArray arrFileAssoc = arrFileAssocArray[0];
                     TreeTagItem objTreeVaultStatus = new TreeTagItem();
                     ArrayList arrFileAssocParamList = new ArrayList();
+                    bool blnIsChildCheckInFailed = false;
 
                     if (arrFileAssoc != null)
                     {
@@ -410,8 +411,8 @@ namespace AutoCADAutomation
                                             // Recurses into each associated child with the same
                                             // working folder and root path, so the whole reference
                                             // tree is checked in depth first. A child that throws
-                                            // ends this loop through the break below, and the
-                                            // remaining siblings are not visited.
+                                            // is noted, the remaining siblings are still visited,
+                                            // and the failure is raised after the loop.
                                             CheckIn(WorkingFolder, fileAssoc, ref strResult, rootfilePath, isKeepCheckOut);
                                            
                                         }
@@ -419,7 +420,7 @@ namespace AutoCADAutomation
                                     }
                                     catch (Exception)
                                     {
-                                        break;
+                                        blnIsChildCheckInFailed = true;
                                     }
                                    
                                 }
@@ -508,8 +509,12 @@ namespace AutoCADAutomation
                             throw new Exception(Res.ToString());
                         }
                         }
-                        // Reached only when no inner step threw, because every inner catch
-                        // rethrows.
+                        // Reached only when no inner step threw. A failed child check-in is
+                        // raised here instead of reporting success.
+                        if (blnIsChildCheckInFailed)
+                        {
+                            throw new Exception(strResult);
+                        }
                         strResult = "Successfully checked in";
                     }
                
@@ -613,7 +618,10 @@ namespace AutoCADAutomation
                     objTreeVaultStatus.DisplayValue = fileName;
 
                     Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities.FileIteration fileiter = new Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities.FileIteration(m_conn, selectedFile);
-                    DownlodAndCheckOutFiles(fileiter, strCheckOutPath);
+                    if (DownlodAndCheckOutFiles(fileiter, strCheckOutPath) == null)
+                    {
+                        throw new Exception("Download and check out failed for " + fileName);
+                    }
                     // The extension is taken from the text after the last '.' and upper-cased. For
                     // example, "Sheets.A.dsh" gives "DSH".
                     string[] file2 = fileiter.EntityName.Split('.');
@@ -697,10 +705,12 @@ namespace AutoCADAutomation
                     Autodesk.Connectivity.WebServices.FileAssocArray objFileAssocArray = m_conn.WebServiceManager.DocumentService.GetFileAssociationsByIds(new long[] { selectedFile.Id }, Autodesk.Connectivity.WebServices.FileAssociationTypeEnum.None, false, FileAssociationTypeEnum.All, false, false, true)[0];
                     if (objFileAssocArray != null)
                     {
-                        // A file with no associations returns here, before strResult is set to the
-                        // success text.
+                        // A file with no associations sets the success text and returns here.
                         if (objFileAssocArray.FileAssocs == null)
+                        {
+                            strResult = "Checked Out Successfully";
                             return;
+                        }
                         foreach (Autodesk.Connectivity.WebServices.FileAssoc Fileassoc in objFileAssocArray.FileAssocs)
                         {
                             if (Fileassoc != null)
@@ -734,9 +744,12 @@ namespace AutoCADAutomation
                 ClsLogError.TrackAutoChart("clsVaultIntegration->CheckOutFile(): ", e.Source + " ==> " + e.Message + " ==> " + e.StackTrace + " ==> END ");
                 strResult = GetErrorDescription(e.Message.ToString());
                 // objTreeVaultStatus is still null if the failure happened before it was created,
-                // for example while resolving the folder. This line then throws out of the catch.
-                objTreeVaultStatus.ErrorMessages = strResult;
-                AddStatusToList(objTreeVaultStatus);
+                // for example while resolving the folder. No status entry is added then.
+                if (objTreeVaultStatus != null)
+                {
+                    objTreeVaultStatus.ErrorMessages = strResult;
+                    AddStatusToList(objTreeVaultStatus);
+                }
                 return;
             }
             strResult = "Checked Out Successfully";
@@ -806,14 +819,15 @@ namespace AutoCADAutomation
                     // first.
                     if (!selectedFile.CheckedOut)
                     {
-                        // Errors from the checkout call are discarded, and the status below is
-                        // still set to CheckOut and Success.
+                        // Errors from the checkout call are passed to the outer catch, which
+                        // records them in strResult and the status list.
                         m_conn.WebServiceManager.DocumentService.CheckoutFile(selectedFile.Id, Autodesk.Connectivity.WebServices.CheckoutFileOptions.Master, System.Environment.MachineName, strCheckInPath, selectedFile.Comm, out checkOut);
                     }
                 }
                 catch (Exception Res)
                 {
                     Res.ToString();
+                    throw;
                 }
                     objTreeVaultStatus.VaultStatus = "CheckOut";
                     objTreeVaultStatus.ErrorMessages = "Success";
@@ -854,7 +868,10 @@ namespace AutoCADAutomation
                     if (objFileAssocArray != null)
                     {
                         if (objFileAssocArray.FileAssocs == null)
+                        {
+                            strResult = "Checked Out Successfully";
                             return;
+                        }
                         foreach (Autodesk.Connectivity.WebServices.FileAssoc Fileassoc in objFileAssocArray.FileAssocs)
                         {
                             if (Fileassoc != null)
@@ -888,8 +905,11 @@ namespace AutoCADAutomation
             {
                 ClsLogError.TrackAutoChart("clsVaultIntegration->CheckOutSelectedFile(): ", ex.Source + " ==> " + ex.Message + " ==> " + ex.StackTrace + " ==> END ");
                 strResult = GetErrorDescription(ex.Message.ToString());
-                objTreeVaultStatus.ErrorMessages = strResult;
-                AddStatusToList(objTreeVaultStatus);
+                if (objTreeVaultStatus != null)
+                {
+                    objTreeVaultStatus.ErrorMessages = strResult;
+                    AddStatusToList(objTreeVaultStatus);
+                }
                 return;
             }
             strResult = "Checked Out Successfully";

@@ -13,6 +13,7 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections
     [Flags]
     public enum AuthenticationFlags
     {
+        Standard = 0,
         WindowsAuthentication = 1,
         ReadOnly = 2
     }
