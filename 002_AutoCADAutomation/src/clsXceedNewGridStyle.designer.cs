@@ -21,7 +21,7 @@ namespace AutoCADAutomation
             GridStyleSheet.Grid.ForeColor = Color.Black;
             GridStyleSheet.Grid.Font = new Font("Verdana", 8.25f);
 
-            GridStyleSheet.Grid.SelectionBackColor = Color.FromArgb(255, 255, 255);
+            GridStyleSheet.Grid.SelectionBackColor = SystemColors.Highlight;
             GridStyleSheet.Grid.SelectionForeColor = Color.White;
             GridStyleSheet.Grid.InactiveSelectionBackColor = Color.FromArgb(176, 183, 214);
             GridStyleSheet.Grid.InactiveSelectionForeColor = Color.Black;
