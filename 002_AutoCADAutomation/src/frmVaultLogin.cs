@@ -158,6 +158,11 @@ namespace AutoCADAutomation
         /// <param name="e">Event arguments</param>
         private void btnVaultTestOk_Click(object sender, EventArgs e)
         {
+            if (!this.IsValidated())
+            {
+                return;
+            }
+
             // The flag hides the success message while OK re-runs the test; it is cleared right
             // after, so a later Test Connection click shows the message again.
             isConChecked = true;
@@ -230,7 +235,7 @@ namespace AutoCADAutomation
            
             if (File.Exists(this.LoginFile))
             {
-                FileStream loginFile = new FileStream(this.LoginFile, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
+                FileStream loginFile = new FileStream(this.LoginFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                 BinaryReader reader = new BinaryReader(loginFile);
                 VaultLoginDetails vaultLoginDetails = null;
                 try
