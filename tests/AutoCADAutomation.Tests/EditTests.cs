@@ -137,6 +137,7 @@ namespace AutoCADAutomation.Tests
                     Assert.Equal(new[] { "Description", "Include for Publish", "Revision number", "Revision date", "Purpose", "Category", "Expected Path", "File Name", "Layout", "Sheet number" }, walked);
 
                     var grid = Grid(form, "gridProjectControl");
+                    Ui.Answers.Enqueue(DialogResult.No);    // not saved
                     Ui.Click(form, "btnLockUnLock_Click");   // locked: no Value cell can be edited
                     SampleSet.Tree(form).SelectedNode = SampleSet.Find(form, "Structural");
                     SampleSet.Tree(form).SelectedNode = SampleSet.Tree(form).Nodes[0];
@@ -396,6 +397,13 @@ namespace AutoCADAutomation.Tests
                 ((CheckBox)Ui.Get(find, "chkSheetSet")).Checked = true;
                 find.txtFindWhat.Text = "Harbour";
                 find.txtReplaceWith.Text = "Port";
+                Ui.Click(find, "btnReplaceAll_Click");
+
+                tree.SelectedNode = SampleSet.Find(form, "S-201 - Foundation Plan");
+                ((CheckBox)Ui.Get(find, "chkSelectedSheets")).Checked = true;
+                find.chkMatchCase.Checked = true;                  // Match Case holds in the sheets too
+                find.txtFindWhat.Text = "bid";
+                find.txtReplaceWith.Text = "Draft";
                 Ui.Click(find, "btnReplaceAll_Click");
                 Ui.Click(find, "btnCancel_Click");
                 Ui.Click(form, "btnApply_Click");

@@ -82,8 +82,11 @@ namespace AutoCADAutomation.Tests
                 Assert.Equal("Varies", Row(grid, "Description"));
 
                 grid.DataRows.Cast<Xceed.Grid.DataRow>().First(r => (string)r.Cells[0].Value == "Description").Cells[1].Value = "Drawings";
+                var desc = doc.SelectSingleNode("//AcSmSubset[@ID='" + Architectural + "']/AcSmProp[@propname='Desc']");
+                desc.ParentNode.RemoveChild(desc);   // a subset without a description gets its own, its sheets keep theirs
                 clsShowSubsetProperties.SaveSubsetProperties(doc, grid, new[] { Architectural, Structural });
                 Assert.Equal("Drawings", Prop(doc, Architectural, "Desc"));
+                Assert.Equal("Ground floor", doc.SelectSingleNode("//AcSmSheet/AcSmProp[@propname='Desc']").InnerText);
                 Assert.Equal("Drawings", Prop(doc, Structural, "Desc"));
                 Assert.Equal("Architectural", Prop(doc, Architectural, "Name"));
                 Assert.Equal("Structural", Prop(doc, Structural, "Name"));
@@ -105,6 +108,9 @@ namespace AutoCADAutomation.Tests
                 index.dtSheetProperties.Columns.Add("Property");
                 index.dtSheetProperties.Columns.Add("Value");
                 index.dtSheetProperties.Rows.Add("Sheet number", "A-101");
+                index.dtSheetCustomProperties.Columns.Add("Property");
+                index.dtSheetCustomProperties.Columns.Add("Value");
+                index.dtSheetCustomProperties.Rows.Add("Checked By", "MK");   // a custom row gets its sheet's index too
                 try
                 {
                     ClsDataObject.AllSheet = true;
@@ -118,6 +124,8 @@ namespace AutoCADAutomation.Tests
                     Assert.Equal(new[] { "X-010b", "X-015b", "S-201", "X-020b" },
                         doc.SelectNodes("//AcSmSheet").Cast<XmlNode>().Select(s =>
                             string.Join("|", s.SelectNodes("AcSmProp[@propname='Number']").Cast<XmlNode>().Select(n => n.InnerText))));
+                    Assert.Equal(new[] { "X-010b", "X-015b", "MK", "X-020b" },
+                        doc.SelectNodes("//AcSmCustomPropertyValue[@propname='Checked By']/AcSmProp[@propname='Value']").Cast<XmlNode>().Skip(1).Select(n => n.InnerText));
                 }
                 finally
                 {
