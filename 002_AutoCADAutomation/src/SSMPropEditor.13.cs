@@ -158,7 +158,7 @@ namespace AutoCADAutomation
                 string strFileLayoutName = m_ResourceManager.GetString("FileLayoutName");
                 string strSheetIdKey = m_ResourceManager.GetString("SheetID");
 
-                // ✅ Step 1: Store current destination layout BEFORE importing
+                // Store current destination layout BEFORE importing
                 StoreDstAsOldLayoutProperties();
                 // Remember the current layout name from the property grid
                 if (gridControl1?.DataRows.Count > 0)
@@ -366,7 +366,7 @@ namespace AutoCADAutomation
                         AutoCADAutomation.All_Classes.RenameRuleService.ApplyRenameRules(
                             ref strSheetNumber, ref strSheetTitle, ref strLayoutName, ref strPDF_FileName);
 
-                        // ✅ Step 2: Use the custom sheet ID if found (imported as the standard sheet ID)
+                        // Use the custom sheet ID if found (imported as the standard sheet ID)
                         if (!string.IsNullOrWhiteSpace(strSheetIdCustom))
                         {
                             foreach (DataRow row in dataTable.Rows)

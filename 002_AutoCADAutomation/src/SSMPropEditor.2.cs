@@ -220,9 +220,6 @@ namespace AutoCADAutomation
 
                 #region "UpdateXML DragDrop Behaviour"
 
-                // SSM-20-F04-13	Changes requierd when Sheets are sorted via Sheet Editor after Drag & Drop
-                // SSM-20-F04-18	Changes requierd when Sheets creation date b'w View and Sortby
-                // SSM-20-F04-22	Issue in Drag & Drop UI in SSM vs AutoCAD
                 if (isChangedOrder)
                 {
                     try
@@ -283,7 +280,7 @@ namespace AutoCADAutomation
 
                     labelStatus.Text = string.Empty;
 
-                    // SSM-19-F03-06: Apply model view location to XML when all property grids are empty.
+                    // Apply model view location to XML when all property grids are empty.
                     modelViewLocations = !string.IsNullOrWhiteSpace(this.frmModelView.strValue)
                         ? this.frmModelView.strValue
                         : (gridSheetSetProp.DataRows.Count > 3 && gridSheetSetProp.DataRows[3].Cells.Count > 1)
@@ -328,7 +325,7 @@ namespace AutoCADAutomation
                     SaveXMLDoc(Doc, xmlpath, true);
                     bSave = true;
 
-                    // SSM-19-F03-06: Update grid cell value to reflect latest model view location.
+                    // Update grid cell value to reflect latest model view location.
                     if (gridSheetSetProp.DataRows.Count > 3 && gridSheetSetProp.DataRows[3].Cells.Count > 1)
                     {
                         // The grid is written back so it shows the location that was just saved,

@@ -11,7 +11,7 @@ using Node = DevComponents.AdvTree.Node;
 
 namespace AutoCADAutomation.Tests
 {
-    // Jobs C1-C5: the tree and the property grids, used the way a user selects, clicks and drags.
+    // The tree and the property grids, used the way a user selects, clicks and drags.
     public class BrowseTests
     {
         static GridControl Grid(SSMPropEditor form, string name) => (GridControl)Ui.Get(form, name);
@@ -65,7 +65,7 @@ namespace AutoCADAutomation.Tests
         }
 
         [Fact]
-        public void C1_ShowsASheet_SeveralSheetsWithVaries_ASubset_AndTheSheetSet()
+        public void ShowsASheet_SeveralSheetsWithVaries_ASubset_AndTheSheetSet()
         {
             Ui.Run(() =>
             {
@@ -94,7 +94,7 @@ namespace AutoCADAutomation.Tests
         }
 
         [Fact]
-        public void C1_TheSheetSetPanelScrollsToTheRowOfItsLastGroup()
+        public void TheSheetSetPanelScrollsToTheRowOfItsLastGroup()
         {
             Ui.Run(() =>
             {
@@ -141,7 +141,7 @@ namespace AutoCADAutomation.Tests
         }
 
         [Fact]
-        public void C2_PreviewsTheThumbnailOfTheDrawing_OrRunsTheConverterWithDwgAndPng()
+        public void PreviewsTheThumbnailOfTheDrawing_OrRunsTheConverterWithDwgAndPng()
         {
             string dst = SampleSet.MakeDst(), dir = Path.GetDirectoryName(dst);
             WriteDrawingWithThumbnail(Path.Combine(dir, "A-101.dwg"), 7, 5);
@@ -175,7 +175,7 @@ namespace AutoCADAutomation.Tests
         }
 
         [Fact]
-        public void C3_CollapsesExpandsAndSelectsAllSheetsOfASubset()
+        public void CollapsesExpandsAndSelectsAllSheetsOfASubset()
         {
             Ui.Run(() =>
             {
@@ -196,7 +196,7 @@ namespace AutoCADAutomation.Tests
         }
 
         [Fact]
-        public void C4_SortsByTitle_ByNumberAndTitle_AndDragsASheet_TheOrderIsWrittenAtApply()
+        public void SortsByTitle_ByNumberAndTitle_AndDragsASheet_TheOrderIsWrittenAtApply()
         {
             Ui.Run(() =>
             {
@@ -232,9 +232,9 @@ namespace AutoCADAutomation.Tests
         }
 
         // In Architectural the number order is not the title order. The last sort is of Structural,
-        // so that the (static) name of the node sorted last differs from the one C4 sorts first.
+        // so that the (static) name of the node sorted last differs from the one the test above sorts first.
         [Fact]
-        public void C4_SortsASubsetFoundUnderItsContainer_AndTheSheetSet_KeepingEverySheet_WithoutErrors()
+        public void SortsASubsetFoundUnderItsContainer_AndTheSheetSet_KeepingEverySheet_WithoutErrors()
         {
             Ui.Run(() =>
             {
@@ -264,7 +264,7 @@ namespace AutoCADAutomation.Tests
         }
 
         [Fact]
-        public void C5_HoveringASheetShowsItsTooltip()
+        public void HoveringASheetShowsItsTooltip()
         {
             Ui.Run(() =>
             {

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace AutoCADAutomation.Tests
 {
-    // Jobs D1-D9: editing the property grids (licensed: the editing buttons are enabled).
+    // Editing the property grids (licensed: the editing buttons are enabled).
     public class EditTests
     {
         static GridControl Grid(SSMPropEditor form, string name) => (GridControl)Ui.Get(form, name);
@@ -54,7 +54,7 @@ namespace AutoCADAutomation.Tests
             doc.SelectSingleNode("/AcSmDatabase/AcSmSheetSet/" + element + "/AcSmProp[@propname='" + prop + "']").InnerText;
 
         [Fact]
-        public void D1_ThePickersOfTheSheetSetCells_WriteTheChosenValuesAtApply_CancelKeepsAValue()
+        public void ThePickersOfTheSheetSetCells_WriteTheChosenValuesAtApply_CancelKeepsAValue()
         {
             Ui.Run(() =>
             {
@@ -152,7 +152,7 @@ namespace AutoCADAutomation.Tests
         }
 
         [Fact]
-        public void D6_PastesTodaysDateInTheChosenFormat_IntoTheSelectedRow()
+        public void PastesTodaysDateInTheChosenFormat_IntoTheSelectedRow()
         {
             Ui.Run(() =>
             {
@@ -196,7 +196,7 @@ namespace AutoCADAutomation.Tests
         }
 
         [Fact]
-        public void D2_CopiesTheCheckedRowsToTheRegistry()
+        public void CopiesTheCheckedRowsToTheRegistry()
         {
             Ui.Run(() =>
             {
@@ -211,7 +211,7 @@ namespace AutoCADAutomation.Tests
         }
 
         [Fact]
-        public void D3_PastesOntoOtherSheets_ASubset_AndTheSheetsOfAnotherSheetSet()
+        public void PastesOntoOtherSheets_ASubset_AndTheSheetsOfAnotherSheetSet()
         {
             Ui.Run(() =>
             {
@@ -266,7 +266,7 @@ namespace AutoCADAutomation.Tests
         }
 
         [Fact]
-        public void D8_ShowsTheCopyCheckBoxes_ChecksAndUnchecksAllRowsOfTheGrid()
+        public void ShowsTheCopyCheckBoxes_ChecksAndUnchecksAllRowsOfTheGrid()
         {
             Ui.Run(() =>
             {
@@ -302,7 +302,7 @@ namespace AutoCADAutomation.Tests
             string.Join(",", SampleSet.Xml(dst).SelectNodes("//AcSmSheet/AcSmProp[@propname='" + prop + "']").Cast<XmlNode>().Select(n => n.InnerText));
 
         [Fact]
-        public void D4_IndexesTheSheetNumbers_WithPrefixStartStepPaddingSuffix()
+        public void IndexesTheSheetNumbers_WithPrefixStartStepPaddingSuffix()
         {
             Ui.Run(() =>
             {
@@ -329,7 +329,7 @@ namespace AutoCADAutomation.Tests
         }
 
         [Fact]
-        public void D5_PastesTheTotalAndTheSelectedSheetCount_WithAndWithoutSheetsNotForPublish()
+        public void PastesTheTotalAndTheSelectedSheetCount_WithAndWithoutSheetsNotForPublish()
         {
             Ui.Run(() =>
             {
@@ -356,7 +356,7 @@ namespace AutoCADAutomation.Tests
         }
 
         [Fact]
-        public void D7_IncrementsEachSelectedSheetsValue_AndListsWhatCannotBeIncremented()
+        public void IncrementsEachSelectedSheetsValue_AndListsWhatCannotBeIncremented()
         {
             Ui.Run(() =>
             {
@@ -377,7 +377,7 @@ namespace AutoCADAutomation.Tests
         }
 
         [Fact]
-        public void D9_CtrlFOpensFindAndReplace_ReplacesAllInTheSelectedSheets_AndInTheSheetSet()
+        public void CtrlFOpensFindAndReplace_ReplacesAllInTheSelectedSheets_AndInTheSheetSet()
         {
             Ui.Run(() =>
             {
@@ -420,7 +420,7 @@ namespace AutoCADAutomation.Tests
                 .Select(r => Convert.ToString(r.Cells[column].Value)).SingleOrDefault() ?? "none";
 
         [Fact]
-        public void D9_EverywhereFromASheet_FindNextStepsThroughTheSheets_ReplaceStartsANewPass()
+        public void EverywhereFromASheet_FindNextStepsThroughTheSheets_ReplaceStartsANewPass()
         {
             Ui.Run(() =>
             {

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace AutoCADAutomation.Tests
 {
-    // Export tab (E1-E6) and Import tab (F1-F6): sheet, sheet-set and subset data to and from
+    // Export tab and Import tab: sheet, sheet-set and subset data to and from
     // text and .xlsx files, chosen in the save and open dialogs.
     public class ExportImportTests
     {
@@ -58,7 +58,7 @@ namespace AutoCADAutomation.Tests
         }
 
         [Fact]
-        public void E1_SheetDataToText_WritesTheHeaderAndOneLinePerSheet()
+        public void SheetDataToText_WritesTheHeaderAndOneLinePerSheet()
         {
             Run((form, dir) =>
             {
@@ -72,7 +72,7 @@ namespace AutoCADAutomation.Tests
         }
 
         [Fact]
-        public void E2_SheetDataToExcel_WritesTheSameTableToAWorkbook()
+        public void SheetDataToExcel_WritesTheSameTableToAWorkbook()
         {
             Run((form, dir) =>
             {
@@ -89,7 +89,7 @@ namespace AutoCADAutomation.Tests
         }
 
         [Fact]
-        public void E3_SheetSetDataToText_WritesEachTableWithItsProperties()
+        public void SheetSetDataToText_WritesEachTableWithItsProperties()
         {
             Run((form, dir) =>
             {
@@ -106,7 +106,7 @@ namespace AutoCADAutomation.Tests
         }
 
         [Fact]
-        public void E4_SheetSetDataToExcel_WritesTableNamePropertyAndValue()
+        public void SheetSetDataToExcel_WritesTableNamePropertyAndValue()
         {
             Run((form, dir) =>
             {
@@ -121,7 +121,7 @@ namespace AutoCADAutomation.Tests
         }
 
         [Fact]
-        public void E5_SubsetDataToText_WritesEverySubset()
+        public void SubsetDataToText_WritesEverySubset()
         {
             Run((form, dir) =>
             {
@@ -137,7 +137,7 @@ namespace AutoCADAutomation.Tests
         }
 
         [Fact]
-        public void E6_SubsetDataToExcel_WritesEverySubset()
+        public void SubsetDataToExcel_WritesEverySubset()
         {
             Run((form, dir) =>
             {
@@ -151,7 +151,7 @@ namespace AutoCADAutomation.Tests
             });
         }
 
-        // F1-F6: an exported file, with one value changed, imported again: the sheet set is as it
+        // An exported file, with one value changed, imported again: the sheet set is as it
         // was but for that value (compared as XML). Subsets carry the two properties their grid
         // writes (Publish Sheets in Subset, Prompt for Template) as they do once applied.
         [Theory]
@@ -161,7 +161,7 @@ namespace AutoCADAutomation.Tests
         [InlineData("btnExportSheetSetDataToExcel", "btnImportSheetSetDataFromExcel", "ss.xlsx", "Harbour Board", "Port Board")]
         [InlineData("btnExportSubsetDataToText", "btnImportSubsetDataFromText", "sub.txt", "Frames", "Steel")]
         [InlineData("btnExportSubsetDataToExcel", "btnImportSubsetDataFromExcel", "sub.xlsx", "Plans", "Layouts")]
-        public void F1toF6_ImportOfAnEditedExport_ChangesOnlyTheEditedValue(string export, string import, string file, string from, string to)
+        public void ImportOfAnEditedExport_ChangesOnlyTheEditedValue(string export, string import, string file, string from, string to)
         {
             Run((form, dir) =>
             {

@@ -17,9 +17,9 @@ using File = System.IO.File;
 
 namespace AutoCADAutomation.Tests
 {
-    // The Vault jobs (B1-B8), each from its control, against a store made for the test in a temp
+    // The Vault jobs, each from its control, against a store made for the test in a temp
     // folder: <root>/Server/Vault, found through SSM_VAULT_STORE. The steps through
-    // clsVaultIntegration (issue 5: log in, add, check out, change, check in, refresh) are the
+    // clsVaultIntegration (log in, add, check out, change, check in, refresh) are the
     // paths these jobs take.
     public class VaultJobTests
     {
@@ -82,7 +82,7 @@ namespace AutoCADAutomation.Tests
             Ui.Click(form, "btnLogin_Click");
         }
 
-        // B3. Mono's folder dialog browses only under its root: the path is handed to the dialog
+        // Set Working Folder: Mono's folder dialog browses only under its root: the path is handed to the dialog
         // and OK given, as a pick in its tree does.
         void SetWorkingFolder(SSMPropEditor form)
         {
@@ -109,7 +109,7 @@ namespace AutoCADAutomation.Tests
             Ui.Call(form, "EnableApplyButtons");
         }
 
-        // B6, first upload: Check In on a set not from the store asks for the store folder.
+        // First upload: Check In on a set not from the store asks for the store folder.
         void Upload(SSMPropEditor form, string folder = "Projects")
         {
             OpenDst(form);
@@ -178,7 +178,7 @@ namespace AutoCADAutomation.Tests
         }
 
         [Fact]
-        public void B1_LogIn_EnablesTheVaultCommands_AndRemembersTheLoginWithItsPasswordProtected()
+        public void LogIn_EnablesTheVaultCommands_AndRemembersTheLoginWithItsPasswordProtected()
         {
             Ui.Run(() =>
             {
@@ -202,7 +202,7 @@ namespace AutoCADAutomation.Tests
         }
 
         [Fact]
-        public void B2_LogOut_DisablesTheVaultCommands()
+        public void LogOut_DisablesTheVaultCommands()
         {
             Ui.Run(() =>
             {
@@ -218,7 +218,7 @@ namespace AutoCADAutomation.Tests
         }
 
         [Fact]
-        public void B3_SetWorkingFolder_IsKeptInTheRegistry()
+        public void SetWorkingFolder_IsKeptInTheRegistry()
         {
             Ui.Run(() =>
             {
@@ -231,7 +231,7 @@ namespace AutoCADAutomation.Tests
         }
 
         [Fact]
-        public void B6_FirstCheckIn_UploadsTheSetAsItsPiecesInTheirFolders()
+        public void FirstCheckIn_UploadsTheSetAsItsPiecesInTheirFolders()
         {
             Ui.Run(() =>
             {
@@ -260,7 +260,7 @@ namespace AutoCADAutomation.Tests
         }
 
         [Fact]
-        public void B4_OpenFromVault_MakesTheSetInTheWorkingFolder_CheckedOutOnlyWithCheckOutAll()
+        public void OpenFromVault_MakesTheSetInTheWorkingFolder_CheckedOutOnlyWithCheckOutAll()
         {
             Ui.Run(() =>
             {
@@ -284,7 +284,7 @@ namespace AutoCADAutomation.Tests
         }
 
         [Fact]
-        public void B5_CheckOut_ChecksTheSetOutToTheUser()
+        public void CheckOut_ChecksTheSetOutToTheUser()
         {
             Ui.Run(() =>
             {
@@ -300,7 +300,7 @@ namespace AutoCADAutomation.Tests
         }
 
         [Fact]
-        public void B6_CheckIn_StoresTheEditAsANewVersion_AndEndsTheCheckOut()
+        public void CheckIn_StoresTheEditAsANewVersion_AndEndsTheCheckOut()
         {
             Ui.Run(() =>
             {
@@ -321,7 +321,7 @@ namespace AutoCADAutomation.Tests
         }
 
         [Fact]
-        public void B7_Refresh_BringsAnotherUsersCheckIn_IntoTheWorkingFolder()
+        public void Refresh_BringsAnotherUsersCheckIn_IntoTheWorkingFolder()
         {
             Ui.Run(() =>
             {
@@ -350,7 +350,7 @@ namespace AutoCADAutomation.Tests
         }
 
         [Fact]
-        public void B8_EditingACheckedInSet_AsksToCheckOut_YesChecksItOut()
+        public void EditingACheckedInSet_AsksToCheckOut_YesChecksItOut()
         {
             Ui.Run(() =>
             {
