@@ -17,7 +17,7 @@ namespace AutoCADAutomation.Tests
             new Node(id) { ImageIndex = 2, Tag = new TreeTagItem { DisplayValue = id, UniqueId = id } };
 
         // The copy puts each checked row of the sheet grids into the tables by its label and
-        // value (SSMPropEditor.6.cs); the paste writes them onto the selected sheets.
+        // value (SSMPropEditor.CopyProperties.cs); the paste writes them onto the selected sheets.
         [Fact]
         public void Paste_OntoTwoSelectedSheets_WritesBoth_LeavesUncheckedAndOthersAlone()
         {

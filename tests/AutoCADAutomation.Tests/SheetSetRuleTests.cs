@@ -52,7 +52,7 @@ namespace AutoCADAutomation.Tests
             });
         }
 
-        // The import gets the rows of all five export tables in one table (SSMPropEditor.12.cs).
+        // The import gets the rows of all five export tables in one table (SSMPropEditor.ExportImportButtons.cs).
         [Fact]
         public void ExportThenImport_GivesTheSameXml_ARowTheSetLacksIsSkipped()
         {
