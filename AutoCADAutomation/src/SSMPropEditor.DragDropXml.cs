@@ -23,7 +23,7 @@ namespace AutoCADAutomation
         /// kind. For _Sheet the key is matched against a child's inner XML. For _File the key is
         /// matched against the "Number - Title" label built from the node's AcSmProp children.
         /// </summary>
-        void RemoveChilds_of_Selected_AcSmSubset_Sheet_Drag_And_Drop(Dictionary<string, string> NodeName_Pair, dynamic abcnode, ref string strNodestring, string getSheetName)
+        void RemoveChilds_of_Selected_AcSmSubset_Sheet_Drag_And_Drop(Dictionary<string, string> NodeName_Pair, dynamic siblingNodes, ref string strNodestring, string getSheetName)
         {
             String strfilename = String.Empty;
             try
@@ -37,7 +37,7 @@ namespace AutoCADAutomation
                     {
                         if (item.Value == _Sheet)
                         {
-                            foreach (XmlNode subNode in abcnode)
+                            foreach (XmlNode subNode in siblingNodes)
                             {
                                 strfilename = String.Empty;
                                 foreach (XmlNode child in subNode.ChildNodes)
@@ -143,7 +143,7 @@ namespace AutoCADAutomation
                     {
                         if (item.Value == _Sheet)
                         {
-                            foreach (XmlNode subNode in abcnode)
+                            foreach (XmlNode subNode in siblingNodes)
                             {
                                 strfilename = String.Empty;
                                 foreach (XmlNode child in subNode.ChildNodes)
@@ -234,7 +234,7 @@ namespace AutoCADAutomation
         /// label and ID. Subsets are matched by a child's inner XML. Each key detaches at most one
         /// node, because every match jumps to FuncEnd, which ends the work for the current key.
         /// </summary>
-        void Remove_Selected_AcSmSubset_Sheet_Drag_And_Drop(Dictionary<string, string> NodeName_Pair, dynamic abcnode, ref string strNodestring, string getSheetName)
+        void Remove_Selected_AcSmSubset_Sheet_Drag_And_Drop(Dictionary<string, string> NodeName_Pair, dynamic siblingNodes, ref string strNodestring, string getSheetName)
         {
             String strfilename = String.Empty;
             String hashValue = String.Empty;
@@ -347,12 +347,12 @@ namespace AutoCADAutomation
                         // also being tried against subsets.
                         continue;
                     }
-                    XmlNodeList abcNode = Doc.SelectNodes(".//AcSmSubset");
-                    if (abcNode.Count == 0)
-                        abcNode = Doc.SelectNodes(".//AcSmSheet");
+                    XmlNodeList subsetOrSheetNodes = Doc.SelectNodes(".//AcSmSubset");
+                    if (subsetOrSheetNodes.Count == 0)
+                        subsetOrSheetNodes = Doc.SelectNodes(".//AcSmSheet");
                     if (item.Value == _Sheet)
                     {
-                        foreach (XmlNode subNode in abcnode)
+                        foreach (XmlNode subNode in siblingNodes)
                         {
                             strfilename = String.Empty;
                             foreach (XmlNode child in subNode.ChildNodes)
@@ -369,7 +369,7 @@ namespace AutoCADAutomation
 
                     else if (item.Value == "AcSmSubset")
                     {
-                        foreach (XmlNode item1 in abcNode)
+                        foreach (XmlNode item1 in subsetOrSheetNodes)
                         {
                             foreach (XmlNode child in item1.ChildNodes)
                             {
@@ -411,8 +411,8 @@ namespace AutoCADAutomation
                                                 withoutNumberAndTitle = strnumber + " - " + tempTitle;
                                                 for (int j = 0; j < NodeName_Pair.Count; j++)
                                                 {
-                                                    string abcTitle = NodeName_Pair.Keys.ElementAt(j);
-                                                    if (NodeName_Pair.Values.ElementAt(j) == "AcSmSheet" && withoutNumberAndTitle.Contains(abcTitle))
+                                                    string draggedKey = NodeName_Pair.Keys.ElementAt(j);
+                                                    if (NodeName_Pair.Values.ElementAt(j) == "AcSmSheet" && withoutNumberAndTitle.Contains(draggedKey))
                                                     {
                                                         subChild.ParentNode.RemoveChild(subChild);
                                                         // Dictionary.Add throws if the label is already
@@ -446,16 +446,16 @@ namespace AutoCADAutomation
 
         /// <summary>
         /// Parses strxml as a fragment and inserts it right after the first anchor node found in
-        /// abcnode: AcSmViewCategories for a sheet set, otherwise AcSmFileReference; with no anchor
-        /// it goes at the end of the parent of abcnode. isSheetSet becomes false when the insertion
+        /// siblingNodes: AcSmViewCategories for a sheet set, otherwise AcSmFileReference; with no anchor
+        /// it goes at the end of the parent of siblingNodes. isSheetSet becomes false when the insertion
         /// happens.
         /// </summary>
-        void Insert_RemoveChilds_In_SelectedOrder_Using_DragAndDrop(dynamic abcnode, string getSheetName, string strxml, ref bool isSheetSet)
+        void Insert_RemoveChilds_In_SelectedOrder_Using_DragAndDrop(dynamic siblingNodes, string getSheetName, string strxml, ref bool isSheetSet)
         {
             XmlNode CopiedNode = null;
             try
             {
-                foreach (XmlNode node in abcnode)
+                foreach (XmlNode node in siblingNodes)
                 {
                     if (getSheetName == "AcSmSheetSet")
                     {
@@ -531,7 +531,7 @@ namespace AutoCADAutomation
                 {
                     XmlDocumentFragment fragment = Doc.CreateDocumentFragment();
                     fragment.InnerXml = strxml;
-                    ((XmlNodeList)abcnode)[0].ParentNode.AppendChild(fragment);
+                    ((XmlNodeList)siblingNodes)[0].ParentNode.AppendChild(fragment);
                     isSheetSet = false;
                 }
             }

@@ -21,13 +21,13 @@ namespace AutoCADAutomation
     {
 
         /// <summary>
-        /// Walks the sibling nodes in abcnode and gathers the display keys of every AcSmSubset and
+        /// Walks the sibling nodes in siblingNodes and gathers the display keys of every AcSmSubset and
         /// AcSmSheet that comes after the node whose Name equals strNode, sorts those keys, then
         /// hands them to RemoveChilds_of_Selected_AcSmSubset_SheetOrder_Number_Title. getSheetName
         /// gets the element name of the first matching child, and strNodestring collects the
         /// removed XML.
         /// </summary>
-        private void GetNodeAll_SheetOrder_Number_Title(Object abcnode, string strNode, string parentNode, ref string strNodestring, ref string getSheetName)
+        private void GetNodeAll_SheetOrder_Number_Title(Object siblingNodes, string strNode, string parentNode, ref string strNodestring, ref string getSheetName)
         {
             bool blnnode = false;
             Dictionary<string, string> dictSheetName = new Dictionary<string, string>();
@@ -35,9 +35,9 @@ namespace AutoCADAutomation
             bool isfilefound = false;
             try
             {
-                // abcnode is typed as Object and must be enumerable as XmlNode items; any other
+                // siblingNodes is typed as Object and must be enumerable as XmlNode items; any other
                 // type fails the cast and ends up in the outer catch.
-                foreach (XmlNode xn in (IEnumerable)abcnode)
+                foreach (XmlNode xn in (IEnumerable)siblingNodes)
                 {
                     if (xn.Attributes["propname"] != null)
                     {
@@ -230,7 +230,7 @@ namespace AutoCADAutomation
 
               // The matching nodes are detached in sorted order. Their XML is then re-inserted, so
               // the new order in the document follows lstNumber.
-              RemoveChilds_of_Selected_AcSmSubset_SheetOrder_Number_Title(dictSheetName,abcnode,ref strNodestring,getSheetName,strNode);
+              RemoveChilds_of_Selected_AcSmSubset_SheetOrder_Number_Title(dictSheetName,siblingNodes,ref strNodestring,getSheetName,strNode);
             }
             catch (Exception ex)
             {
@@ -245,7 +245,7 @@ namespace AutoCADAutomation
         /// and appends its OuterXml to strNodestring. The caller re-inserts that text to rebuild
         /// the order. Nodes that are never matched stay where they were.
         /// </summary>
-        private void RemoveChilds_of_Selected_AcSmSubset_SheetOrder_Number_Title(Dictionary<string,string> NodeName_Pair, Object abcnode, ref string strNodestring, string getSheetName, string strNode)
+        private void RemoveChilds_of_Selected_AcSmSubset_SheetOrder_Number_Title(Dictionary<string,string> NodeName_Pair, Object siblingNodes, ref string strNodestring, string getSheetName, string strNode)
         {
             string strSheetNo = string.Empty;
 
@@ -263,7 +263,7 @@ namespace AutoCADAutomation
                         //AcSmSubset
                         if (kvp.Value == _Sheet)
                         {
-                            foreach (XmlNode xn in (IEnumerable)abcnode)
+                            foreach (XmlNode xn in (IEnumerable)siblingNodes)
                             {
                                 XmlNode xnode = (XmlNode)xn;
                                 strSheetNo = string.Empty;
@@ -387,7 +387,7 @@ namespace AutoCADAutomation
                 if (getSheetName == "AcSmSheet")
                 {
                     XmlNode xparent = null;
-                    foreach (XmlNode xp in (IEnumerable)abcnode) { xparent = xp.ParentNode; break; }
+                    foreach (XmlNode xp in (IEnumerable)siblingNodes) { xparent = xp.ParentNode; break; }
                     XmlNodeList xnodeList1 = xparent != null ? xparent.SelectNodes("AcSmSheet") : Doc.SelectNodes(".//AcSmSubset/AcSmSheet");
                     foreach (KeyValuePair<string, string> kvp in NodeName_Pair)
                     {
@@ -395,7 +395,7 @@ namespace AutoCADAutomation
                         //AcSmSubset
                         if (kvp.Value == _Sheet)
                         {
-                            foreach (XmlNode xn in (IEnumerable)abcnode)
+                            foreach (XmlNode xn in (IEnumerable)siblingNodes)
                             {
                                 XmlNode xnode = (XmlNode)xn;
                                 strSheetNo = string.Empty;
@@ -518,13 +518,13 @@ namespace AutoCADAutomation
         /// well-formed fragment against Doc, otherwise the InnerXml assignment throws. With no such
         /// node it goes at the end of the subset.
         /// </summary>
-        private void Insert_RemoveChilds_In_SelectedOrder_Number_Title(Object abcnode, string getSheetName, string strxml, ref bool isSheetSet, string strNode)
+        private void Insert_RemoveChilds_In_SelectedOrder_Number_Title(Object siblingNodes, string getSheetName, string strxml, ref bool isSheetSet, string strNode)
         {
 
             XmlNode node = null;
             try
             {
-                foreach (XmlNode xn in (IEnumerable)abcnode)
+                foreach (XmlNode xn in (IEnumerable)siblingNodes)
                 {
                     if (getSheetName == "AcSmSubset")
                     {
@@ -578,7 +578,7 @@ namespace AutoCADAutomation
                 {
                     XmlDocumentFragment xfrag = Doc.CreateDocumentFragment();
                     xfrag.InnerXml = strxml;
-                    ((XmlNodeList)abcnode)[0].ParentNode.AppendChild(xfrag);
+                    ((XmlNodeList)siblingNodes)[0].ParentNode.AppendChild(xfrag);
                     isSheetSet = false;
                 }
             }
@@ -592,11 +592,11 @@ namespace AutoCADAutomation
 
     
         /// <summary>
-        /// Finds the sheet-set property whose text matches strNode, points abcnode at that
+        /// Finds the sheet-set property whose text matches strNode, points siblingNodes at that
         /// property's siblings, and sets isSheetSet. getSheetName1 becomes the element name of the
         /// first sibling whose Name matches _DraggedNodeParent, or _AcSmSheet if none does.
         /// </summary>
-        private void Selected_AcSmSubset_Sheet_Drag_And_Drop_IsSheetSet(string strNode, ref Object abcnode, ref string getSheetName1, ref bool isSheetSet)
+        private void Selected_AcSmSubset_Sheet_Drag_And_Drop_IsSheetSet(string strNode, ref Object siblingNodes, ref string getSheetName1, ref bool isSheetSet)
         {
             try
             {
@@ -616,12 +616,12 @@ namespace AutoCADAutomation
                         if (strNode.Replace(",", "").Trim() == xn.InnerXml.ToString().Trim())
                         {
                             isSheetSet = true;
-                            abcnode = xn.ParentNode.ChildNodes;
+                            siblingNodes = xn.ParentNode.ChildNodes;
 
 
                             bool myIsNodeFound = false;
 
-                            foreach (XmlNode xn1 in  (IEnumerable)abcnode)
+                            foreach (XmlNode xn1 in  (IEnumerable)siblingNodes)
                             {
                                 if (xn1.Attributes["propname"] != null)
                                 {
@@ -749,10 +749,10 @@ namespace AutoCADAutomation
         }
 
         /// <summary>
-        /// Like the IsSheetSet variant, but with no break: abcnode ends up holding the siblings of
+        /// Like the IsSheetSet variant, but with no break: siblingNodes ends up holding the siblings of
         /// the last matching property. getSheetName1 is left unchanged.
         /// </summary>
-        private void Selected_AcSmSubset_Sheet_Drag_And_Drop_To_Root(string strNode, ref Object abcnode, ref string getSheetName1, ref bool isSheetSet)
+        private void Selected_AcSmSubset_Sheet_Drag_And_Drop_To_Root(string strNode, ref Object siblingNodes, ref string getSheetName1, ref bool isSheetSet)
         {
             try
             {
@@ -772,7 +772,7 @@ namespace AutoCADAutomation
                         if (strNode.Replace(",", "").Trim() == xn.InnerXml.ToString().Trim())
                         {
                             isSheetSet = true;
-                            abcnode = xn.ParentNode.ChildNodes;
+                            siblingNodes = xn.ParentNode.ChildNodes;
 
                         }
                     }

@@ -24,17 +24,17 @@ namespace AutoCADAutomation
         /// Each name in Nodeand is searched in turn, so the XML collected in strNodestring follows
         /// the order of the list and not the order in the document.
         /// </summary>
-        private void RemoveChilds_of_Selected_AcSmSubset(List<string> Nodeand, dynamic abcnode, ref string strNodestring)
+        private void RemoveChilds_of_Selected_AcSmSubset(List<string> Nodeand, dynamic siblingNodes, ref string strNodestring)
         {
             try
             {
                 foreach (var itemPOP in Nodeand)
                 {
-                    foreach (dynamic CurrentNode in abcnode)
+                    foreach (dynamic CurrentNode in siblingNodes)
                     {
                         XmlNode CurrentNodesApecify = (XmlNode)CurrentNode;
                         // Subsets are matched by their "Name" property and sheets by their "Title"
-                        // property. Any other element under abcnode is passed over.
+                        // property. Any other element under siblingNodes is passed over.
                         if (CurrentNodesApecify.Name.ToString() == "AcSmSubset")
                         //Remove node of match count if it is found  below AcSmSubset and proceed with Remove only
                         {
@@ -378,14 +378,14 @@ namespace AutoCADAutomation
         /// strxml and getSheetName are copies. The ref results from the collecting step are local
         /// and are only passed on to the insert step.
         /// </summary>
-        private void Update_XML_AcSmSubset_Changes_SheetOrder_Number_Title(dynamic abcnode, string strNode, string parentNode, string strxml, string getSheetName, ref bool isSheetSet)
+        private void Update_XML_AcSmSubset_Changes_SheetOrder_Number_Title(dynamic siblingNodes, string strNode, string parentNode, string strxml, string getSheetName, ref bool isSheetSet)
         {
             try
             {
                 // Collection has to run before insertion, because it detaches the nodes and builds
                 // the XML and key that the insert step uses.
-                GetNodeAll_SheetOrder_Number_Title(abcnode, strNode, parentNode, ref strxml, ref getSheetName);
-                Insert_RemoveChilds_In_SelectedOrder_Number_Title(abcnode, getSheetName, strxml, ref isSheetSet, strNode);
+                GetNodeAll_SheetOrder_Number_Title(siblingNodes, strNode, parentNode, ref strxml, ref getSheetName);
+                Insert_RemoveChilds_In_SelectedOrder_Number_Title(siblingNodes, getSheetName, strxml, ref isSheetSet, strNode);
             }
             catch (Exception cdb)
             {
@@ -395,14 +395,14 @@ namespace AutoCADAutomation
         #endregion
 
         #region Update_XML_AcSmSubset_Changes_SheetOrder_Sheet_Title if selected node is not Subset
-        private void Update_XML_AcSmSubset_Changes_SheetOrder_Sheet_Title(dynamic abcnode, string strNode, string parentNode, string strxml, string getSheetName, ref bool isSheetSet)
+        private void Update_XML_AcSmSubset_Changes_SheetOrder_Sheet_Title(dynamic siblingNodes, string strNode, string parentNode, string strxml, string getSheetName, ref bool isSheetSet)
         {
             try
             {
                 // This collects with GetNodeAll instead of the number-and-title collector, and
                 // then inserts the same way.
-                GetNodeAll(abcnode, strNode, parentNode, ref strxml, ref getSheetName);
-                Insert_RemoveChilds_In_SelectedOrder_Number_Title(abcnode, getSheetName, strxml, ref isSheetSet, strNode);
+                GetNodeAll(siblingNodes, strNode, parentNode, ref strxml, ref getSheetName);
+                Insert_RemoveChilds_In_SelectedOrder_Number_Title(siblingNodes, getSheetName, strxml, ref isSheetSet, strNode);
             }
             catch (Exception cdd)
             {

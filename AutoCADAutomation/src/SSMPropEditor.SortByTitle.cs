@@ -376,9 +376,9 @@ namespace AutoCADAutomation
 
         /// <summary>
         /// Once a node whose Name property equals strNode is seen, checkMatch stays true. Every
-        /// later subset and sheet in abcnode is then collected, not just the matching one.
+        /// later subset and sheet in siblingNodes is then collected, not just the matching one.
         /// </summary>
-        private void GetNodeAll(dynamic abcnode, string strNode, string parentNode, ref string strNodestring, ref string getSheetName)
+        private void GetNodeAll(dynamic siblingNodes, string strNode, string parentNode, ref string strNodestring, ref string getSheetName)
         {
 
             bool checkMatch = false;
@@ -389,7 +389,7 @@ namespace AutoCADAutomation
 
             try
             {
-                foreach (XmlNode node in abcnode)
+                foreach (XmlNode node in siblingNodes)
                 {
                     if (node.Attributes["propname"] != null)
                     {
@@ -475,7 +475,7 @@ namespace AutoCADAutomation
                         Nodeand.Sort(alphaNumComparer);
                     }
                 }
-                RemoveChilds_of_Selected_AcSmSubset(Nodeand, abcnode, ref strNodestring);
+                RemoveChilds_of_Selected_AcSmSubset(Nodeand, siblingNodes, ref strNodestring);
             }
             catch (Exception ex)
             {
@@ -488,14 +488,14 @@ namespace AutoCADAutomation
         /// strxml is passed by value. The XML built by GetNodeAll is used for the insert here, and
         /// the caller's string is not changed.
         /// </summary>
-        private void Update_XML_AcSmSubset_Changes(dynamic abcnode, string strNode, string parentNode, string strxml, string getSheetName, ref bool isSheetSet)
+        private void Update_XML_AcSmSubset_Changes(dynamic siblingNodes, string strNode, string parentNode, string strxml, string getSheetName, ref bool isSheetSet)
         {
             try
             {
                 // getSheetName is filled by GetNodeAll and then decides the insertion anchor.
-                GetNodeAll(abcnode, strNode, parentNode, ref strxml, ref getSheetName);
+                GetNodeAll(siblingNodes, strNode, parentNode, ref strxml, ref getSheetName);
 
-                Insert_RemoveChilds_In_SelectedOrder(abcnode, getSheetName, strxml, ref isSheetSet, strNode);
+                Insert_RemoveChilds_In_SelectedOrder(siblingNodes, getSheetName, strxml, ref isSheetSet, strNode);
             }
             catch (Exception ex)
             {
@@ -505,22 +505,22 @@ namespace AutoCADAutomation
 
         /// <summary>
         /// For each name in order, removes the matching subset (by Name) or sheet (by Title) from
-        /// abcnode and appends its XML. The appended text then follows the list order.
+        /// siblingNodes and appends its XML. The appended text then follows the list order.
         /// </summary>
-        private void RemoveChilds_of_Selected_AcSmSubset(List<string> Nodeand, dynamic abcnode, ref string strNodestring, ref string getSheetName)
+        private void RemoveChilds_of_Selected_AcSmSubset(List<string> Nodeand, dynamic siblingNodes, ref string strNodestring, ref string getSheetName)
         {
             try
             {
                 foreach (var itm in Nodeand)
                 {
-                    foreach (XmlNode node in abcnode)
+                    foreach (XmlNode node in siblingNodes)
                     {
 
 
                         if (node.Name.ToString() == "AcSmSubset")
                         {
                             // This is set for every subset or sheet visited, matched or not. It
-                            // ends up holding the type of the last such element in abcnode.
+                            // ends up holding the type of the last such element in siblingNodes.
                             getSheetName = "AcSmSubset";
                             foreach (XmlNode item in node)
                             {
@@ -587,13 +587,13 @@ namespace AutoCADAutomation
         /// anchor, or at the end of the subset when none does. isSheetSet is cleared to tell the
         /// caller the insert happened.
         /// </summary>
-        private void Insert_RemoveChilds_In_SelectedOrder(dynamic abcnode, string getSheetName, string strxml, ref bool isSheetSet, string strNode)
+        private void Insert_RemoveChilds_In_SelectedOrder(dynamic siblingNodes, string getSheetName, string strxml, ref bool isSheetSet, string strNode)
         {
 
             XmlNode reqNode = null;
             try
             {
-                foreach (XmlNode item1 in abcnode)
+                foreach (XmlNode item1 in siblingNodes)
                 {
                     
                         // For subsets, the anchor is found by a propname value of
@@ -634,7 +634,7 @@ namespace AutoCADAutomation
                 {
                     XmlDocumentFragment xfrag = Doc.CreateDocumentFragment();
                     xfrag.InnerXml = strxml;
-                    ((XmlNodeList)abcnode)[0].ParentNode.AppendChild(xfrag);
+                    ((XmlNodeList)siblingNodes)[0].ParentNode.AppendChild(xfrag);
                     isSheetSet = false;
                 }
             }

@@ -79,15 +79,15 @@ namespace AutoCADAutomation
                                 {
                                     if (SS.Name == "AcSmSheet")
                                     {
-                                        foreach (XmlNode asd in SS)
+                                        foreach (XmlNode sheetProp in SS)
                                         {
-                                            if (asd.Attributes["propname"].Value=="Title")
+                                            if (sheetProp.Attributes["propname"].Value=="Title")
                                             {
-                                                strTitle = asd.InnerText.ToString();
+                                                strTitle = sheetProp.InnerText.ToString();
                                             }
-                                            if (asd.Attributes["propname"].Value == "Number")
+                                            if (sheetProp.Attributes["propname"].Value == "Number")
                                             {
-                                                strNumber  = asd.InnerText.ToString();
+                                                strNumber  = sheetProp.InnerText.ToString();
                                             }
                                         }
                                         if(string.IsNullOrEmpty(strNumber))
@@ -113,15 +113,15 @@ namespace AutoCADAutomation
                                 {
                                     if (Ss.Name == "AcSmSheet" && Ss.ParentNode.Name == "AcSmSheetSet")
                                     {
-                                        foreach (XmlNode asd in Ss)
+                                        foreach (XmlNode sheetProp in Ss)
                                         {
-                                            if (asd.Attributes["propname"].Value == "Title")
+                                            if (sheetProp.Attributes["propname"].Value == "Title")
                                             {
-                                                strTitle = asd.InnerText.ToString();
+                                                strTitle = sheetProp.InnerText.ToString();
                                             }
-                                            if (asd.Attributes["propname"].Value == "Number")
+                                            if (sheetProp.Attributes["propname"].Value == "Number")
                                             {
-                                                strNumber  = asd.InnerText.ToString();
+                                                strNumber  = sheetProp.InnerText.ToString();
                                             }
                                         }
                                         if(string.IsNullOrEmpty(strNumber))
