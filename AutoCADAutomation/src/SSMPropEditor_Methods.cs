@@ -466,12 +466,12 @@ namespace AutoCADAutomation
 
                     if (!blnCategory)
                     {
-                        blnCategory = EprortDataAddEmptyData(dtcurrentSheet, "category");
+                        blnCategory = ExportDataAddEmptyData(dtcurrentSheet, "category");
                     }
 
                     if (!blnDesc)
                     {
-                        blnDesc = EprortDataAddEmptyData(dtcurrentSheet, "description");
+                        blnDesc = ExportDataAddEmptyData(dtcurrentSheet, "description");
                     }
 
                     if (!blnDoNotPlot)
@@ -485,55 +485,55 @@ namespace AutoCADAutomation
 
                     if (!blnPurpose)
                     {
-                        blnPurpose = EprortDataAddEmptyData(dtcurrentSheet, "purpose");
+                        blnPurpose = ExportDataAddEmptyData(dtcurrentSheet, "purpose");
                     }
                     if (!blnRevisionDate)
                     {
-                        blnRevisionDate = EprortDataAddEmptyData(dtcurrentSheet, "revisionDate");
+                        blnRevisionDate = ExportDataAddEmptyData(dtcurrentSheet, "revisionDate");
                     }
                     if (!blnRevisionNumber)
                     {
-                        blnRevisionNumber = EprortDataAddEmptyData(dtcurrentSheet, "revisionNumber");
+                        blnRevisionNumber = ExportDataAddEmptyData(dtcurrentSheet, "revisionNumber");
                     }
                     if (!blnSheetNumber)
                     {
-                        blnSheetNumber = EprortDataAddEmptyData(dtcurrentSheet, "SheetNumber");
+                        blnSheetNumber = ExportDataAddEmptyData(dtcurrentSheet, "SheetNumber");
                     }
                     if (!blnSheetTitle)
                     {
-                        blnSheetTitle = EprortDataAddEmptyData(dtcurrentSheet, "SheetTitle");
+                        blnSheetTitle = ExportDataAddEmptyData(dtcurrentSheet, "SheetTitle");
                     }
                     if (!blnFilePath)
                     {
-                        blnFilePath = EprortDataAddEmptyData(dtcurrentSheet, "FilePath");
+                        blnFilePath = ExportDataAddEmptyData(dtcurrentSheet, "FilePath");
                     }
                     if (!blnFileLayoutPath)
                     {
-                        blnFileLayoutPath = EprortDataAddEmptyData(dtcurrentSheet, "FileLayoutPath");
+                        blnFileLayoutPath = ExportDataAddEmptyData(dtcurrentSheet, "FileLayoutPath");
                     }
                     if (!blnFileLayoutName)
                     {
-                        blnFileLayoutName = EprortDataAddEmptyData(dtcurrentSheet, "FileLayoutName");
+                        blnFileLayoutName = ExportDataAddEmptyData(dtcurrentSheet, "FileLayoutName");
                     }
                     if (!blnEnviron_FileName)
                     {
-                        blnEnviron_FileName = EprortDataAddEmptyData(dtcurrentSheet, "Environ_FileName");
+                        blnEnviron_FileName = ExportDataAddEmptyData(dtcurrentSheet, "Environ_FileName");
                     }
                     if (!blnLocal_FileName)
                     {
-                        blnLocal_FileName = EprortDataAddEmptyData(dtcurrentSheet, "Local_FileName");
+                        blnLocal_FileName = ExportDataAddEmptyData(dtcurrentSheet, "Local_FileName");
                     }
                     if (!blnRelative_FileName)
                     {
-                        blnRelative_FileName = EprortDataAddEmptyData(dtcurrentSheet, "Relative_FileName");
+                        blnRelative_FileName = ExportDataAddEmptyData(dtcurrentSheet, "Relative_FileName");
                     }
                     if (!blnSpecialFolder_FileName)
                     {
-                        blnSpecialFolder_FileName = EprortDataAddEmptyData(dtcurrentSheet, "SpecialFolder_FileName");
+                        blnSpecialFolder_FileName = ExportDataAddEmptyData(dtcurrentSheet, "SpecialFolder_FileName");
                     }
                     if (!blnUnc_FileName)
                     {
-                        blnUnc_FileName = EprortDataAddEmptyData(dtcurrentSheet, "Unc_FileName");
+                        blnUnc_FileName = ExportDataAddEmptyData(dtcurrentSheet, "Unc_FileName");
                     }
 
                     string strSubsetName = string.Empty;
@@ -711,7 +711,7 @@ namespace AutoCADAutomation
                 throw ex;
             }
         }
-        private bool EprortDataAddEmptyData(System.Data.DataTable dtsheet1, string NodeName)
+        private bool ExportDataAddEmptyData(System.Data.DataTable dtsheet1, string NodeName)
         {
             try
             {
