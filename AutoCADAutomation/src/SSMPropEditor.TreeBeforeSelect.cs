@@ -181,21 +181,18 @@ namespace AutoCADAutomation
                 advTree1.AfterNodeSelect -= new DevComponents.AdvTree.AdvTreeNodeEventHandler(this.advTree1_AfterNodeSelect_1);
 
 
-                // The visible-node walk runs once over the tree.
+                DevComponents.AdvTree.Node l_objNode = advTree1.Nodes[0];
+                while (l_objNode != null)
                 {
-                    DevComponents.AdvTree.Node l_objNode = advTree1.Nodes[0];
-                    while (l_objNode != null)
-                    {
-                        // The walk moves to the next node before testing, so the root at Nodes[0]
-                        // is never collapsed. Once a node is collapsed, its children are no longer
-                        // visible, and NextVisibleNode skips past them.
-                        l_objNode = l_objNode.NextVisibleNode;
-                        // Only nodes with ImageIndex 1 are collapsed. They are matched by UniqueId
-                        // against the list passed in, not by the display values kept in
-                        // arCollapsednode.
-                        if ((l_objNode != null) && (l_objNode.ImageIndex == 1) && (lstCollapsedNodeTags.Contains(((TreeTagItem)l_objNode.Tag).UniqueId.ToString())))
-                            l_objNode.Collapse();
-                    }
+                    // The walk moves to the next node before testing, so the root at Nodes[0]
+                    // is never collapsed. Once a node is collapsed, its children are no longer
+                    // visible, and NextVisibleNode skips past them.
+                    l_objNode = l_objNode.NextVisibleNode;
+                    // Only nodes with ImageIndex 1 are collapsed. They are matched by UniqueId
+                    // against the list passed in, not by the display values kept in
+                    // arCollapsednode.
+                    if ((l_objNode != null) && (l_objNode.ImageIndex == 1) && (lstCollapsedNodeTags.Contains(((TreeTagItem)l_objNode.Tag).UniqueId.ToString())))
+                        l_objNode.Collapse();
                 }
             }
             catch (Exception ex)
