@@ -1108,7 +1108,7 @@ namespace AutoCADAutomation
                                                         // Each matched custom property receives the index that
                                                         // PasteProperties gave its sheet, or the value left by
                                                         // PasteProperties when the sheet got none.
-                                                        xmlNodeValue.InnerText = (!GetSheetIndex(xmlSheet).Trim().Equals(string.Empty)) ? GetSheetIndex(xmlSheet).TrimEnd() : GetSheetIndex(xmlSheet);
+                                                        xmlNodeValue.InnerText = GetSheetIndex(xmlSheet);
                                                         // A row whose property already exists on a sheet is
                                                         // marked so that it is not created again below.
                                                         itemsToRemove.Add(row);
@@ -1140,7 +1140,7 @@ namespace AutoCADAutomation
                     foreach (XmlNode xmlBag in arlBags)
                     foreach (object[] rw in arlRowValues)
                     {
-                        if (root != null && !BagHasProperty(xmlBag, rw[0].ToString()))
+                        if (!BagHasProperty(xmlBag, rw[0].ToString()))
                         {
                             Guid g = Guid.NewGuid();
                             String GuidString = g.ToString();
@@ -1221,7 +1221,7 @@ namespace AutoCADAutomation
                                                         {
                                                             if (row[0].ToString() == strPropertyName)
                                                             {
-                                                                xmlNodeValue.InnerText = (!GetSheetIndex(xmlSheet).Trim().Equals(string.Empty)) ? GetSheetIndex(xmlSheet).TrimEnd() : GetSheetIndex(xmlSheet);
+                                                                xmlNodeValue.InnerText = GetSheetIndex(xmlSheet);
                                                                 itemsToRemove.Add(row);
                                                                 break;
                                                             }
@@ -1277,6 +1277,10 @@ namespace AutoCADAutomation
             }
         }
        
+        /// <summary>
+        /// The index PasteProperties gave the sheet, or the current one when it gave none, with
+        /// trailing blanks cut unless it is all blanks, as custom property values are written.
+        /// </summary>
         private string GetSheetIndex(XmlNode xmlSheet)
         {
             string strIndex;
@@ -1284,7 +1288,7 @@ namespace AutoCADAutomation
             {
                 strIndex = ClsDataObject.Prefix + ClsDataObject.StartNumber.ToString().PadLeft(ClsDataObject.padding, '0') + ClsDataObject.Suffix;
             }
-            return strIndex;
+            return strIndex.Trim().Equals(string.Empty) ? strIndex : strIndex.TrimEnd();
         }
 
         private bool BagHasProperty(XmlNode xmlBag, string strPropertyName)

@@ -386,9 +386,7 @@ namespace AutoCADAutomation
                 // blocks run in sequence, but getSheetName can equal only one of the two names.
                 if (getSheetName == "AcSmSheet")
                 {
-                    XmlNode xparent = null;
-                    foreach (XmlNode xp in (IEnumerable)siblingNodes) { xparent = xp.ParentNode; break; }
-                    XmlNodeList xnodeList1 = xparent != null ? xparent.SelectNodes("AcSmSheet") : Doc.SelectNodes(".//AcSmSubset/AcSmSheet");
+                    XmlNodeList xnodeList1 = ((XmlNodeList)siblingNodes)[0].ParentNode.SelectNodes("AcSmSheet");
                     foreach (KeyValuePair<string, string> kvp in NodeName_Pair)
                     {
 

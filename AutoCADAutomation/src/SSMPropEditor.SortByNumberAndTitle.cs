@@ -213,7 +213,6 @@ namespace AutoCADAutomation
                                 {
                                     // The key is reset for each sheet in lstSheet and is built from
                                     // that sheet's own properties only.
-                                    getSheetName = string.Empty;
                                     foreach (XmlNode node1 in lstSheet)
                                     {
                                         getSheetName = string.Empty;

@@ -855,16 +855,9 @@ public class clsShowSubsetProperties
         {
             try
             {
-                // Custom property values live directly under the subset node
-                XmlNode customPropertyBag = subsetNode;
-                if (customPropertyBag == null)
-                {
-                    customPropertyBag = xmlDoc.CreateElement("AcSmCustomPropertyBag");
-                    subsetNode.AppendChild(customPropertyBag);
-                }
-
+                // Custom property values live directly under the subset node.
                 // Check if this custom property already exists directly under the subset (not nested)
-                XmlNode existingCustomProp = customPropertyBag.SelectSingleNode($"./AcSmCustomPropertyValue[@propname='{propertyName}']");
+                XmlNode existingCustomProp = subsetNode.SelectSingleNode($"./AcSmCustomPropertyValue[@propname='{propertyName}']");
 
                 if (existingCustomProp == null)
                 {
@@ -889,7 +882,7 @@ public class clsShowSubsetProperties
                     valueProp.InnerText = propertyValue;
                     newCustomProp.AppendChild(valueProp);
 
-                    customPropertyBag.AppendChild(newCustomProp);
+                    subsetNode.AppendChild(newCustomProp);
                 }
                 else
                 {
