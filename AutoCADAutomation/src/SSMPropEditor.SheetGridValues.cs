@@ -257,14 +257,10 @@ namespace AutoCADAutomation
                                                     }
 
                                                 }
-
+                                                // Only a custom property value adds a row; any
+                                                // other child of the bag is passed over.
+                                                dtheadsheet.Rows.Add(dtlay);
                                             }
-                                            // Rows.Add runs for every child of the bag, including
-                                            // ones that are not AcSmCustomPropertyValue. In that
-                                            // case the previous dtlay row is added a second time,
-                                            // which throws because the row already belongs to the
-                                            // table.
-                                            dtheadsheet.Rows.Add(dtlay);
                                         }
                                     }
                                     else if (nds.Name == "AcSmAcDbLayoutReference")

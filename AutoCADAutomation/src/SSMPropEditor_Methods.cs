@@ -319,8 +319,8 @@ namespace AutoCADAutomation
                                             newPropRow[1] = strVal.ToString();
                                         }
                                     }
+                                    dtcurrentSheetprops.Rows.Add(newPropRow);
                                 }
-                                dtcurrentSheetprops.Rows.Add(newPropRow);
                             }
                         }
                         else if (childNode.Name == "AcSmAcDbLayoutReference")

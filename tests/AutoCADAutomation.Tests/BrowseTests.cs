@@ -71,6 +71,9 @@ namespace AutoCADAutomation.Tests
             {
                 var form = SampleSet.Open(SampleSet.MakeDst(), licensed: true);
                 var tree = SampleSet.Tree(form);
+                // A-101's bag holds a property beside its custom property values.
+                var bag = ((XmlDocument)Ui.Get(form, "Doc")).SelectSingleNode("//AcSmCustomPropertyBag[@ID='{00000000-0000-0000-0000-000000000103}']");
+                bag.AppendChild(bag.FirstChild.FirstChild.Clone());
                 tree.SelectedNode = SampleSet.Find(form, "A-101 - Ground Floor Plan");
                 Assert.Equal("A-101", Value(Grid(form, "gridControl1"), "Sheet number"));
                 Assert.Equal("JD", Value(Grid(form, "gridControl2"), "Checked By"));

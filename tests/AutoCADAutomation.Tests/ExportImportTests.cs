@@ -62,6 +62,9 @@ namespace AutoCADAutomation.Tests
         {
             Run((form, dir) =>
             {
+                // A-101's bag holds a property beside its custom property values.
+                var bag = ((XmlDocument)Ui.Get(form, "Doc")).SelectSingleNode("//AcSmCustomPropertyBag[@ID='{00000000-0000-0000-0000-000000000103}']");
+                bag.AppendChild(bag.FirstChild.FirstChild.Clone());
                 var lines = Lines(WithFile(form, "btnExportSheetDataToText", Path.Combine(dir, "s.txt")));
                 Assert.Equal("Internal ID (do not edit)" + string.Concat(Enumerable.Repeat("\tSheet Properties", 17)) + "\tCustom Properties", lines[0]);
                 Assert.StartsWith("Sheet ID\tSheet number\tSheet title\tDescription\tInclude for Publish", lines[1]);
