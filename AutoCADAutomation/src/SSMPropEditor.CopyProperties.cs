@@ -108,10 +108,11 @@ using System.Resources;
                 // no message.
                 if (gridControl1.DataRows.Count > 0 || gridControl2.DataRows.Count > 0 || gridSheetSetProp.DataRows.Count > 0
                     || gridProjectControl.DataRows.Count > 0 || gridSheetCustomProp.DataRows.Count > 0 || gridSheetCreation.DataRows.Count > 0
-                    || gridSheetSetCustomProp.DataRows.Count > 0)
+                    || gridSheetSetCustomProp.DataRows.Count > 0 || gridSubsetProperties.DataRows.Count > 0)
                 {
                     if (clsIncrementValue.bFirstGridClicked || clsIncrementValue.bSecondGridClicked || clsIncrementValue.bSheetSetGridClicked
-                        || clsIncrementValue.bProjectControlClicked || clsIncrementValue.bSheetCustomClicked || clsIncrementValue.bSheetSetCustomClicked)
+                        || clsIncrementValue.bProjectControlClicked || clsIncrementValue.bSheetCustomClicked || clsIncrementValue.bSheetSetCustomClicked
+                        || clsIncrementValue.bSubsetGridClicked)
                     {
                         clsIncrementValue.IncrementValue(gridControl1, gridControl2, gridSheetSetProp, gridProjectControl,
                                                          gridSheetCustomProp, gridSheetCreation, gridSheetSetCustomProp, gridSubsetProperties);

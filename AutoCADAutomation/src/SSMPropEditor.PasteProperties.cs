@@ -545,6 +545,12 @@ namespace AutoCADAutomation
                     }
                     #endregion
                 }
+                else
+                {
+                    // With no node selected nothing is pasted, and there is no selection to
+                    // restore.
+                    return;
+                }
 
                 //Final
                 advTree1.AutoScrollPosition = new System.Drawing.Point(hPos, vPos);
@@ -552,8 +558,8 @@ namespace AutoCADAutomation
                 List<DevComponents.AdvTree.Node> nodesListTag;
                 nodesListTag = new List<DevComponents.AdvTree.Node>();
                 nodesListTag = FindByTag();
-                // The array is filled in the order of arlSelectedSheets. It is empty when the
-                // tree-reload branch did not run, and then nodes[0] throws.
+                // The array is filled in the order of arlSelectedSheets, which the tree-reload
+                // branch above has just filled.
                 Node[] nodes = new Node[arlSelectedSheets.Count];
 
                 int counter = arlSelectedSheets.Count;

@@ -1563,6 +1563,35 @@ namespace AutoCADAutomation
                                     alTokenValue.Clear();
                                 }
                             }
+                            else if (strCellSubset != string.Empty && strCellSubset != m_ResourceManager.GetString("varies"))
+                            {
+                                // The subset grid follows the same list rule, for an empty cell
+                                // and a filled one alike. A cell showing the varies text is left
+                                // alone.
+                                if (alTokenValue.Contains(grdSubset.DataRows[iRowCount].Cells[1].Value.ToString()))
+                                {
+                                    for (i = 0; i < alTokenValue.Count; i++)
+                                    {
+                                        if (grdSubset.DataRows[iRowCount].Cells[1].Value.ToString() == alTokenValue[i].ToString()
+                                            && alTokenValue.Count != i + 1)
+                                        {
+                                            grdSubset.DataRows[iRowCount].Cells[1].Value = alTokenValue[i + 1].ToString();
+                                            bVariesValue = true;
+                                            break;
+                                        }
+                                    }
+                                    if (alTokenValue.Count == i)
+                                    {
+                                        frmIncrementAlert.arlIncrementErrors.Add(advTree1.SelectedNode.Text + " - Value: "
+                                            + grdSubset.DataRows[iRowCount].Cells[1].Value.ToString());
+                                    }
+                                }
+                                else
+                                {
+                                    bFileNotExists = true;
+                                    alTokenValue.Clear();
+                                }
+                            }
                             else if (!bVariesValue && strCellValueGrid1 == "No Value Available")
                             {
                                 for (int j = 0; j < arlSelectedNodesText.Count; j++)
@@ -2789,6 +2818,11 @@ namespace AutoCADAutomation
                             grdSheetSetCustom.DataRows[iRowCount].Cells[1].Value = strVal;
                         }
                     }
+                }
+                else if (strCellSubset != string.Empty && strCellSubset != m_ResourceManager.GetString("varies"))
+                {
+                    // An empty subset cell starts at "a"; a filled one is stepped by the same rule.
+                    grdSubset.DataRows[iRowCount].Cells[1].Value = strCellSubset == "No Value Available" ? "a" : strNextValue(strCellSubset);
                 }
 
                 // Runs only when an empty-cell field is set but no default was written above,

@@ -218,6 +218,10 @@ namespace AutoCADAutomation.Tests
                 string dst = SampleSet.MakeDst();
                 var form = CopyFromA101(dst);
                 var tree = SampleSet.Tree(form);
+                tree.SelectedNodes.Clear();                             // nothing selected: nothing happens
+                Ui.Shown.Clear();
+                Ui.Click(form, "btnPasteProperties_Click");
+                Assert.Empty(Ui.Shown);
                 Action select = () =>
                 {
                     tree.SelectedNode = SampleSet.Find(form, "A-102 - First Floor Plan");
@@ -372,6 +376,11 @@ namespace AutoCADAutomation.Tests
                 Assert.Equal("S-202 - Roof Framing - Value: 3", alert);      // the last entry of the list
                 Ui.Click(form, "btnApply_Click");
                 Assert.Equal("2,2,1,3", Numbers(dst, "RevisionNumber"));
+                tree.SelectedNode = SampleSet.Find(form, "Structural");       // a subset's value, not in the list
+                Click(Grid(form, "gridSubsetProperties"), "Description");
+                Ui.Click(form, "btnIncrementValue_Click");
+                Ui.Click(form, "btnApply_Click");
+                Assert.Equal("Framet", SampleSet.Xml(dst).SelectSingleNode("//AcSmSubset[AcSmProp='Structural']/AcSmProp[@propname='Desc']").InnerText);
                 SampleSet.Close(form);
             });
         }
@@ -472,6 +481,9 @@ namespace AutoCADAutomation.Tests
                 find.chkMatchCase.Checked = false;
                 find.chkMatchWhole.Checked = true;
                 Assert.Equal("none", next("Harbour"));
+                find.chkMatchCase.Checked = true;                   // the whole value in its own case
+                Assert.Equal("none", next("harbour board"));
+                find.chkMatchCase.Checked = false;
                 Assert.Equal("Harbour Board", next("harbour board"));
                 find.chkMatchBegin.Checked = true;                  // clears whole
                 Assert.False(find.chkMatchWhole.Checked);

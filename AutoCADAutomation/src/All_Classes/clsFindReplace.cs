@@ -138,14 +138,15 @@ namespace AutoCADAutomation.All_Classes
         }
 
         /// <summary>
-        /// Combines case, whole-value, starts-with and ends-with options; the last three compare
-        /// ignoring case.
+        /// Combines case, whole-value, starts-with and ends-with options; the last three ignore
+        /// case unless case is to match.
         /// </summary>
         public bool SearchOptions(string strSource, string strSearchWord, bool bMatchCase, bool fullMatch, bool bMatchBegin, bool bMatchEnd, out int iWordIndx)
         {
             iWordIndx = 0;
             iWordIndx = 0;
             bool bMatch = false;
+            StringComparison comparison = bMatchCase ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase;
             if (bMatchCase)
             {
                 if (strSource == string.Empty || strSearchWord == string.Empty)
@@ -155,23 +156,23 @@ namespace AutoCADAutomation.All_Classes
                 iWordIndx = strSource.IndexOf(strSearchWord);
                 if (iWordIndx >= 0) { bMatch = true; }
 
-                // With case matching plus any position option, the case-sensitive hit is discarded
-                // and only the checks below decide.
+                // With case matching plus any position option, the substring hit is discarded and
+                // the case-sensitive checks below decide.
                 if (fullMatch | bMatchBegin | bMatchEnd)
                 {
                     bMatch = false;
                 }
             }
 
-            if (fullMatch && strSource.Equals(strSearchWord, StringComparison.OrdinalIgnoreCase))
+            if (fullMatch && strSource.Equals(strSearchWord, comparison))
             {
                 bMatch = true;
             }
-            else if (bMatchBegin && strSource.StartsWith(strSearchWord, StringComparison.OrdinalIgnoreCase))
+            else if (bMatchBegin && strSource.StartsWith(strSearchWord, comparison))
             {
                 bMatch = true;
             }
-            else if (bMatchEnd && strSource.EndsWith(strSearchWord, StringComparison.OrdinalIgnoreCase))
+            else if (bMatchEnd && strSource.EndsWith(strSearchWord, comparison))
             {
                 bMatch = true;
             }
