@@ -502,6 +502,7 @@ namespace AutoCADAutomation
                     if (clsVaultIntegration.RootFile == null)
                     {
                         HideProgress();
+                        IsVaultOperationProgress = false;
                         return;
                     }
 
@@ -553,6 +554,7 @@ namespace AutoCADAutomation
                 else
                 {
                     HideProgress();
+                    IsVaultOperationProgress = false;
                 }
             }
             catch (Exception ex)
@@ -789,7 +791,7 @@ namespace AutoCADAutomation
                         if (refferenceNode != null)
                         {
                             node.InnerXml = refferenceNode.InnerXml;
-                            MergeNodes(refferenceNode.ChildNodes, stpa);
+                            MergeNodes(node.ChildNodes, stpa);
                         }
 
                     }

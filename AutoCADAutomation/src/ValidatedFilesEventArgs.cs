@@ -186,7 +186,8 @@ namespace AutoCADAutomation
 
         /// <summary>
         /// Adds one component per distinct UniqueID. A child that is already cached is skipped, so
-        /// a shared file appears once in CompArray.
+        /// a shared file appears once in CompArray. A child without File, whose upload failed, is
+        /// left out, as in GetDependencies.
         /// </summary>
         void AddChildrenComp(clsHierarchyItem parentItem, ref ArrayList compArray)
         {
@@ -194,7 +195,7 @@ namespace AutoCADAutomation
             {
                 foreach (clsHierarchyItem child in parentItem._children)
                 {
-                    if (!_compCache.ContainsKey(child.UniqueID))
+                    if (!_compCache.ContainsKey(child.UniqueID) && child.File != null)
                     {
                         Autodesk.Connectivity.WebServices.BOMComp comp = new Autodesk.Connectivity.WebServices.BOMComp();
                         // The id equals the component's position in compArray. The root is 0, so

@@ -341,10 +341,12 @@ namespace AutoCADAutomation.Tests
                 Assert.Contains("Other floor", Read(Local("Sample.dst")));
                 Assert.Contains(Ui.Shown, s => s.Contains("Refreshed files from Vault"));
 
-                // A set not opened from the store has nothing to refresh: "Please wait..." goes again.
+                // A set not opened from the store has nothing to refresh: "Please wait..." goes again,
+                // and no Vault operation is left in progress.
                 OpenDst(form);
                 Ui.Click(form, "btnRefreshVault_Click");
                 Assert.False(((Form)Ui.Get(form, "progressAlert")).Visible);
+                Assert.False((bool)Ui.Get(form, "IsVaultOperationProgress"));
                 SampleSet.Close(form);
             }, 300);
         }
